@@ -176,17 +176,22 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.BusinessLayer
                     // outbox update is committed or rolled back with the rest of the verification.
                     OutboxDal.ActualizarBodyBandeja();
 
+                    verifyiPaperMenu();
+                    verifyiPaperRibbon();
+
                     //Install BackgoundImage
                     InstallBackgroundImage();
 
                     // The commit happens only after every step above has returned without
                     // throwing; any exception before this line goes to the rollback path instead.
                     ChkConnections.CloseWithCommit();
+                    SplashScreenManager.Default?.CloseWaitForm();
                     return RecordsAffected;
                 }
             }
             catch (Exception ex)
             {
+                SplashScreenManager.Default?.CloseWaitForm();
                 // SqlHelper.CHKConnections is assigned only after the connection check passes, so
                 // an exception thrown before that point skips the rollback here and is only
                 // rewrapped.
@@ -249,6 +254,8 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.BusinessLayer
 
         private void verifyDefaultFunctions()
         {
+            CLS_Reports_BAL Report = new CLS_Reports_BAL();
+            Report.VerifyDefaultFunctionBL_ALL();
         }
 
         /// <summary>
@@ -583,10 +590,8 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.BusinessLayer
                 ItemNames.Add("Bandeja de Correos");
                 ItemNames.Add("Bitácora de Registros");
                 ItemNames.Add("Eliminar Registros de SAP");
-                // Ribbon items are listed by caption. This caption and "Reporte de Complementos de
-                // Pagos" below do not read the same as the menu captions created in
-                // verifyiPaperMenu.
-                ItemNames.Add("Pagos Excluidos del Complemento de Pagos");
+                // Ribbon items are listed by the menu captions created in verifyiPaperMenu.
+                ItemNames.Add("Pagos Excluidos de Complementos de Pagos");
                 ItemNames.Add("Modificar Registros de Interfase SAP");
                 ItemNames.Add("Excluir Proveedor de Validación de Errores");
                 ItemNames.Add("Exclusión de Proveedores");
@@ -598,7 +603,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.BusinessLayer
                 GroupId = RibbonBAL.RibbonAddGroup(PageId, 2, "Reportes", m_AssemblyName);
                 ItemNames = new List<string>();
                 ItemNames.Add("Reporte Buzón Tributario");
-                ItemNames.Add("Reporte de Complementos de Pagos");
+                ItemNames.Add("Reporte Complementos de Pago");
                 ItemNames.Add("Reportes");
                 RibbonBAL.RibbonAddItems(GroupId, ItemNames, m_AssemblyName);
                 RibbonBAL.RibbonRemoveMissingItems(GroupId, ItemNames);

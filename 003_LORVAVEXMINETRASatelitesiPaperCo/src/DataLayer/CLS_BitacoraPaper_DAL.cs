@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using LORVAVEX.PROCNASA.Common;
-using LORVAVEX.PROCNASA.GLOBAL;
+using static LORVAVEX.PROCNASA.GLOBAL;
 using LORVAVEX.PROCNASA.DataAccess;
 using LORVAVEX.MINETRA.Satelites.iPaper.Core.EntityObjects;
 using LORVAVEX.MINETRA.Satelites.iPaper.Core.Common;
@@ -221,8 +221,6 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.DataLayer
                             List<CLS_FieldValues> FieldValuesDet = new List<CLS_FieldValues>();
                             FieldValuesDet.Add(new CLS_FieldValues(this.m_FielBitacoraPaperDET.Linea, Convert.ToInt32(item.Linea).ToString(), ModEnums.FieldType.Int));
                             FieldValuesDet.Add(new CLS_FieldValues(this.m_FielBitacoraPaperDET.Origen, item.Origen, ModEnums.FieldType.VarChar));
-                            // Origen is added twice for every detail line.
-                            FieldValuesDet.Add(new CLS_FieldValues(this.m_FielBitacoraPaperDET.Origen, item.Origen, ModEnums.FieldType.VarChar));
                             FieldValuesDet.Add(new CLS_FieldValues(this.m_FielBitacoraPaperDET.CfdiUUID, item.CfdiUUID, ModEnums.FieldType.VarChar));
                             FieldValuesDet.Add(new CLS_FieldValues(this.m_FielBitacoraPaperDET.Importado, Convert.ToInt32(item.Importado).ToString(), ModEnums.FieldType.Int));
                             FieldValuesDet.Add(new CLS_FieldValues(this.m_FielBitacoraPaperDET.ErrorPaper, item.ErrorPaper, ModEnums.FieldType.VarChar));
@@ -341,7 +339,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.DataLayer
                 // The detail table is resolved through the book id, not through BookDetailName as
                 // GetDetalle does.
                 HeaderTableName = objMaestra.GetHeaderTableName(BookName);
-                idBook = objMaestra.GetBookIdbyTableName(BookName);
+                idBook = objMaestra.GetBookIdbyTableName(HeaderTableName);
                 hderTB = objMaestra.GetDetailTableName(idBook);
                 // The left outer join keeps a processed header that has no lines as a row whose
                 // detail columns are all null.
@@ -509,7 +507,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.DataLayer
                     ConnectionString = this.ConnectionString
                 };
                 HeaderTableName = objMaestra.GetHeaderTableName(BookName);
-                idBook = objMaestra.GetBookIdbyTableName(BookName);
+                idBook = objMaestra.GetBookIdbyTableName(HeaderTableName);
                 hderTB = objMaestra.GetDetailTableName(idBook);
                 if (!String.IsNullOrEmpty(HeaderTableName))
                 {

@@ -5,7 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
-using static LORVAVEX.EVRERA.GLOBAL.CONFIG;
+using static LORVAVEX.PROCNASA.GLOBAL.CONFIG;
 
 namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
 {
