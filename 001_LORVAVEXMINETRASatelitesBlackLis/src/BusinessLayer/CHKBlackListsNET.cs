@@ -15,16 +15,14 @@ using LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Download;
 using LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Eventos;
 using LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Funciones;
 using LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.GeneralConfig;
-using LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Historials;
 using LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Verification;
-using LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.Clases;
 using LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.EntityObjects;
 using LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.Properties;
 using LORVAVEX.PROCNASA.BusinessLayer;
 using LORVAVEX.PROCNASA.Clases;
 using LORVAVEX.PROCNASA.Clases.Enumerations;
 using LORVAVEX.PROCNASA.DataAccess;
-using LORVAVEX.PROCNASA.GLOBAL;
+using static LORVAVEX.PROCNASA.GLOBAL;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -101,6 +99,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
             CLS_DowloadBAL downloadListNET69BCtrl = new CLS_DowloadBAL() { CHK = true };
             bookStructures.Add(downloadListNET69BCtrl.GetBookStructure69(m_AssemblyName, ""));
             bookStructures.Add(downloadListNET69BCtrl.GetBookStructure69B(m_AssemblyName, ""));
+            bookStructures.Add(downloadListNET69BCtrl.GetBookStructure69BBis(m_AssemblyName, ""));
 
             CLS_ConfiguracionLNBAL ConfigMinetraLNBAL = new CLS_ConfiguracionLNBAL();
             bookStructures.Add(ConfigMinetraLNBAL.GetBookStructure(m_AssemblyName));
@@ -186,6 +185,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
                 // and the method falls through to return 0, with no commit and no rollback.
                 if (!CHKConnections.GetType().GetProperties().All(p => p.GetValue(CHKConnections) == null))
                 {
+                    SqlHelper.CHKConnections = CHKConnections;
                     int retval = base.ExecuteAssemblyBookStructure();
 
                     verifyDefaultIntegrador();
@@ -500,7 +500,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
                 int NodeConcentrado = CreateMenuItem(MenuBAL, menus, NodeReportesGe, "Concentrado x división y Permisos", "", m_AssemblyName);
                 // This name, and the one on the next option, must match a dashboard created in
                 // verifyDashboards. That method runs earlier in ExecuteAssemblyBookStructure.
-                CreateMenuOption(MenuBAL, menus, NodeReportesGe, "Dashboard Artículo 69 y 69B - C", "", "DASHBOARD", new CLS_DashboardBAL().GetId("DashBoardLN69_69B_Clientes"), CLS_Image.ConvertImageToByteArray(Resources.Chart, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
+                CreateMenuOption(MenuBAL, menus, NodeReportesGe, "Dashboard Artículo 69 y 69B - C", "", "DASHBOARD", new CLS_DashboardBAL().GetId("DashBoardLN69_69B_Client"), CLS_Image.ConvertImageToByteArray(Resources.Chart, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
                 CreateMenuOption(MenuBAL, menus, NodeReportesGe, "Dashboard Artículo 69 y 69B - P", "", "DASHBOARD", new CLS_DashboardBAL().GetId("DashBoardLN69_69B"), CLS_Image.ConvertImageToByteArray(Resources.Chart, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
                 // This icon comes from the DevExpress image cache by path instead of from project
                 // resources.

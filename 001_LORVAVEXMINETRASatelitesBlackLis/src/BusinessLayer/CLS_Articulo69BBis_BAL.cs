@@ -9,9 +9,8 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
     using LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer;
     using LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.Funciones;
     using LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.EntityObjects;
-    using LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.EntityObjects.Catalogo69B;
     using LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.EntityObjects.GeneralConfig;
-    using LORVAVEX.PROCNASA.GLOBAL;
+    using static LORVAVEX.PROCNASA.GLOBAL;
     using System;
     using System.Collections.Generic;
     using System.Data;
@@ -379,9 +378,9 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
         }
         public DataTable ExecReportNewRFCs(int Rango)
         {
-            // The data-layer call always uses the procedure name "GetNuevosRFCA69B"; Rango is
+            // The data-layer call always uses the report name "GetNuevosRFCA69BBis"; Rango is
             // passed through unchanged.
-            try { return _Articulo69BBisDAO.ExecReportNewRFCs("GetNuevosRFCA69B", Rango); }
+            try { return _Articulo69BBisDAO.ExecReportNewRFCs("GetNuevosRFCA69BBis", Rango); }
             catch (Exception ex) { throw new Exception("CLS_Articulo69BBis_BAL.ExecReportNewRFCs: " + ex.Message); }
         }
         public void MailTemplateVerificationArticle69BBisNew()

@@ -926,7 +926,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
                 {
                     CLS_Articulo69DAL Articulo69DAL = new CLS_Articulo69DAL();
                     CLS_ReportBAL BAL = new CLS_ReportBAL();
-                    string ReportName = CLS_ReportsBAL.ReportNamePag_Guardata;
+                    string ReportName = CLS_ReportsBAL.ReportNameDetPag_Guardata;
 
                     CLS_ReportInfo report = BAL.GetReport(ReportName);
                     if (report == null || report.Id <= 0)
@@ -992,7 +992,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
                 {
                     CLS_Articulo69DAL Articulo69DAL = new CLS_Articulo69DAL();
                     CLS_ReportBAL BAL = new CLS_ReportBAL();
-                    string ReportName = CLS_ReportsBAL.ReportNamePag_AuditaNET;
+                    string ReportName = CLS_ReportsBAL.ReportNameDetPag_AuditaNET;
 
                     CLS_ReportInfo report = BAL.GetReport(ReportName);
                     if (report == null || report.Id <= 0)

@@ -173,7 +173,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer
                        string.Format(
                            "UPDATE {0} SET FHA_CAMBIO = '{1}', ComprobanteBookId = @ComprobanteBookId, ComprobanteId = @ComprobanteId, Direction = @Direction, QRCode = @QRCode" +
                            " WHERE ComprobanteId = @ComprobanteId and ComprobanteBookId = @ComprobanteBookId and Direction = @Direction; select num_doc from {0} WHERE ComprobanteId = @ComprobanteId and ComprobanteBookId = @ComprobanteBookId and Direction = @Direction",
-                           bookHeaderTable, string.Format(DateTime.Now.Date.ToString(), "MM/dd/yyyy HH:mm:ss"));
+                           bookHeaderTable, string.Format("{0:MM/dd/yyyy HH:mm:ss}", DateTime.Now.Date));
 
                 SqlParameter pComprobanteBookIdParameter = new SqlParameter("@ComprobanteBookId", System.Data.SqlDbType.Float, 50, "ComprobanteBookId");
                 SqlParameter pComprobanteIdParameter = new SqlParameter("@ComprobanteId", System.Data.SqlDbType.Float, 50, "ComprobanteId");

@@ -292,11 +292,12 @@ namespace iPaper.Classes
         }
 
         /// <summary>
-        /// An MDI child is shown modeless inside its parent. Any other form is shown modally, and
-        /// this call blocks until it closes.
+        /// Run from the main menu, the form is an MDI child shown modeless inside it. Run from the
+        /// command line (no parent), it is shown modally, and this call blocks until it closes.
         /// </summary>
         private void performForm(Form frm)
         {
+            frm.MdiParent = ParentForm;
             if (frm.MdiParent != null)
                 frm.Show();
             else

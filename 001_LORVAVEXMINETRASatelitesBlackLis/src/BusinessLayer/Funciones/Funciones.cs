@@ -597,7 +597,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Funciones
         }
         public void OpenDocumentFile(int DocumentoId)
         {
-            Process MyProcess = new Process();
+            System.Diagnostics.Process MyProcess = new System.Diagnostics.Process();
             try
             {
                 CLS_Digitalizador_BAL DigitalizadorBAL = new CLS_Digitalizador_BAL();

@@ -328,7 +328,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.Download
                 CLS_ConfiguracionLNBAL configBAL = new CLS_ConfiguracionLNBAL();
                 CLS_ConfiguracionLNInfo configInfo = configBAL.GetGeneralConfigInfo();
                 string newConn = string.Empty;
-                Funciones funciones = new Funciones();
+                BusinessLayer.Funciones.Funciones funciones = new BusinessLayer.Funciones.Funciones();
                 // A configured project routes the import to that project's database. Otherwise the
                 // connection from the constructor is used.
                 if (configInfo.IdProject > 0)
@@ -541,7 +541,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.Download
 
                 if (configInfo.IdProject > 0)
                 {
-                    Funciones funciones = new Funciones();
+                    BusinessLayer.Funciones.Funciones funciones = new BusinessLayer.Funciones.Funciones();
                     newConn = funciones.NewConnectionString(configInfo.IdProject);
                 }
                 else

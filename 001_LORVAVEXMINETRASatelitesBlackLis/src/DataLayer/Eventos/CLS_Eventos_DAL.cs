@@ -3,7 +3,7 @@ using LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Funciones;
 using LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.EntityObjects;
 using LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.Properties;
 using LORVAVEX.PROCNASA.DataAccess;
-using LORVAVEX.PROCNASA.GLOBAL;
+using static LORVAVEX.PROCNASA.GLOBAL;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -25,7 +25,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.Eventos
         private string HeaderTableNameClient;
         private string HeaderTableNameSupplier;
         private string HeaderTableNamaGComprobanteSAT;
-        private Funciones funciones;
+        private BusinessLayer.Funciones.Funciones funciones;
         #endregion Constants and Fields
 
         #region Properties
@@ -49,7 +49,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.Eventos
                 this.ConnectionString = CONFIG.SystemConnectionString;
             }
 
-            this.funciones = new Funciones();
+            this.funciones = new BusinessLayer.Funciones.Funciones();
 
             CLS_MAESTRA maestra = new CLS_MAESTRA()
             {

@@ -2,7 +2,7 @@
 using LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer;
 using LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.GeneralConfig;
 using LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Process;
-using LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.EntityObjects.CLS_Enums_Info;
+using static LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.EntityObjects.CLS_Enums_Info;
 using LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.EntityObjects.GeneralConfig;
 using LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.EntityObjects.Process;
 using LORVAVEX.MINETRA.WinForms;

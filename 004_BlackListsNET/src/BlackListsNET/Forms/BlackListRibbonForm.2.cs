@@ -105,9 +105,9 @@ namespace BlackListsNET.Forms
                         this.labelControlDateVerificacion.Text = e.StrValue;
                         break;
                     case "LOADFECHADESCARGA":
-                        // Manual verification labels the date as the last download. Any other type
+                        // A complete (local lists) verification labels the date as the last download. Any other type
                         // labels it as the list update date.
-                        if (TipoVerificacion == LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.EntityObjects.CLS_Enums_Info.VerificationType.Manual)
+                        if (TipoVerificacion == LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.EntityObjects.CLS_Enums_Info.VerificationType.Completa)
                         {
                             this.labelDescargaSAT.Text = "Ultima Descarga SAT:";
                         }
@@ -322,7 +322,7 @@ namespace BlackListsNET.Forms
                     case "LOADFECHADESCARGADOF":
                         // The label wording depends on the verification type in the same way as
                         // the SAT date. The date text is assigned as received.
-                        if (TipoVerificacion == LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.EntityObjects.CLS_Enums_Info.VerificationType.Manual)
+                        if (TipoVerificacion == LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.EntityObjects.CLS_Enums_Info.VerificationType.Completa)
                         {
                             this.LabelFechaDescargaDOF.Text = "Ultima Descarga DOF:";
                         }
@@ -334,7 +334,7 @@ namespace BlackListsNET.Forms
                         break;
 
                     case "LOADFECHADESCARGANOT":
-                        if (TipoVerificacion == LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.EntityObjects.CLS_Enums_Info.VerificationType.Manual)
+                        if (TipoVerificacion == LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.EntityObjects.CLS_Enums_Info.VerificationType.Completa)
                         {
                             this.LabelFechaDescargaNOT.Text = "Ultima Descarga Notificaciones:";
                         }

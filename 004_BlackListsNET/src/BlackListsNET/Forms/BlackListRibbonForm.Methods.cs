@@ -14,14 +14,10 @@ using DevExpress.XtraTreeList;
 
 using LORVAVEX.MINETRA.CoreFoundation.eBook.EntityObjects.DefaultBooks;
 using LORVAVEX.MINETRA.CoreFoundation.eBook.BusinessLayer.DefaultBooks;
-using LORVAVEX.EASYERP.Common;
-using LORVAVEX.EASYERP.CommonPresentation;
-using LORVAVEX.EASYERP.BusinessLayer.Function;
 using DevExpress.XtraGrid;
 using LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.EntityObjects;
 using LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer;
 using LORVAVEX.MINETRA.WinForms.Common;
-using LORVAVEX.EASYERP.PresentationLogic;
 using LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Funciones;
 using DevExpress.XtraPrinting;
 using DevExpress.Export;
@@ -161,7 +157,7 @@ namespace BlackListsNET.Forms
                             // On the DOF tab the change is applied only for Articulo69B. For any
                             // other article the user still confirms and the _TMP field is set, but
                             // nothing is sent.
-                            if (CurrentArticle == ArticleType.Articulo69B)
+                            if (CurrentArticle == ArticleType.Art69B)
                             {
                                 VerificationBAL.CambiarEstatusInvestigacionGeneral(TempGridCheckMarkSelectionDOFGeneral, _EstatusInv);
                             }
@@ -194,7 +190,7 @@ namespace BlackListsNET.Forms
                            "Seleccione una opción", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                         {
                             TempGridCheckMarkSelectionNOTGeneral_TMP = TempGridCheckMarkSelectionNOTGeneral;
-                            if (CurrentArticle == ArticleType.Articulo69B)
+                            if (CurrentArticle == ArticleType.Art69B)
                             {
                                 VerificationBAL.CambiarEstatusInvestigacionGeneral(TempGridCheckMarkSelectionNOTGeneral, _EstatusInv);
                             }
@@ -229,7 +225,7 @@ namespace BlackListsNET.Forms
                            "Seleccione una opción", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                         {
                             TempGridCheckMarkSelectionGeneral_TMP = TempGridCheckMarkSelectionGeneral;
-                            if (CurrentArticle == ArticleType.Articulo69B)
+                            if (CurrentArticle == ArticleType.Art69B)
                             {
                                 VerificationBAL.CambiarEstatusInvestigacionGeneral(TempGridCheckMarkSelectionGeneral, _EstatusInv);
                             }
@@ -307,12 +303,12 @@ namespace BlackListsNET.Forms
 
                     // The template is chosen only for Articulo69 and Articulo69B. Any other
                     // article looks up an empty template name.
-                    if (CurrentArticle == ArticleType.Articulo69)
+                    if (CurrentArticle == ArticleType.Art69)
                     {
                         _EmailTemplate = "VerificacionArticulo69";
                     }
 
-                    if (CurrentArticle == ArticleType.Articulo69B)
+                    if (CurrentArticle == ArticleType.Art69B)
                     {
                         _EmailTemplate = "VerificacionArticulo69B";
                     }
@@ -328,7 +324,7 @@ namespace BlackListsNET.Forms
                     if (_emailInfo != null && HisVerInfo != null)
                     {
 
-                        if (CurrentArticle == ArticleType.Articulo69)
+                        if (CurrentArticle == ArticleType.Art69)
                         {
                             currentbody = _emailInfo.Body;
 
@@ -356,7 +352,7 @@ namespace BlackListsNET.Forms
                                 currentbody = currentbody.Replace("@EstatusSAT", "<b style='color:#F00'>" + HisVerInfo.Message + "</b>");
                             }
                         }
-                        else if (CurrentArticle == ArticleType.Articulo69B)
+                        else if (CurrentArticle == ArticleType.Art69B)
                         {
                             // For 69B, every log entry that shares this entry's ClaveVerificacion
                             // fills the placeholders carrying its own list suffix (DOF, NOT or
@@ -432,6 +428,7 @@ namespace BlackListsNET.Forms
                     // different moments can give the same name. For example, month 1 with day 12
                     // and month 11 with day 2 both produce "112". SAT, DOF and NOTIFICACIONES
                     // files built in the same second differ only by their prefix.
+                    System.IO.Directory.CreateDirectory(System.Windows.Forms.Application.StartupPath + "\\Temp");
                     excelpath_Resumen = System.Windows.Forms.Application.StartupPath + "\\Temp\\" + "RESUMEN" + "_" + comp_rfc + "_" + DateTime.Now.Year + DateTime.Now.Month + DateTime.Now.Day + DateTime.Now.Hour + DateTime.Now.Minute + DateTime.Now.Second + ".xlsx";
 
                     var ValuesExport = gridViewResumen;
@@ -455,10 +452,10 @@ namespace BlackListsNET.Forms
                     // the list tables, which are exported from DataTables and then zipped.
                     gridControlResumen.ExportToXlsx(excelpath_Resumen,expoptEx);
 
+                    excelpath_SAT = System.Windows.Forms.Application.StartupPath + "\\Temp\\" + "SAT" + "_" + comp_rfc +
+                             "_" + DateTime.Now.Year + DateTime.Now.Month + DateTime.Now.Day + DateTime.Now.Hour + DateTime.Now.Minute + DateTime.Now.Second + ".xlsx";
                     if (OriginVer == OriginVerification.Verificacion)
                     {
-                        excelpath_SAT = System.Windows.Forms.Application.StartupPath + "\\Temp\\" + "SAT" + "_" + comp_rfc +
-                                 "_" + DateTime.Now.Year + DateTime.Now.Month + DateTime.Now.Day + DateTime.Now.Hour + DateTime.Now.Minute + DateTime.Now.Second + ".xlsx";
 
                         excelpath_DOF = System.Windows.Forms.Application.StartupPath + "\\Temp\\" + "DOF" + "_" + comp_rfc +
                                  "_" + DateTime.Now.Year + DateTime.Now.Month + DateTime.Now.Day + DateTime.Now.Hour + DateTime.Now.Minute + DateTime.Now.Second + ".xlsx";
@@ -469,8 +466,7 @@ namespace BlackListsNET.Forms
                     }
 
                     Funciones _funcion = new Funciones();
-                    // The SAT table is exported whatever OriginVer is, while excelpath_SAT is
-                    // assigned only for OriginVerification.Verificacion.
+                    // The SAT table is exported whatever OriginVer is.
                     _funcion.ExportExcelXLSX(dt, excelpath_SAT);
                     // ComprimirXLSXFile returns the path that is attached and later deleted. The
                     // cleanup step assumes this path ends in ".zip", so it can derive the matching

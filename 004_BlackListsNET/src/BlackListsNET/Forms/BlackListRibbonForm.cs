@@ -29,10 +29,10 @@ namespace BlackListsNET.Forms
         private void xLNP020111_Load(object sender, EventArgs e)
         {
 
-            // For Art69B the third and fourth tabs, the notification date label, their layout
+            // For Art69 the third and fourth tabs, the notification date label, their layout
             // items and the general status menu are hidden, leaving only the pages that apply to
             // that article.
-            if (CurrentArticle == CLS_Enums_Info.ArticleType.Art69B)
+            if (CurrentArticle == CLS_Enums_Info.ArticleType.Art69)
             {
                 xtraTabControl.TabPages[2].PageVisible = false;
                 xtraTabControl.TabPages[3].PageVisible = false;

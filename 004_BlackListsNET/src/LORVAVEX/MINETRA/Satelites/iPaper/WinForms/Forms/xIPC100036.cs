@@ -21,7 +21,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
         #region Constructors
         private DataTable DtProveedores;
         DataTable DtProvTEMP;
-        private GridCheckMarksSelection TempGridCheckMarkSelection;
+        private GridCheckBoxRowSelector TempGridCheckMarkSelection;
         DataTable DtProv;
         public xIPC100036()
         {
@@ -35,7 +35,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
             CargarProveedores();
             // The check-mark selection is attached after the first data load, so the grid already
             // has its rows.
-            TempGridCheckMarkSelection = new GridCheckMarksSelection(gridView1);
+            TempGridCheckMarkSelection = new GridCheckBoxRowSelector(gridView1);
         }
         private void barButtonItemAgregar_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
@@ -268,7 +268,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
         /// <param name="FileDestino">Ruta de acceso del Archivo Temporal</param>
         public void BorderTemp(string FileName, string FileDestino)
         {
-            Microsoft.Office.Interop.Excel.Application xlApp = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+            Microsoft.Office.Interop.Excel.Application xlApp = new Microsoft.Office.Interop.Excel.Application();
             // The third argument opens the source read-only. Borders and formatting reach only the
             // copy written by SaveAs.
             Microsoft.Office.Interop.Excel.Workbook xlWorkbook = xlApp.Workbooks.Open(FileName, 0, true, 5, "", "", true, global::Microsoft.Office.Interop.Excel.XlPlatform.xlWindows, "\t", false, false, 0, true, 1, 0);

@@ -39,6 +39,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
             ExProvInfo.Proveedor = textBoxProveedor.Text;
             ExProvInfo.MotivoExclusion = textBoxMotivo.Text;
             ExProvInfo.TipoExclusion = TipoExclusion;
+            ExProvInfo.Usuario = LORVAVEX.PROCNASA.GLOBAL.gUsuario?.Login;
             ExProvBAL.Save(ExProvInfo);
             MessageBox.Show("Proveedor Guardado", "Guardar", MessageBoxButtons.OK);
             Close();

@@ -1,0 +1,353 @@
+namespace BlackListsNET.Forms
+{
+    partial class ArticleVerificationForm
+    {
+        /// <summary>
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.layoutControl1 = new DevExpress.XtraLayout.LayoutControl();
+            this.layoutControlGroup1 = new DevExpress.XtraLayout.LayoutControlGroup();
+            this.layoutControlItem1 = new DevExpress.XtraLayout.LayoutControlItem();
+            this.layoutControlItem2 = new DevExpress.XtraLayout.LayoutControlItem();
+            this.layoutControlItem3 = new DevExpress.XtraLayout.LayoutControlItem();
+            this.layoutControlItem4 = new DevExpress.XtraLayout.LayoutControlItem();
+            this.layoutControlItem14 = new DevExpress.XtraLayout.LayoutControlItem();
+            this.layoutControlItem15 = new DevExpress.XtraLayout.LayoutControlItem();
+            this.layoutControlItem16 = new DevExpress.XtraLayout.LayoutControlItem();
+            this.layoutControlItem6 = new DevExpress.XtraLayout.LayoutControlItem();
+            this.layoutControlItem5 = new DevExpress.XtraLayout.LayoutControlItem();
+            this.layoutControlItem7 = new DevExpress.XtraLayout.LayoutControlItem();
+            this.labelDescargaSAT = new DevExpress.XtraEditors.LabelControl();
+            this.LabelFechaDescargaSAT = new DevExpress.XtraEditors.LabelControl();
+            this.labelVerificacion = new DevExpress.XtraEditors.LabelControl();
+            this.labelControlDateVerificacion = new DevExpress.XtraEditors.LabelControl();
+            this.LabelFechaDescargaDOF = new DevExpress.XtraEditors.LabelControl();
+            this.labelControlDateDescargaDOF = new DevExpress.XtraEditors.LabelControl();
+            this.LabelFechaDescargaNOT = new DevExpress.XtraEditors.LabelControl();
+            this.labelControlDateDescargaNOT = new DevExpress.XtraEditors.LabelControl();
+            this.textBoxRfcs = new System.Windows.Forms.TextBox();
+            this.simpleButtonLimpiar = new DevExpress.XtraEditors.SimpleButton();
+            this.xtraTabControl = new DevExpress.XtraTab.XtraTabControl();
+            this.xtraTabPageSAT = new DevExpress.XtraTab.XtraTabPage();
+            this.gridControlIndividual = new DevExpress.XtraGrid.GridControl();
+            this.gridViewIndividual = new DevExpress.XtraGrid.Views.Grid.GridView();
+            this.xtraTabPageDOF = new DevExpress.XtraTab.XtraTabPage();
+            this.gridControlDOF = new DevExpress.XtraGrid.GridControl();
+            this.gridViewDOF = new DevExpress.XtraGrid.Views.Grid.GridView();
+            this.xtraTabPageNot = new DevExpress.XtraTab.XtraTabPage();
+            this.gridControlNotificaciones = new DevExpress.XtraGrid.GridControl();
+            this.gridViewNotificaciones = new DevExpress.XtraGrid.Views.Grid.GridView();
+            this.xtraTabPageResumen = new DevExpress.XtraTab.XtraTabPage();
+            this.gridControlResumen = new DevExpress.XtraGrid.GridControl();
+            this.gridViewResumen = new DevExpress.XtraGrid.Views.Grid.GridView();
+            this.ribbonPageVerificacion = new DevExpress.XtraBars.Ribbon.RibbonPage();
+            this.ribbonPageGroupOpciones = new DevExpress.XtraBars.Ribbon.RibbonPageGroup();
+            this.barButtonItemVerificar = new DevExpress.XtraBars.BarButtonItem();
+            this.barButtonItemExportar = new DevExpress.XtraBars.BarButtonItem();
+            this.barButtonItemAcuse = new DevExpress.XtraBars.BarButtonItem();
+            this.barButtonItemHistorialO = new DevExpress.XtraBars.BarButtonItem();
+            this.bbEnviarMail = new DevExpress.XtraBars.BarButtonItem();
+            this.barButtonItemComprobantesAuditaNET = new DevExpress.XtraBars.BarButtonItem();
+            this.EstInvestbarSubItem = new DevExpress.XtraBars.BarSubItem();
+            this.barButtonItemEstatusG = new DevExpress.XtraBars.BarSubItem();
+            this.ClientPanel.SuspendLayout();
+            this.SuspendLayout();
+            // RibbonControl
+            this.RibbonControl.Items.AddRange(new DevExpress.XtraBars.BarItem[] {
+            this.barButtonItemVerificar, this.barButtonItemExportar, this.barButtonItemAcuse, this.barButtonItemHistorialO, this.bbEnviarMail, this.barButtonItemComprobantesAuditaNET, this.EstInvestbarSubItem, this.barButtonItemEstatusG});
+            this.RibbonControl.Pages.AddRange(new DevExpress.XtraBars.Ribbon.RibbonPage[] {
+            this.ribbonPageVerificacion});
+            // ribbonPageVerificacion
+            this.ribbonPageVerificacion.Groups.AddRange(new DevExpress.XtraBars.Ribbon.RibbonPageGroup[] {
+            this.ribbonPageGroupOpciones});
+            this.ribbonPageVerificacion.Name = "ribbonPageVerificacion";
+            this.ribbonPageVerificacion.Text = "Verificación";
+            // ribbonPageGroupOpciones
+            this.ribbonPageGroupOpciones.ItemLinks.Add(this.barButtonItemVerificar);
+            this.ribbonPageGroupOpciones.ItemLinks.Add(this.barButtonItemExportar);
+            this.ribbonPageGroupOpciones.ItemLinks.Add(this.barButtonItemAcuse);
+            this.ribbonPageGroupOpciones.ItemLinks.Add(this.barButtonItemHistorialO);
+            this.ribbonPageGroupOpciones.ItemLinks.Add(this.bbEnviarMail);
+            this.ribbonPageGroupOpciones.ItemLinks.Add(this.barButtonItemComprobantesAuditaNET);
+            this.ribbonPageGroupOpciones.ItemLinks.Add(this.EstInvestbarSubItem);
+            this.ribbonPageGroupOpciones.ItemLinks.Add(this.barButtonItemEstatusG);
+            this.ribbonPageGroupOpciones.Name = "ribbonPageGroupOpciones";
+            this.ribbonPageGroupOpciones.Text = "Opciones";
+            // barButtonItemVerificar
+            this.barButtonItemVerificar.Caption = "Verificar";
+            this.barButtonItemVerificar.Name = "barButtonItemVerificar";
+            this.barButtonItemVerificar.RibbonStyle = DevExpress.XtraBars.Ribbon.RibbonItemStyles.Large;
+            this.barButtonItemVerificar.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItemVerificar_ItemClick);
+            // barButtonItemExportar
+            this.barButtonItemExportar.Caption = "Exportar";
+            this.barButtonItemExportar.Name = "barButtonItemExportar";
+            this.barButtonItemExportar.RibbonStyle = DevExpress.XtraBars.Ribbon.RibbonItemStyles.Large;
+            this.barButtonItemExportar.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItemExportar_ItemClick);
+            // barButtonItemAcuse
+            this.barButtonItemAcuse.Caption = "Acuse";
+            this.barButtonItemAcuse.Name = "barButtonItemAcuse";
+            this.barButtonItemAcuse.Enabled = false;
+            this.barButtonItemAcuse.RibbonStyle = DevExpress.XtraBars.Ribbon.RibbonItemStyles.Large;
+            // barButtonItemHistorialO
+            this.barButtonItemHistorialO.Caption = "Historial";
+            this.barButtonItemHistorialO.Name = "barButtonItemHistorialO";
+            this.barButtonItemHistorialO.Enabled = false;
+            this.barButtonItemHistorialO.RibbonStyle = DevExpress.XtraBars.Ribbon.RibbonItemStyles.Large;
+            // bbEnviarMail
+            this.bbEnviarMail.Caption = "Enviar Correo";
+            this.bbEnviarMail.Name = "bbEnviarMail";
+            this.bbEnviarMail.Enabled = false;
+            this.bbEnviarMail.RibbonStyle = DevExpress.XtraBars.Ribbon.RibbonItemStyles.Large;
+            this.bbEnviarMail.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.bbEnviarMail_ItemClick);
+            // barButtonItemComprobantesAuditaNET
+            this.barButtonItemComprobantesAuditaNET.Caption = "Comprobantes AuditaNET";
+            this.barButtonItemComprobantesAuditaNET.Name = "barButtonItemComprobantesAuditaNET";
+            this.barButtonItemComprobantesAuditaNET.RibbonStyle = DevExpress.XtraBars.Ribbon.RibbonItemStyles.Large;
+            this.barButtonItemComprobantesAuditaNET.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItemComprobantesAuditaNET_ItemClick);
+            // EstInvestbarSubItem
+            this.EstInvestbarSubItem.Caption = "Estatus Investigación";
+            this.EstInvestbarSubItem.Name = "EstInvestbarSubItem";
+            // barButtonItemEstatusG
+            this.barButtonItemEstatusG.Caption = "Estatus General";
+            this.barButtonItemEstatusG.Name = "barButtonItemEstatusG";
+            // ClientPanel
+            this.ClientPanel.Controls.Add(this.xtraTabControl);
+            this.ClientPanel.Controls.Add(this.layoutControl1);
+            // layoutControl1
+            this.layoutControl1.Controls.Add(this.labelDescargaSAT);
+            this.layoutControl1.Controls.Add(this.LabelFechaDescargaSAT);
+            this.layoutControl1.Controls.Add(this.labelVerificacion);
+            this.layoutControl1.Controls.Add(this.labelControlDateVerificacion);
+            this.layoutControl1.Controls.Add(this.LabelFechaDescargaDOF);
+            this.layoutControl1.Controls.Add(this.labelControlDateDescargaDOF);
+            this.layoutControl1.Controls.Add(this.LabelFechaDescargaNOT);
+            this.layoutControl1.Controls.Add(this.labelControlDateDescargaNOT);
+            this.layoutControl1.Controls.Add(this.textBoxRfcs);
+            this.layoutControl1.Controls.Add(this.simpleButtonLimpiar);
+            this.layoutControl1.Dock = System.Windows.Forms.DockStyle.Top;
+            this.layoutControl1.Name = "layoutControl1";
+            this.layoutControl1.Root = this.layoutControlGroup1;
+            this.layoutControl1.Size = new System.Drawing.Size(900, 110);
+            // layoutControlGroup1
+            this.layoutControlGroup1.Items.AddRange(new DevExpress.XtraLayout.BaseLayoutItem[] {
+            this.layoutControlItem1, this.layoutControlItem2, this.layoutControlItem3, this.layoutControlItem4, this.layoutControlItem14, this.layoutControlItem15, this.layoutControlItem16, this.layoutControlItem6, this.layoutControlItem5, this.layoutControlItem7});
+            this.layoutControlGroup1.Name = "layoutControlGroup1";
+            this.layoutControlGroup1.TextVisible = false;
+            // layoutControlItem1
+            this.layoutControlItem1.Control = this.labelDescargaSAT;
+            this.layoutControlItem1.Name = "layoutControlItem1";
+            this.layoutControlItem1.TextVisible = false;
+            // layoutControlItem2
+            this.layoutControlItem2.Control = this.LabelFechaDescargaSAT;
+            this.layoutControlItem2.Name = "layoutControlItem2";
+            this.layoutControlItem2.TextVisible = false;
+            // layoutControlItem3
+            this.layoutControlItem3.Control = this.labelVerificacion;
+            this.layoutControlItem3.Name = "layoutControlItem3";
+            this.layoutControlItem3.TextVisible = false;
+            // layoutControlItem4
+            this.layoutControlItem4.Control = this.labelControlDateVerificacion;
+            this.layoutControlItem4.Name = "layoutControlItem4";
+            this.layoutControlItem4.TextVisible = false;
+            // layoutControlItem14
+            this.layoutControlItem14.Control = this.LabelFechaDescargaDOF;
+            this.layoutControlItem14.Name = "layoutControlItem14";
+            this.layoutControlItem14.TextVisible = false;
+            // layoutControlItem15
+            this.layoutControlItem15.Control = this.labelControlDateDescargaDOF;
+            this.layoutControlItem15.Name = "layoutControlItem15";
+            this.layoutControlItem15.TextVisible = false;
+            // layoutControlItem16
+            this.layoutControlItem16.Control = this.LabelFechaDescargaNOT;
+            this.layoutControlItem16.Name = "layoutControlItem16";
+            this.layoutControlItem16.TextVisible = false;
+            // layoutControlItem6
+            this.layoutControlItem6.Control = this.labelControlDateDescargaNOT;
+            this.layoutControlItem6.Name = "layoutControlItem6";
+            this.layoutControlItem6.TextVisible = false;
+            // layoutControlItem5
+            this.layoutControlItem5.Control = this.textBoxRfcs;
+            this.layoutControlItem5.Name = "layoutControlItem5";
+            this.layoutControlItem5.TextVisible = false;
+            // layoutControlItem7
+            this.layoutControlItem7.Control = this.simpleButtonLimpiar;
+            this.layoutControlItem7.Name = "layoutControlItem7";
+            this.layoutControlItem7.TextVisible = false;
+            // labelDescargaSAT
+            this.labelDescargaSAT.Name = "labelDescargaSAT";
+            this.labelDescargaSAT.Text = "Ultima Descarga SAT:";
+            // LabelFechaDescargaSAT
+            this.LabelFechaDescargaSAT.Name = "LabelFechaDescargaSAT";
+            this.LabelFechaDescargaSAT.Text = "";
+            // labelVerificacion
+            this.labelVerificacion.Name = "labelVerificacion";
+            this.labelVerificacion.Text = "Fecha Verificación:";
+            // labelControlDateVerificacion
+            this.labelControlDateVerificacion.Name = "labelControlDateVerificacion";
+            this.labelControlDateVerificacion.Text = "";
+            // LabelFechaDescargaDOF
+            this.LabelFechaDescargaDOF.Name = "LabelFechaDescargaDOF";
+            this.LabelFechaDescargaDOF.Text = "Ultima Descarga DOF:";
+            // labelControlDateDescargaDOF
+            this.labelControlDateDescargaDOF.Name = "labelControlDateDescargaDOF";
+            this.labelControlDateDescargaDOF.Text = "";
+            // LabelFechaDescargaNOT
+            this.LabelFechaDescargaNOT.Name = "LabelFechaDescargaNOT";
+            this.LabelFechaDescargaNOT.Text = "Ultima Descarga Notificaciones:";
+            // labelControlDateDescargaNOT
+            this.labelControlDateDescargaNOT.Name = "labelControlDateDescargaNOT";
+            this.labelControlDateDescargaNOT.Text = "";
+            // textBoxRfcs
+            this.textBoxRfcs.Multiline = true;
+            this.textBoxRfcs.Name = "textBoxRfcs";
+            this.textBoxRfcs.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+            this.textBoxRfcs.Size = new System.Drawing.Size(300, 60);
+            // simpleButtonLimpiar
+            this.simpleButtonLimpiar.Name = "simpleButtonLimpiar";
+            this.simpleButtonLimpiar.Text = "Limpiar";
+            this.simpleButtonLimpiar.Click += new System.EventHandler(this.simpleButtonLimpiar_Click);
+            // xtraTabControl
+            this.xtraTabControl.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.xtraTabControl.Name = "xtraTabControl";
+            this.xtraTabControl.SelectedTabPage = this.xtraTabPageSAT;
+            this.xtraTabControl.TabPages.AddRange(new DevExpress.XtraTab.XtraTabPage[] {
+            this.xtraTabPageSAT, this.xtraTabPageResumen, this.xtraTabPageDOF, this.xtraTabPageNot});
+            // xtraTabPageSAT
+            this.xtraTabPageSAT.Controls.Add(this.gridControlIndividual);
+            this.xtraTabPageSAT.Name = "xtraTabPageSAT";
+            this.xtraTabPageSAT.Text = "Lista SAT";
+            // gridControlIndividual
+            this.gridControlIndividual.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.gridControlIndividual.MainView = this.gridViewIndividual;
+            this.gridControlIndividual.Name = "gridControlIndividual";
+            this.gridControlIndividual.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] {
+            this.gridViewIndividual});
+            // gridViewIndividual
+            this.gridViewIndividual.GridControl = this.gridControlIndividual;
+            this.gridViewIndividual.Name = "gridViewIndividual";
+            this.gridViewIndividual.OptionsView.ColumnAutoWidth = false;
+            // xtraTabPageDOF
+            this.xtraTabPageDOF.Controls.Add(this.gridControlDOF);
+            this.xtraTabPageDOF.Name = "xtraTabPageDOF";
+            this.xtraTabPageDOF.Text = "DOF";
+            // gridControlDOF
+            this.gridControlDOF.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.gridControlDOF.MainView = this.gridViewDOF;
+            this.gridControlDOF.Name = "gridControlDOF";
+            this.gridControlDOF.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] {
+            this.gridViewDOF});
+            // gridViewDOF
+            this.gridViewDOF.GridControl = this.gridControlDOF;
+            this.gridViewDOF.Name = "gridViewDOF";
+            this.gridViewDOF.OptionsView.ColumnAutoWidth = false;
+            // xtraTabPageNot
+            this.xtraTabPageNot.Controls.Add(this.gridControlNotificaciones);
+            this.xtraTabPageNot.Name = "xtraTabPageNot";
+            this.xtraTabPageNot.Text = "Notificaciones";
+            // gridControlNotificaciones
+            this.gridControlNotificaciones.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.gridControlNotificaciones.MainView = this.gridViewNotificaciones;
+            this.gridControlNotificaciones.Name = "gridControlNotificaciones";
+            this.gridControlNotificaciones.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] {
+            this.gridViewNotificaciones});
+            // gridViewNotificaciones
+            this.gridViewNotificaciones.GridControl = this.gridControlNotificaciones;
+            this.gridViewNotificaciones.Name = "gridViewNotificaciones";
+            this.gridViewNotificaciones.OptionsView.ColumnAutoWidth = false;
+            // xtraTabPageResumen
+            this.xtraTabPageResumen.Controls.Add(this.gridControlResumen);
+            this.xtraTabPageResumen.Name = "xtraTabPageResumen";
+            this.xtraTabPageResumen.Text = "Resumen";
+            // gridControlResumen
+            this.gridControlResumen.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.gridControlResumen.MainView = this.gridViewResumen;
+            this.gridControlResumen.Name = "gridControlResumen";
+            this.gridControlResumen.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] {
+            this.gridViewResumen});
+            // gridViewResumen
+            this.gridViewResumen.GridControl = this.gridControlResumen;
+            this.gridViewResumen.Name = "gridViewResumen";
+            this.gridViewResumen.OptionsView.ColumnAutoWidth = false;
+            // ArticleVerificationForm
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(900, 560);
+            this.Name = "xLNP020112";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.Text = "Verificación Individual Artículo 69 / 69B";
+            this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
+            this.Load += new System.EventHandler(this.xLNP020112_Load);
+            this.ClientPanel.ResumeLayout(false);
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+        }
+
+        #endregion
+
+        private DevExpress.XtraLayout.LayoutControl layoutControl1;
+        private DevExpress.XtraLayout.LayoutControlGroup layoutControlGroup1;
+        private DevExpress.XtraLayout.LayoutControlItem layoutControlItem1;
+        private DevExpress.XtraLayout.LayoutControlItem layoutControlItem2;
+        private DevExpress.XtraLayout.LayoutControlItem layoutControlItem3;
+        private DevExpress.XtraLayout.LayoutControlItem layoutControlItem4;
+        private DevExpress.XtraLayout.LayoutControlItem layoutControlItem14;
+        private DevExpress.XtraLayout.LayoutControlItem layoutControlItem15;
+        private DevExpress.XtraLayout.LayoutControlItem layoutControlItem16;
+        private DevExpress.XtraLayout.LayoutControlItem layoutControlItem6;
+        private DevExpress.XtraLayout.LayoutControlItem layoutControlItem5;
+        private DevExpress.XtraLayout.LayoutControlItem layoutControlItem7;
+        private DevExpress.XtraEditors.LabelControl labelDescargaSAT;
+        private DevExpress.XtraEditors.LabelControl LabelFechaDescargaSAT;
+        private DevExpress.XtraEditors.LabelControl labelVerificacion;
+        private DevExpress.XtraEditors.LabelControl labelControlDateVerificacion;
+        private DevExpress.XtraEditors.LabelControl LabelFechaDescargaDOF;
+        private DevExpress.XtraEditors.LabelControl labelControlDateDescargaDOF;
+        private DevExpress.XtraEditors.LabelControl LabelFechaDescargaNOT;
+        private DevExpress.XtraEditors.LabelControl labelControlDateDescargaNOT;
+        private System.Windows.Forms.TextBox textBoxRfcs;
+        private DevExpress.XtraEditors.SimpleButton simpleButtonLimpiar;
+        private DevExpress.XtraTab.XtraTabControl xtraTabControl;
+        private DevExpress.XtraTab.XtraTabPage xtraTabPageSAT;
+        private DevExpress.XtraGrid.GridControl gridControlIndividual;
+        private DevExpress.XtraGrid.Views.Grid.GridView gridViewIndividual;
+        private DevExpress.XtraTab.XtraTabPage xtraTabPageDOF;
+        private DevExpress.XtraGrid.GridControl gridControlDOF;
+        private DevExpress.XtraGrid.Views.Grid.GridView gridViewDOF;
+        private DevExpress.XtraTab.XtraTabPage xtraTabPageNot;
+        private DevExpress.XtraGrid.GridControl gridControlNotificaciones;
+        private DevExpress.XtraGrid.Views.Grid.GridView gridViewNotificaciones;
+        private DevExpress.XtraTab.XtraTabPage xtraTabPageResumen;
+        private DevExpress.XtraGrid.GridControl gridControlResumen;
+        private DevExpress.XtraGrid.Views.Grid.GridView gridViewResumen;
+        private DevExpress.XtraBars.Ribbon.RibbonPage ribbonPageVerificacion;
+        private DevExpress.XtraBars.Ribbon.RibbonPageGroup ribbonPageGroupOpciones;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemVerificar;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemExportar;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemAcuse;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemHistorialO;
+        private DevExpress.XtraBars.BarButtonItem bbEnviarMail;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemComprobantesAuditaNET;
+        private DevExpress.XtraBars.BarSubItem EstInvestbarSubItem;
+        private DevExpress.XtraBars.BarSubItem barButtonItemEstatusG;
+    }
+}

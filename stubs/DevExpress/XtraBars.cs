@@ -1,0 +1,270 @@
+// Stand-in for DevExpress XtraBars and its Ribbon (not served by any registry): pages, groups and bar items drawn
+// with System.Windows.Forms tab pages and tool strips. Written from the project's callers.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.XtraBars.Ribbon;
+
+namespace DevExpress.XtraBars
+{
+    public enum BarItemVisibility { Always, Never }
+    public enum BarItemLinkAlignment { Default, Left, Right }
+
+    public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
+    public class ItemClickEventArgs : EventArgs
+    {
+        public ItemClickEventArgs(BarItem item) { Item = item; }
+        public BarItem Item { get; }
+    }
+
+    public class BarItemImageOptions
+    {
+        public Image Image { get; set; }
+        public int LargeImageIndex { get; set; } = -1;
+        public DefaultBoolean AllowGlyphSkinning { get; set; }
+    }
+
+    /// <summary>Holds the items of a ribbon; items built in code with (manager, caption) join it.</summary>
+    public class BarManager : Component
+    {
+        public ItemList<BarItem> Items { get; } = new ItemList<BarItem>();
+    }
+
+    /// <summary>A command. Each place that links it gets its own tool strip item, kept in step with
+    /// the caption, enabled state and visibility; a click on any of them raises ItemClick.</summary>
+    [DesignTimeVisible(false)]
+    public class BarItem : Component
+    {
+        readonly List<ToolStripItem> views = new List<ToolStripItem>();
+        string caption;
+        bool enabled = true;
+        BarItemVisibility visibility;
+        SuperToolTip superTip;
+
+        public BarItem() { }
+        public BarItem(BarManager manager, string caption) { Caption = caption; manager?.Items.Add(this); }
+
+        public string Name { get; set; }
+        public int Id { get; set; }
+        public BarItemImageOptions ImageOptions { get; } = new BarItemImageOptions();
+        public RibbonItemStyles RibbonStyle { get; set; }
+        public string Caption { get => caption; set { caption = value; Update(); } }
+        public bool Enabled { get => enabled; set { enabled = value; Update(); } }
+        public BarItemVisibility Visibility { get => visibility; set { visibility = value; Update(); } }
+        public SuperToolTip SuperTip { get => superTip; set { superTip = value; Update(); } }
+        public event ItemClickEventHandler ItemClick;
+
+        void Update()
+        {
+            views.RemoveAll(v => v.IsDisposed);
+            foreach (var v in views)
+            {
+                v.Text = caption;
+                v.Enabled = enabled;
+                v.Visible = visibility != BarItemVisibility.Never;
+                v.ToolTipText = superTip?.ToString() ?? caption;
+            }
+        }
+
+        /// <summary>Makes the tool strip item that shows this item in a ribbon group (large or small) or in a menu.</summary>
+        internal ToolStripItem View(bool inMenu, ImageCollection largeImages)
+        {
+            var v = NewView(inMenu);
+            var image = ImageOptions.Image ?? largeImages?.Get(ImageOptions.LargeImageIndex);
+            if (!inMenu && RibbonStyle == RibbonItemStyles.Large)
+            {
+                v.Image = image ?? new Bitmap(32, 32);
+                v.ImageScaling = ToolStripItemImageScaling.None;
+                v.TextImageRelation = TextImageRelation.ImageAboveText;
+            }
+            else if (image != null) v.Image = image;
+            v.Click += (s, e) => ItemClick?.Invoke(this, new ItemClickEventArgs(this));
+            views.Add(v);
+            Update();
+            return v;
+        }
+
+        protected virtual ToolStripItem NewView(bool inMenu) => inMenu ? new ToolStripMenuItem() : (ToolStripItem)new ToolStripButton();
+    }
+
+    public class BarButtonItem : BarItem
+    {
+        public BarButtonItem() { }
+        public BarButtonItem(BarManager manager, string caption) : base(manager, caption) { }
+    }
+
+    public class BarLargeButtonItem : BarButtonItem
+    {
+        public BarLargeButtonItem() { RibbonStyle = RibbonItemStyles.Large; }
+    }
+
+    public class BarStaticItem : BarItem
+    {
+        protected override ToolStripItem NewView(bool inMenu) => new ToolStripLabel();
+    }
+
+    public class LinkPersistInfo
+    {
+        public LinkPersistInfo(BarItem item) { Item = item; }
+        public BarItem Item { get; }
+    }
+
+    /// <summary>A drop-down of items; its menu is rebuilt each time it opens, so items added later show too.</summary>
+    public class BarSubItem : BarItem
+    {
+        public ItemList<LinkPersistInfo> LinksPersistInfo { get; } = new ItemList<LinkPersistInfo>();
+        public void AddItem(BarItem item) => LinksPersistInfo.Add(new LinkPersistInfo(item));
+        protected override ToolStripItem NewView(bool inMenu)
+        {
+            var v = inMenu ? new ToolStripMenuItem() : (ToolStripDropDownItem)new ToolStripDropDownButton();
+            v.DropDownItems.Add("");
+            v.DropDownOpening += (s, e) => XtraTreeList.MenuTree.Fill(v.DropDownItems, LinksPersistInfo.Select(l => l.Item));
+            return v;
+        }
+    }
+
+    /// <summary>A context menu of item links (the ribbon's application-button menu).</summary>
+    public class PopupMenu : Component, ISupportInitialize
+    {
+        public PopupMenu() { }
+        public PopupMenu(IContainer container) { container?.Add(this); }
+        public string Name { get; set; }
+        public RibbonControl Ribbon { get; set; }
+        public ItemList<BarItem> ItemLinks { get; } = new ItemList<BarItem>();
+        internal void ShowPopup(Control control, Point location)
+        {
+            var menu = new ContextMenuStrip();
+            XtraTreeList.MenuTree.Fill(menu.Items, ItemLinks);
+            menu.Show(control, location);
+        }
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+}
+
+namespace DevExpress.XtraTreeList
+{
+    /// <summary>Builds the nested menus of item links (sub-items open their own menus when shown).</summary>
+    internal static class MenuTree
+    {
+        /// <summary>Fills a menu with the links, dropping the items shown before.</summary>
+        public static void Fill(ToolStripItemCollection menu, IEnumerable<XtraBars.BarItem> links)
+        {
+            foreach (var old in menu.Cast<ToolStripItem>().ToList()) old.Dispose();
+            menu.Clear();
+            foreach (var item in links) menu.Add(item.View(true, null));
+        }
+    }
+}
+
+namespace DevExpress.XtraBars.Ribbon
+{
+    public enum RibbonItemStyles { Default, Large, SmallWithText }
+
+    public class RibbonPageGroup : Component
+    {
+        internal RibbonPage Page;
+        public RibbonPageGroup() { ItemLinks.Changed = () => Page?.Ribbon?.Rebuild(); }
+        public string Name { get; set; }
+        public string Text { get; set; }
+        public ItemList<BarItem> ItemLinks { get; } = new ItemList<BarItem>();
+    }
+
+    public class RibbonPage : Component
+    {
+        internal RibbonControl Ribbon;
+        public RibbonPage() { Groups.Changed = () => Ribbon?.Rebuild(); }
+        public string Name { get; set; }
+        public string Text { get; set; }
+        public ItemList<RibbonPageGroup> Groups { get; } = new ItemList<RibbonPageGroup>();
+    }
+
+    public class RibbonSearchEditItem : BarItem
+    {
+        public BarItemLinkAlignment Alignment { get; set; }
+        public int EditWidth { get; set; }
+    }
+
+    public class RibbonQuickAccessToolbar
+    {
+        public bool ShowCustomizeItem { get; set; }
+    }
+
+    /// <summary>The ribbon: an application button (opens ApplicationButtonDropDownControl) beside a tab per page;
+    /// each page shows its groups as captioned tool strips of the linked items.</summary>
+    public class RibbonControl : Control, ISupportInitialize
+    {
+        readonly TabControl tabs = new TabControl { Dock = DockStyle.Fill };
+        readonly Button appButton = new Button { Dock = DockStyle.Left, Width = 48, FlatStyle = FlatStyle.Flat, Text = "☰" };
+        int initializing;
+
+        public RibbonControl()
+        {
+            Dock = DockStyle.Top;
+            Height = 143;
+            Pages.Changed = Rebuild;
+            appButton.Click += (s, e) => ApplicationButtonDropDownControl?.ShowPopup(appButton, new Point(0, appButton.Height));
+            Controls.Add(tabs);
+            Controls.Add(appButton);
+        }
+
+        public BarManager Manager { get; } = new BarManager();
+        public ItemList<BarItem> Items => Manager.Items;
+        public ItemList<RibbonPage> Pages { get; } = new ItemList<RibbonPage>();
+        public PopupMenu ApplicationButtonDropDownControl { get; set; }
+        public BarItemImageOptions ApplicationButtonImageOptions { get; } = new BarItemImageOptions();
+        public BarButtonItem ExpandCollapseItem { get; } = new BarButtonItem();
+        public RibbonSearchEditItem SearchEditItem { get; } = new RibbonSearchEditItem();
+        public RibbonQuickAccessToolbar Toolbar { get; } = new RibbonQuickAccessToolbar();
+        public int MaxItemId { get; set; }
+        public ImageCollection LargeImages { get; set; }
+
+        public void BeginInit() => initializing++;
+        public void EndInit() { if (--initializing == 0) Rebuild(); }
+
+        internal void Rebuild()
+        {
+            if (initializing > 0) return;
+            if (ApplicationButtonImageOptions.Image != null) { appButton.Image = ApplicationButtonImageOptions.Image; appButton.Text = ""; }
+            int selected = tabs.SelectedIndex;
+            tabs.SuspendLayout();
+            foreach (var old in tabs.TabPages.Cast<TabPage>().ToList()) old.Dispose();
+            tabs.TabPages.Clear();
+            foreach (var page in Pages)
+            {
+                page.Ribbon = this;
+                var tab = new TabPage(page.Text);
+                var flow = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false, AutoScroll = true };
+                foreach (var group in page.Groups)
+                {
+                    group.Page = page;
+                    var strip = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.None, CanOverflow = false, Location = new Point(3, 16), AutoSize = true };
+                    foreach (var item in group.ItemLinks) strip.Items.Add(item.View(false, LargeImages));
+                    var box = new GroupBox { Text = group.Text, Height = Math.Max(strip.PreferredSize.Height, 56) + 22 };
+                    box.Controls.Add(strip);
+                    box.Width = Math.Max(strip.PreferredSize.Width, TextRenderer.MeasureText(group.Text ?? "", box.Font).Width) + 10;
+                    flow.Controls.Add(box);
+                }
+                tab.Controls.Add(flow);
+                tabs.TabPages.Add(tab);
+            }
+            if (selected >= 0 && selected < tabs.TabCount) tabs.SelectedIndex = selected;
+            tabs.ResumeLayout();
+        }
+    }
+
+    /// <summary>The status line under a ribbon form: shows its item links (e.g. the form name).</summary>
+    public class RibbonStatusBar : StatusStrip
+    {
+        public RibbonStatusBar() { ItemLinks.Changed = () => XtraTreeList.MenuTree.Fill(Items, ItemLinks); }
+        public RibbonControl Ribbon { get; set; }
+        public ItemList<BarItem> ItemLinks { get; } = new ItemList<BarItem>();
+    }
+
+    /// <summary>Base of the ribbon forms.</summary>
+    public class RibbonForm : DevExpress.XtraEditors.XtraForm { }
+}
