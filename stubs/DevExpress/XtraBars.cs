@@ -229,7 +229,7 @@ namespace DevExpress.XtraBars.Ribbon
         internal void Rebuild()
         {
             if (initializing > 0) return;
-            if (ApplicationButtonImageOptions.Image != null) { appButton.Image = ApplicationButtonImageOptions.Image; appButton.Text = ""; }
+            appButton.Image = ApplicationButtonImageOptions.Image;
             int selected = tabs.SelectedIndex;
             tabs.SuspendLayout();
             foreach (var old in tabs.TabPages.Cast<TabPage>().ToList()) old.Dispose();
@@ -242,11 +242,22 @@ namespace DevExpress.XtraBars.Ribbon
                 foreach (var group in page.Groups)
                 {
                     group.Page = page;
-                    var strip = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.None, CanOverflow = false, Location = new Point(3, 16), AutoSize = true };
-                    foreach (var item in group.ItemLinks) strip.Items.Add(item.View(false, LargeImages));
-                    var box = new GroupBox { Text = group.Text, Height = Math.Max(strip.PreferredSize.Height, 56) + 22 };
-                    box.Controls.Add(strip);
-                    box.Width = Math.Max(strip.PreferredSize.Width, TextRenderer.MeasureText(group.Text ?? "", box.Font).Width) + 10;
+                    // a column per large item; small items stack three to a column
+                    var columns = new FlowLayoutPanel { Location = new Point(3, 16), AutoSize = true, WrapContents = false, Margin = Padding.Empty };
+                    ToolStrip column = null;
+                    foreach (var item in group.ItemLinks)
+                    {
+                        bool large = item.RibbonStyle == RibbonItemStyles.Large;
+                        if (column == null || large || column.Items.Count == 3 || column.Tag != null)
+                        {
+                            column = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, LayoutStyle = ToolStripLayoutStyle.VerticalStackWithOverflow, CanOverflow = false, AutoSize = true, Dock = DockStyle.None, Tag = large ? "large" : null };
+                            columns.Controls.Add(column);
+                        }
+                        column.Items.Add(item.View(false, LargeImages));
+                    }
+                    var box = new GroupBox { Text = group.Text, Height = 96 };
+                    box.Controls.Add(columns);
+                    box.Width = Math.Max(columns.PreferredSize.Width, TextRenderer.MeasureText(group.Text ?? "", box.Font).Width) + 10;
                     flow.Controls.Add(box);
                 }
                 tab.Controls.Add(flow);

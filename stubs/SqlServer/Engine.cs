@@ -72,6 +72,7 @@ namespace StandIn.SqlServer
             Exec("CREATE TEMP VIEW sys_objects AS SELECT * FROM sysobjects");
             Exec("CREATE TEMP VIEW sys_tables AS SELECT * FROM sysobjects WHERE xtype = 'U'");
             Exec("CREATE TEMP VIEW sys_schemas AS SELECT 1 AS schema_id, 'dbo' AS name");
+            Exec("CREATE TEMP VIEW sys_indexes AS SELECT m.name AS name, (SELECT id FROM sysobjects WHERE name = m.tbl_name) AS object_id FROM main.sqlite_master m WHERE m.type = 'index'");
             Exec(@"CREATE TEMP VIEW information_schema_tables AS SELECT " + Translator.Quote(name) + @" AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, name AS TABLE_NAME,
                 CASE xtype WHEN 'U' THEN 'BASE TABLE' ELSE 'VIEW' END AS TABLE_TYPE FROM sysobjects WHERE xtype IN ('U', 'V') AND id > 0");
             Exec(@"CREATE TEMP VIEW information_schema_columns AS SELECT 'dbo' AS TABLE_SCHEMA, m.name AS TABLE_NAME, p.name AS COLUMN_NAME, p.cid + 1 AS ORDINAL_POSITION,
@@ -116,7 +117,15 @@ namespace StandIn.SqlServer
 
         object RunAll(List<Tok> t, int p)
         {
-            try { while (p < t.Count) p = Statement(t, p, true); }
+            try
+            {
+                while (p < t.Count)
+                {
+                    int next = Statement(t, p, true);
+                    if (next == p) throw new TSqlException("Incorrect syntax near '" + t[p].T + "'.", 156);
+                    p = next;
+                }
+            }
             catch (ReturnSignal r) { return r.Value; }
             return 0;
         }
@@ -164,6 +173,7 @@ namespace StandIn.SqlServer
             while (p < t.Count && t[p].T == ";") p++;
             if (p >= t.Count) return p;
             string k = U(t, p);
+            if (k == "END" || k == "ELSE") return p;   // end of the enclosing block or IF branch
             switch (k)
             {
                 case "BEGIN":
@@ -536,7 +546,7 @@ namespace StandIn.SqlServer
                         {
                             string name = r.GetName(i);
                             var c = Describe(string.IsNullOrEmpty(decl[i]) && hints != null && i < hints.Count ? hints[i] : decl[i], rows, i);
-                            c.Name = Regex.IsMatch(name, @"^[\w#$@]+$") ? name : "";
+                            c.Name = Regex.IsMatch(name, @"^[A-Za-z_#@$\p{L}][\w#$@]*$") ? name : "";
                             cols.Add(c);
                         }
                         foreach (var row in rows)

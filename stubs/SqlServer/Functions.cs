@@ -24,7 +24,7 @@ namespace StandIn.SqlServer
 
         public static string Iso(DateTime d) => d.ToString("yyyy-MM-dd HH:mm:ss.fff", Inv);
 
-        public static bool IsDateText(string s) => Regex.IsMatch(s, @"^\d{4}-\d{2}-\d{2} \d{2}:\d{2}:\d{2}(\.\d+)?$");
+        public static bool IsDateText(string s) => Regex.IsMatch(s, @"^\d{4}-\d{2}-\d{2} \d{2}:\d{2}(:\d{2}(\.\d+)?)?$");
 
         static bool IsNull(object v) => v == null || v is DBNull;
         static bool IsNumber(object v) => v is long || v is int || v is double || v is decimal;
@@ -224,6 +224,16 @@ namespace StandIn.SqlServer
                 if (IsNumber(x) && IsNumber(y)) return Convert.ToDouble(x, Inv) + Convert.ToDouble(y, Inv);
                 if (x is string sx && IsDateText(sx) && IsNumber(y)) return Iso(ToDate(sx).Value.AddDays(Convert.ToDouble(y, Inv)));
                 return Text(x) + Text(y);
+            }
+        }
+
+        [SqliteFunction(Name = "tsql_date", Arguments = 1, FuncType = FunctionType.Scalar)]
+        class DateFn : SqliteFunction
+        {
+            public override object Invoke(object[] a)
+            {
+                var d = IsNumber(a[0]) ? null : ToDate(a[0]);
+                return d == null ? a[0] : Iso(d.Value);
             }
         }
 

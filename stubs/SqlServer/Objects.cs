@@ -159,6 +159,33 @@ namespace StandIn.SqlServer
         {
             var defs = cols.Select((c, i) => Translator.Q(c.Name == "" ? "Column" + (i + 1) : c.Name) + (c.Untyped ? "" : " " + TypeName(c).Replace("(max)", "(2147483647)") + (c.Kind == SqlKind.NVarChar ? " COLLATE NOCASE" : "")));
             Run("CREATE " + (temp ? "TEMP " : "") + "TABLE " + table + " (" + string.Join(", ", defs) + ")", null);
+            DateTriggers(table, temp);
+        }
+
+        /// <summary>Keeps datetime columns as 'yyyy-MM-dd HH:mm:ss.fff' (so that they compare and sort as dates) whatever
+        /// text an INSERT or UPDATE puts in them.</summary>
+        void DateTriggers(string table, bool temp)
+        {
+            var cols = new List<string>();
+            var m = Regex.Match(table, @"^(""[^""]+""|\w+)\.(.+)$");
+            string schema = temp ? "temp." : m.Success ? m.Groups[1].Value + "." : "";
+            if (m.Success) table = m.Groups[2].Value;
+            using (var cmd = new SqliteCommand("PRAGMA " + schema + "table_info(" + table + ")", db))
+            using (var r = cmd.ExecuteReader())
+                while (r.Read())
+                {
+                    string type = Convert.ToString(r["type"]).ToLowerInvariant();
+                    if (type.StartsWith("date") || type == "smalldatetime") cols.Add(Translator.Q(Convert.ToString(r["name"])));
+                }
+            foreach (string ev in new[] { "INSERT", "UPDATE" })
+            {
+                string trigger = Translator.Q("__date_" + ev.ToLowerInvariant() + "_" + table.Trim('"'));
+                Exec("DROP TRIGGER IF EXISTS " + schema + trigger);
+                if (cols.Count == 0) continue;
+                Exec("CREATE " + (temp ? "TEMP TRIGGER " : "TRIGGER " + schema) + trigger + " AFTER " + ev + " ON " + table + " WHEN " +
+                    string.Join(" OR ", cols.Select(c => "NEW." + c + " NOT GLOB '[0-9][0-9][0-9][0-9]-[0-9][0-9]-[0-9][0-9] [0-9][0-9]:[0-9][0-9]:[0-9][0-9].[0-9][0-9][0-9]'")) +
+                    " BEGIN UPDATE " + table + " SET " + string.Join(", ", cols.Select(c => c + " = tsql_date(" + c + ")")) + " WHERE rowid = NEW.rowid; END");
+            }
         }
 
         void InsertRows(string table, List<string> names, List<object[]> rows)
@@ -296,6 +323,7 @@ namespace StandIn.SqlServer
                 defs.Add(def);
             }
             Run("CREATE " + (temp ? "TEMP " : "") + "TABLE " + name + " (" + string.Join(", ", defs) + ")", null);
+            DateTriggers(name, temp);
         }
 
         void AlterTable(List<Tok> t, int p, int end)
@@ -313,6 +341,7 @@ namespace StandIn.SqlServer
                     if (u == "COLUMN") s++;
                     Run("ALTER TABLE " + name + " ADD COLUMN " + ColumnDef(t, s, item.Item2, false, true), null);
                 }
+                DateTriggers(name, name.StartsWith("\"#"));
             }
             else if (action == "DROP" && U(t, i + 1) == "COLUMN")
             {

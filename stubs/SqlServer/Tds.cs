@@ -91,10 +91,10 @@ namespace StandIn.SqlServer
                 if (!ReadFull(head, 8)) return null;
                 type = head[0];
                 int len = (head[2] << 8) | head[3];
+                if ((head[1] & 0x08) != 0 && msg.Length == 0) session.Reset();   // pooled connection taken again
                 var body = new byte[len - 8];
                 if (!ReadFull(body, body.Length)) return null;
                 msg.Write(body, 0, body.Length);
-                if ((head[1] & 0x08) != 0 && msg.Length == 0) session.Reset();
                 if ((head[1] & 1) != 0) return msg.ToArray();
             }
         }

@@ -227,7 +227,14 @@ namespace StandIn.SqlServer
                     }
                     if (cur.Count > 0) args.Add(string.Join(" ", cur));
                     i++;
-                    pcs.Add(Function(parts[parts.Count - 1], args));
+                    string fn = Function(parts[parts.Count - 1], args);
+                    if (i + 1 < end && t[i].K == 'w' && t[i].U == "OVER" && t[i + 1].T == "(")
+                    {
+                        i += 2;
+                        fn += " OVER (" + string.Join(" ", Level(t, ref i, end, false)) + ")";
+                        i++;
+                    }
+                    pcs.Add(fn);
                     continue;
                 }
                 pcs.Add(star && parts.Count == 1 ? Q(parts[0]) + ".*" : star ? ObjectName(parts) + ".*" : ObjectName(parts));

@@ -175,16 +175,17 @@ namespace LORVAVEX.MINETRA.WinForms.eBook
                 ClientSize = new Size(900, 500),
                 StartPosition = FormStartPosition.CenterScreen,
             };
-            forma.Controls.Add(new DataGridView
+            var grid = new DataGridView
             {
                 Dock = DockStyle.Fill,
                 ReadOnly = true,
                 AllowUserToAddRows = false,
                 AllowUserToDeleteRows = false,
-                AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.DisplayedCells,
                 DataSource = filas,
-            });
+            };
+            forma.Controls.Add(grid);
             forma.Show();
+            grid.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.AllCells);
         }
     }
 }

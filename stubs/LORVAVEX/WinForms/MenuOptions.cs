@@ -42,7 +42,7 @@ namespace LORVAVEX.MINETRA.WinForms.Common
     /// <summary>
     /// Shows the steps of an installer run (the ProgressTable of CLS_AssemblyStructure: Paso,
     /// Descripcion, Estado) and a bar of the finished ones. The run goes on the calling thread, so
-    /// each change of the table repaints the window at once.
+    /// each change of the table lets the window paint.
     /// </summary>
     public class xFrmProgress : Form
     {
@@ -89,7 +89,7 @@ namespace LORVAVEX.MINETRA.WinForms.Common
             int total = m_Tabla.Rows.Count;
             int hechos = m_Tabla.Rows.Cast<DataRow>().Count(r => r.RowState != DataRowState.Deleted && Convert.ToString(r["Estado"]) == "Terminado");
             m_Barra.Value = total == 0 ? 0 : Math.Min(100, hechos * 100 / total);
-            Refresh();
+            Application.DoEvents();
         }
 
         protected override void Dispose(bool disposing)

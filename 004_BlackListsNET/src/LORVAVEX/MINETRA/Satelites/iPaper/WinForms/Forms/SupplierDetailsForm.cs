@@ -192,13 +192,13 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
                         System.Windows.Forms.Application.DoEvents();
                     }
 
-                    // The value of the focused row field is matched against the Nombre column in
-                    // the filter below.
+                    // The value of the focused row field is matched against that field's column
+                    // (NumeroProveedor or Nombre) in the filter below.
                     object ClaveIdentificacion = ResultpivotGridControl.GetFieldValue(focusedCell.RowField, focusedCell.RowIndex);
 
                     // CopyToDataTable throws when no rows match, so an empty selection ends in the
                     // catch block and its error box rather than in an empty detail list.
-                    DataRow[] dr = DetailTable.Select(string.Format("Definicion='{0}' and Nombre='{1}'", (ClaveFiltro ?? string.Empty).Replace("'", "''"), ClaveIdentificacion.ToString().Replace("'", "''")));
+                    DataRow[] dr = DetailTable.Select(string.Format("Definicion='{0}' and {2}='{1}'", (ClaveFiltro ?? string.Empty).Replace("'", "''"), ClaveIdentificacion.ToString().Replace("'", "''"), focusedCell.RowField.FieldName));
 
                     var frm = new DetailForm();
                     dt = DetailTable.Clone();
