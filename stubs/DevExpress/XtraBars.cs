@@ -34,12 +34,13 @@ namespace DevExpress.XtraBars
         public ItemList<BarItem> Items { get; } = new ItemList<BarItem>();
     }
 
-    /// <summary>A command. Each place that links it gets its own tool strip item, kept in step with
+    /// <summary>A command. Each place that links it gets its own button (ribbon) or menu item, kept in step with
     /// the caption, enabled state and visibility; a click on any of them raises ItemClick.</summary>
     [DesignTimeVisible(false)]
     public class BarItem : Component
     {
-        readonly List<ToolStripItem> views = new List<ToolStripItem>();
+        static readonly ToolTip Tips = new ToolTip();
+        readonly List<object> views = new List<object>();
         string caption;
         bool enabled = true;
         BarItemVisibility visibility;
@@ -60,35 +61,52 @@ namespace DevExpress.XtraBars
 
         void Update()
         {
-            views.RemoveAll(v => v.IsDisposed);
+            views.RemoveAll(v => v is Control c ? c.IsDisposed : ((ToolStripItem)v).IsDisposed);
+            string tip = superTip?.ToString() ?? caption;
             foreach (var v in views)
-            {
-                v.Text = caption;
-                v.Enabled = enabled;
-                v.Visible = visibility != BarItemVisibility.Never;
-                v.ToolTipText = superTip?.ToString() ?? caption;
-            }
+                if (v is ToolStripItem t)
+                {
+                    t.Text = caption; t.Enabled = enabled; t.Visible = visibility != BarItemVisibility.Never; t.ToolTipText = tip;
+                }
+                else if (v is Control c)
+                {
+                    c.Text = caption + (this is BarSubItem ? " ▾" : ""); c.Enabled = enabled; c.Visible = visibility != BarItemVisibility.Never; Tips.SetToolTip(c, tip);
+                }
         }
 
-        /// <summary>Makes the tool strip item that shows this item in a ribbon group (large or small) or in a menu.</summary>
-        internal ToolStripItem View(bool inMenu, ImageCollection largeImages)
+        /// <summary>The entry that shows this item in a menu or a status line.</summary>
+        internal ToolStripItem View()
         {
-            var v = NewView(inMenu);
-            var image = ImageOptions.Image ?? largeImages?.Get(ImageOptions.LargeImageIndex);
-            if (!inMenu && RibbonStyle == RibbonItemStyles.Large)
-            {
-                v.Image = image ?? new Bitmap(32, 32);
-                v.ImageScaling = ToolStripItemImageScaling.None;
-                v.TextImageRelation = TextImageRelation.ImageAboveText;
-            }
-            else if (image != null) v.Image = image;
-            v.Click += (s, e) => ItemClick?.Invoke(this, new ItemClickEventArgs(this));
+            var v = NewView();
+            if (ImageOptions.Image != null) v.Image = ImageOptions.Image;
+            v.Click += (s, e) => Clicked(v);
             views.Add(v);
             Update();
             return v;
         }
 
-        protected virtual ToolStripItem NewView(bool inMenu) => inMenu ? new ToolStripMenuItem() : (ToolStripItem)new ToolStripButton();
+        protected virtual ToolStripItem NewView() => new ToolStripMenuItem();
+
+        /// <summary>The button that shows this item in a ribbon group: large (image above the caption) or small.</summary>
+        internal Button Button(ImageCollection largeImages)
+        {
+            bool large = RibbonStyle == RibbonItemStyles.Large;
+            var b = new Button
+            {
+                FlatStyle = FlatStyle.Flat,
+                Image = large ? ImageOptions.Image ?? largeImages?.Get(ImageOptions.LargeImageIndex) ?? new Bitmap(32, 32) : ImageOptions.Image,
+                TextImageRelation = large ? TextImageRelation.ImageAboveText : TextImageRelation.ImageBeforeText,
+                TextAlign = large ? ContentAlignment.BottomCenter : ContentAlignment.MiddleLeft,
+            };
+            b.FlatAppearance.BorderSize = 0;
+            b.Click += (s, e) => Clicked(b);
+            views.Add(b);
+            Update();
+            b.Size = large ? new Size(Math.Max(b.PreferredSize.Width, 56), 70) : new Size(b.PreferredSize.Width, 23);
+            return b;
+        }
+
+        protected virtual void Clicked(object view) => ItemClick?.Invoke(this, new ItemClickEventArgs(this));
     }
 
     public class BarButtonItem : BarItem
@@ -104,7 +122,7 @@ namespace DevExpress.XtraBars
 
     public class BarStaticItem : BarItem
     {
-        protected override ToolStripItem NewView(bool inMenu) => new ToolStripLabel();
+        protected override ToolStripItem NewView() => new ToolStripLabel();
     }
 
     public class LinkPersistInfo
@@ -118,12 +136,20 @@ namespace DevExpress.XtraBars
     {
         public ItemList<LinkPersistInfo> LinksPersistInfo { get; } = new ItemList<LinkPersistInfo>();
         public void AddItem(BarItem item) => LinksPersistInfo.Add(new LinkPersistInfo(item));
-        protected override ToolStripItem NewView(bool inMenu)
+        protected override ToolStripItem NewView()
         {
-            var v = inMenu ? new ToolStripMenuItem() : (ToolStripDropDownItem)new ToolStripDropDownButton();
+            var v = new ToolStripMenuItem();
             v.DropDownItems.Add("");
             v.DropDownOpening += (s, e) => XtraTreeList.MenuTree.Fill(v.DropDownItems, LinksPersistInfo.Select(l => l.Item));
             return v;
+        }
+        /// <summary>In a ribbon the button opens the menu; in a menu the entry opens it by itself.</summary>
+        protected override void Clicked(object view)
+        {
+            if (!(view is Control button)) return;
+            var menu = new ContextMenuStrip();
+            XtraTreeList.MenuTree.Fill(menu.Items, LinksPersistInfo.Select(l => l.Item));
+            menu.Show(button, 0, button.Height);
         }
     }
 
@@ -156,7 +182,7 @@ namespace DevExpress.XtraTreeList
         {
             foreach (var old in menu.Cast<ToolStripItem>().ToList()) old.Dispose();
             menu.Clear();
-            foreach (var item in links) menu.Add(item.View(true, null));
+            foreach (var item in links) menu.Add(item.View());
         }
     }
 }
@@ -243,21 +269,18 @@ namespace DevExpress.XtraBars.Ribbon
                 {
                     group.Page = page;
                     // a column per large item; small items stack three to a column
-                    var columns = new FlowLayoutPanel { Location = new Point(3, 16), AutoSize = true, WrapContents = false, Margin = Padding.Empty };
-                    ToolStrip column = null;
+                    var box = new GroupBox { Text = group.Text, Height = 96 };
+                    int x = 4, rows = 0, width = 0;
                     foreach (var item in group.ItemLinks)
                     {
+                        var b = item.Button(LargeImages);
                         bool large = item.RibbonStyle == RibbonItemStyles.Large;
-                        if (column == null || large || column.Items.Count == 3 || column.Tag != null)
-                        {
-                            column = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, LayoutStyle = ToolStripLayoutStyle.VerticalStackWithOverflow, CanOverflow = false, AutoSize = true, Dock = DockStyle.None, Tag = large ? "large" : null };
-                            columns.Controls.Add(column);
-                        }
-                        column.Items.Add(item.View(false, LargeImages));
+                        if (large || rows == 3) { x += width; rows = 0; width = 0; }
+                        b.Location = new Point(x, 16 + rows * 24);
+                        if (large) x += b.Width + 2; else { rows++; width = Math.Max(width, b.Width + 2); }
+                        box.Controls.Add(b);
                     }
-                    var box = new GroupBox { Text = group.Text, Height = 96 };
-                    box.Controls.Add(columns);
-                    box.Width = Math.Max(columns.PreferredSize.Width, TextRenderer.MeasureText(group.Text ?? "", box.Font).Width) + 10;
+                    box.Width = Math.Max(x + width, TextRenderer.MeasureText(group.Text ?? "", box.Font).Width) + 8;
                     flow.Controls.Add(box);
                 }
                 tab.Controls.Add(flow);

@@ -149,6 +149,7 @@ namespace LORVAVEX.MINETRA.CoreFoundation.eBook.BusinessLayer
                 ProgressTable.Rows.Add(i + 1, structures[i].Book.Name, "Pendiente");
 
             InstallSchema();
+            InstallSchema("LORVAVEX.AuditaNET.sql");
             Report(0, structures.Count);
 
             string assemblyName = structures.Count > 0 && !string.IsNullOrEmpty(structures[0].AssemblyName) ? structures[0].AssemblyName : GetAssemblyName();
@@ -186,12 +187,12 @@ namespace LORVAVEX.MINETRA.CoreFoundation.eBook.BusinessLayer
 
         /// <summary>
         /// Runs Schema.sql: its batches (split on lines "GO") before the line "-- ESTUDER" on the
-        /// eBook database, those after it on the Estuder database.
+        /// eBook database, those after it on the Estuder database. AuditaNET.sql runs the same way.
         /// </summary>
-        internal static void InstallSchema()
+        internal static void InstallSchema(string resource = "LORVAVEX.Schema.sql")
         {
             string script;
-            using (Stream stream = typeof(CLS_AssemblyStructure).Assembly.GetManifestResourceStream("LORVAVEX.Schema.sql"))
+            using (Stream stream = typeof(CLS_AssemblyStructure).Assembly.GetManifestResourceStream(resource))
             using (var reader = new StreamReader(stream, Encoding.UTF8))
                 script = reader.ReadToEnd();
             string connection = CONFIG.SystemConnectionString;

@@ -494,6 +494,7 @@ namespace StandIn.SqlServer
             {
                 var par = pars[k];
                 var arg = args.FirstOrDefault(a => a.Name != null && a.Name.Equals(par.Name, StringComparison.OrdinalIgnoreCase)) ?? (k < positional.Count ? positional[k] : null);
+                if (arg != null && string.IsNullOrEmpty(arg.Name)) arg.Name = par.Name;
                 object value = arg != null ? arg.Value : par.Default != null ? Eval(par.Default, 0, par.Default.Count) : DBNull.Value;
                 if (arg != null && arg.Value is string dv && dv == "\u0001DEFAULT") value = par.Default != null ? Eval(par.Default, 0, par.Default.Count) : DBNull.Value;
                 scope[par.Name] = new Var { Type = par.Type, Value = Functions.ConvertTo(par.Type, value, -1) };

@@ -2,8 +2,9 @@
 -- reads (gMaestraSAT, gComprobanteSATENC, ComplementosPagosPagoSAT, ComplementosPagosDoctoRelacionadoSAT), with the
 -- columns iPaper uses, and registers each as a book (dbCONF_BLOQ / DBMAESTRA of the framework stand-in, table name =
 -- book name) so that CLS_MAESTRA.GetHeaderTableName finds them.
--- Run on the eBook (system) database before IPAA (SP_Audi_ReportesPaper and SP_Aud_PaperComparativo02 name these
--- tables), also on an empty database: the two registry tables are created here when missing, with the same
+-- Embedded in LORVAVEX (LORVAVEX.AuditaNET.sql); CLS_AssemblyStructure's installer step runs it after Schema.sql on the
+-- eBook (system) database, so IPAA and BLAA create these tables when missing before iPaper's procedures (SP_Audi_ReportesPaper
+-- and SP_Aud_PaperComparativo02 name them) are installed. The two registry tables are created here when missing, with the same
 -- definition as in stubs/LORVAVEX/Schema.sql. Batches are separated by lines "GO".
 -- Rows carry NUM_DOC > 0 like any book row; gMaestraSAT.Estatus is 'Vigente' or 'Cancelado', Efecto 'I', 'E' or 'P';
 -- ComplementosPagosDoctoRelacionadoSAT.UUID is the complement's UUID, IdDocumento the paid invoice's UUID and
