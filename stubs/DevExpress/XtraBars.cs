@@ -102,7 +102,8 @@ namespace DevExpress.XtraBars
             b.Click += (s, e) => Clicked(b);
             views.Add(b);
             Update();
-            b.Size = large ? new Size(Math.Max(b.PreferredSize.Width, 56), 70) : new Size(b.PreferredSize.Width, 23);
+            int w = TextRenderer.MeasureText(b.Text ?? "", b.Font).Width + 14;
+            b.Size = large ? new Size(Math.Max(w, 56), 70) : new Size(w, 23);
             return b;
         }
 
