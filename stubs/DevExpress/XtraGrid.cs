@@ -499,7 +499,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool IsDataRow(int rowHandle) => rowHandle >= 0 && rowHandle < order.Length;
         public object GetRow(int rowHandle) => IsDataRow(rowHandle) ? list[order[rowHandle]] : null;
         public DataRow GetDataRow(int rowHandle) => (GetRow(rowHandle) as DataRowView)?.Row;
-        public int GetChildRowCount(int rowHandle) => rowHandle < 0 && -rowHandle <= Groups.Count ? Group(rowHandle).Children.Count : 0;
         public int GetChildRowHandle(int rowHandle, int childIndex) => Group(rowHandle).Children[childIndex];
 
         public object GetRowCellValue(int rowHandle, string fieldName)
@@ -546,8 +545,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         #endregion
 
         #region Selection and clipboard
-
-        public int SelectedRowsCount => GetSelectedRows().Length;
 
         /// <summary>The selected data rows (with CheckBoxRowSelect: the checked ones), in display order.</summary>
         public int[] GetSelectedRows()

@@ -299,7 +299,7 @@ namespace StandIn.SqlServer
                 if (u == "SELECT" && (prev == "UNION" || prev == "ALL" || prev == "EXCEPT" || prev == "INTERSECT" || (head == "INSERT" && !sawQuery))) { sawQuery = true; continue; }
                 if ((u == "EXEC" || u == "EXECUTE") && head == "INSERT" && !sawQuery) { sawQuery = true; continue; }
                 if (u == "SET" && head == "UPDATE" && !sawSet) { sawSet = true; continue; }
-                if ((u == "DROP" || u == "SET" || u == "ADD") && head == "ALTER") continue;
+                if ((u == "DROP" || u == "SET" || u == "ADD" || (u == "ALTER" && U(t, i + 1) == "COLUMN")) && head == "ALTER") continue;
                 if ((u == "DELETE" || u == "UPDATE") && prev == "ON") continue;
                 if (head == "BEGIN" && (u == "TRAN" || u == "TRANSACTION")) continue;
                 return i;
