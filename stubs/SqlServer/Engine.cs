@@ -56,10 +56,10 @@ namespace StandIn.SqlServer
             attached.Clear();
             tranCount = 0;
             Database = name;
-            db = new SqliteConnection("Data Source=" + Path.Combine(dataDir, name.ToLowerInvariant() + ".db"));
+            // Journal Mode given here: Open would otherwise set DELETE, which waits for other sessions' write transactions.
+            db = new SqliteConnection("Data Source=" + Path.Combine(dataDir, name.ToLowerInvariant() + ".db") + ";Journal Mode=WAL");
             db.Open();
             Exec("PRAGMA busy_timeout = 20000");
-            Exec("PRAGMA journal_mode = WAL");
             Exec("CREATE TABLE IF NOT EXISTS __objects (name TEXT PRIMARY KEY COLLATE NOCASE, type TEXT, definition TEXT)");
             Exec(@"CREATE TEMP VIEW sysobjects AS
                 SELECT m.rowid AS id, m.name AS name, CASE m.type WHEN 'table' THEN 'U' ELSE 'V' END AS xtype, CASE m.type WHEN 'table' THEN 'U' ELSE 'V' END AS type,

@@ -115,8 +115,10 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Download
                 // The log entry is saved before anything is downloaded. A run that fails later
                 // still leaves a start record under this NoControl.
                 BitacoraControlLNBAL.Save(BitacoraInfoLN);
-                DirCSV = Conf.DirDescargaXML; //DirSav
-                DirXML = Conf.DirDescargaCSV; //DirDes
+                DirCSV = Conf.DirDescargaCSV; //DirSav
+                DirXML = Conf.DirDescargaXML; //DirDes
+                // The layouts alter the tables of the database the import fills.
+                if (Conf.IdProject > 0) ConnectionString = new Funciones.Funciones().NewConnectionString(Conf.IdProject);
 
                 var reintentos = 10;
                 var respuesta = string.Empty;
@@ -444,7 +446,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Download
 
         public CLS_Template_Field_Collection GetFieldCollectionStructure69Dinamic(string OriginalConnection)
         {
-            if (OriginalConnection != null && OriginalConnection != string.Empty)
+            if (string.IsNullOrEmpty(OriginalConnection))
             {
                 OriginalConnection = ConnectionString;
             }
@@ -1093,7 +1095,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Download
         }
         public CLS_Template_Field_Collection GetFieldCollectionStructure69BDinamic(string OriginalConnection)
         {
-            if (OriginalConnection != null && OriginalConnection != string.Empty)
+            if (string.IsNullOrEmpty(OriginalConnection))
             {
                 OriginalConnection = ConnectionString;
             }
@@ -1285,7 +1287,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Download
         }
         public CLS_Template_Field_Collection GetFieldCollectionStructure69BBisDinamic(string OriginalConnection)
         {
-            if (OriginalConnection != null && OriginalConnection != string.Empty)
+            if (string.IsNullOrEmpty(OriginalConnection))
             {
                 OriginalConnection = ConnectionString;
             }

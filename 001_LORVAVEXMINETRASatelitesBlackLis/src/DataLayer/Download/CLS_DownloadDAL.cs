@@ -86,6 +86,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.Download
                     bulkCopy.ColumnMappings.Add(new SqlBulkCopyColumnMapping("CVE_BLOQ", "CVE_BLOQ"));
                     bulkCopy.ColumnMappings.Add(new SqlBulkCopyColumnMapping("NUM_DOC", "NUM_DOC"));
                     bulkCopy.ColumnMappings.Add(new SqlBulkCopyColumnMapping("USUARIO", "USUARIO"));
+                    bulkCopy.ColumnMappings.Add(new SqlBulkCopyColumnMapping("FHA_ALTA", "FHA_ALTA"));
                     if (TableName.Equals(BookNameLN69B))
                     {
                         // These two dates are filled by ImportarCSVLN rather than copied from a
@@ -223,9 +224,10 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.Download
                 else
                 {
                     QueryString = new StringBuilder();
-                    // Every table made here starts with an identity key CVE_ENC, a non-null
-                    // FHA_ALTA and Usuario. All Field columns follow and are nullable.
-                    QueryString.AppendLine("CREATE TABLE [dbo]." + QuoteIdentifier(TableName) + "([CVE_ENC] [numeric](18, 0) IDENTITY(1,1) NOT NULL,[FHA_ALTA][datetime] NOT NULL,[Usuario][varchar](50) NULL, ");
+                    // Every table made here starts with an identity key CVE_ENC, the book columns
+                    // CVE_BLOQ and NUM_DOC, a non-null FHA_ALTA and USUARIO (the columns BulkIns
+                    // fills). All Field columns follow and are nullable.
+                    QueryString.AppendLine("CREATE TABLE [dbo]." + QuoteIdentifier(TableName) + "([CVE_ENC] [numeric](18, 0) IDENTITY(1,1) NOT NULL,[CVE_BLOQ][int] NULL,[NUM_DOC][int] NULL,[FHA_ALTA][datetime] NOT NULL,[USUARIO][varchar](50) NULL, ");
                     ValueString = CreateTableDinamic(ds.Tables["Field"]);
                     QueryString.Append(ValueString + ")");
                     if (!string.IsNullOrEmpty(QueryString.ToString()))
@@ -410,7 +412,8 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.Download
                                             }
                                             // A cell may hold several dates joined by "//". Each
                                             // part is parsed and only the earliest is kept, so
-                                            // "b//a" with a before b stores a.
+                                            // "b//a" with a before b stores a. An unreadable date
+                                            // (MinValue) is left out and, alone, stores DBNull.
                                             string[] dateItems = infoSat.Split(new string[] { "//" }, StringSplitOptions.None);
                                             if (dateItems.Length > 1)
                                             {
@@ -419,15 +422,15 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.Download
                                                 {
                                                     dates.Add(funciones.GetFormattedDateByInfoSAT(dateString));
                                                 }
-                                                dates = dates.OrderBy(f => f).ToList();
+                                                dates = dates.Where(f => f != DateTime.MinValue).OrderBy(f => f).ToList();
 
-                                                var dateString2 = dates.First();
-                                                formatDate = dateString2.ToString("yyyy-MM-dd");
+                                                var dateString2 = dates.FirstOrDefault();
+                                                formatDate = dateString2 == DateTime.MinValue ? "" : dateString2.ToString("yyyy-MM-dd");
                                             }
                                             else
                                             {
                                                 var dateString2 = funciones.GetFormattedDateByInfoSAT(infoSat);
-                                                formatDate = dateString2.ToString("yyyy-MM-dd");
+                                                formatDate = dateString2 == DateTime.MinValue ? "" : dateString2.ToString("yyyy-MM-dd");
                                             }
 
                                             // es-MX writes the day-period markers as "a. m." and
@@ -516,10 +519,10 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.Download
                    
                     TruncateTable(headerTableName, newConn);
                     BulkIns(dt, headerTableName, ds, newConn);
-                    // NUM_DOC starts at 1 and iTotalFolios ends one past the last number used; the
-                    // book's FOL_ACT is then set one higher again. With 3 data rows NUM_DOC gets
-                    // 1, 2, 3, iTotalFolios ends at 4 and FOL_ACT becomes 5.
-                    UpdateFolioActual(BookName, iTotalFolios + 1, newConn);
+                    // NUM_DOC starts at 1 and iTotalFolios ends one past the last number used, the
+                    // book's next free folio. With 3 data rows NUM_DOC gets 1, 2, 3 and FOL_ACT
+                    // becomes 4.
+                    UpdateFolioActual(BookName, iTotalFolios, newConn);
                 }
             }
             catch (Exception ex)

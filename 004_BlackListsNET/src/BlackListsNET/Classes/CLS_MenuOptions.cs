@@ -101,7 +101,7 @@ namespace BlackListsNET.Classes
                 download.DownloadLN();
                 DataTable result = download.ResultImport();
                 var frm = new Form { Text = "Resultado de la descarga de listas SAT", Width = 700, Height = 400, StartPosition = FormStartPosition.CenterScreen };
-                frm.Controls.Add(new DataGridView { DataSource = result, Dock = DockStyle.Fill, ReadOnly = true, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells });
+                frm.Controls.Add(new DataGridView { DataSource = result, Dock = DockStyle.Fill, ReadOnly = true });
                 this.performForm(frm);
             }
             catch (Exception ex)

@@ -20,6 +20,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
             this.barButtonItemExportar2 = new DevExpress.XtraBars.BarButtonItem();
             this.barButtonItem2 = new DevExpress.XtraBars.BarButtonItem();
             this.splashScreenManager1 = new DevExpress.XtraSplashScreen.SplashScreenManager(this, typeof(global::LORVAVEX.MINETRA.WinForms.WaitForm1), true, true);
+            ((System.ComponentModel.ISupportInitialize)(this.RibbonControl)).BeginInit();
             this.SuspendLayout();
             // RibbonControl
             this.RibbonControl.Items.AddRange(new DevExpress.XtraBars.BarItem[] {
@@ -75,6 +76,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
             this.Text = "Reporte de Complementos de Pagos AP";
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
             this.Load += new System.EventHandler(this.ComparativeReportForm_Load);
+            ((System.ComponentModel.ISupportInitialize)(this.RibbonControl)).EndInit();
             this.ResumeLayout(false);
         }
 

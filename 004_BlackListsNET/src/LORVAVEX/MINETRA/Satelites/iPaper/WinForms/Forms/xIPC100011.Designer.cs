@@ -22,6 +22,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
             this.textBoxDirProcesadosB2B = new System.Windows.Forms.TextBox();
             this.labelDirErrorB2B = new System.Windows.Forms.Label();
             this.textBoxDirErrorB2B = new System.Windows.Forms.TextBox();
+            ((System.ComponentModel.ISupportInitialize)(this.RibbonControl)).BeginInit();
             this.SuspendLayout();
             // RibbonControl
             this.RibbonControl.Items.AddRange(new DevExpress.XtraBars.BarItem[] {
@@ -91,6 +92,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Configuración de Directorios";
             this.Load += new System.EventHandler(this.xIPC100011_Load);
+            ((System.ComponentModel.ISupportInitialize)(this.RibbonControl)).EndInit();
             this.ResumeLayout(false);
         }
 

@@ -13,6 +13,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
             this.barButtonItemEjecutar = new DevExpress.XtraBars.BarButtonItem();
             this.panelFiltro = new System.Windows.Forms.FlowLayoutPanel();
             this.comboBoxReporte = new System.Windows.Forms.ComboBox();
+            ((System.ComponentModel.ISupportInitialize)(this.RibbonControl)).BeginInit();
             this.SuspendLayout();
             // RibbonControl
             this.RibbonControl.Items.AddRange(new DevExpress.XtraBars.BarItem[] {
@@ -52,6 +53,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Reportes";
             this.Load += new System.EventHandler(this.xIPC100012_Load);
+            ((System.ComponentModel.ISupportInitialize)(this.RibbonControl)).EndInit();
             this.ResumeLayout(false);
         }
 

@@ -22,6 +22,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
             this.comboBoxTipoRegBus = new System.Windows.Forms.ComboBox();
             this.comboBoxTipo = new System.Windows.Forms.ComboBox();
             this.textBoxUsuario = new System.Windows.Forms.TextBox();
+            ((System.ComponentModel.ISupportInitialize)(this.RibbonControl)).BeginInit();
             this.SuspendLayout();
             // RibbonControl
             this.RibbonControl.Items.AddRange(new DevExpress.XtraBars.BarItem[] {
@@ -91,6 +92,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
             this.Text = "Reporte Buzón Tributario";
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
             this.Load += new System.EventHandler(this.xIPC100013_Load);
+            ((System.ComponentModel.ISupportInitialize)(this.RibbonControl)).EndInit();
             this.ResumeLayout(false);
         }
 

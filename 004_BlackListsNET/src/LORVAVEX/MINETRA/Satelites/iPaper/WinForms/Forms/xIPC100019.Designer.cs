@@ -11,6 +11,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
             this.ribbonPageHerramientas = new DevExpress.XtraBars.Ribbon.RibbonPage();
             this.ribbonPageGroupOpciones = new DevExpress.XtraBars.Ribbon.RibbonPageGroup();
             this.barButtonItemGuardar = new DevExpress.XtraBars.BarButtonItem();
+            ((System.ComponentModel.ISupportInitialize)(this.RibbonControl)).BeginInit();
             this.SuspendLayout();
             // RibbonControl
             this.RibbonControl.Items.AddRange(new DevExpress.XtraBars.BarItem[] {
@@ -43,6 +44,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
             this.Text = "Plantillas de Correo";
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
             this.Load += new System.EventHandler(this.xIPC100019_Load);
+            ((System.ComponentModel.ISupportInitialize)(this.RibbonControl)).EndInit();
             this.ResumeLayout(false);
         }
 

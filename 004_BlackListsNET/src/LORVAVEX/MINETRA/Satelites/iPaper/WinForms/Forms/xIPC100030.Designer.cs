@@ -17,6 +17,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
             this.textBoxDoctoPago = new System.Windows.Forms.TextBox();
             this.labelMotivo = new System.Windows.Forms.Label();
             this.textBoxMotivo = new System.Windows.Forms.TextBox();
+            ((System.ComponentModel.ISupportInitialize)(this.RibbonControl)).BeginInit();
             this.SuspendLayout();
             // RibbonControl
             this.RibbonControl.Items.AddRange(new DevExpress.XtraBars.BarItem[] {
@@ -73,6 +74,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
             this.Text = "Pagos Excluidos del Complemento de Pagos";
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
             this.Load += new System.EventHandler(this.xIPC100030_Load);
+            ((System.ComponentModel.ISupportInitialize)(this.RibbonControl)).EndInit();
             this.ResumeLayout(false);
         }
 
