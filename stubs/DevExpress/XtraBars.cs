@@ -44,7 +44,9 @@ namespace DevExpress.XtraBars
         string caption;
         bool enabled = true;
         BarItemVisibility visibility;
+        RibbonItemStyles ribbonStyle;
         SuperToolTip superTip;
+        ImageCollection largeImages;
 
         public BarItem() { }
         public BarItem(BarManager manager, string caption) { Caption = caption; manager?.Items.Add(this); }
@@ -52,7 +54,7 @@ namespace DevExpress.XtraBars
         public string Name { get; set; }
         public int Id { get; set; }
         public BarItemImageOptions ImageOptions { get; } = new BarItemImageOptions();
-        public RibbonItemStyles RibbonStyle { get; set; }
+        public RibbonItemStyles RibbonStyle { get => ribbonStyle; set { ribbonStyle = value; Update(); } }
         public string Caption { get => caption; set { caption = value; Update(); } }
         public bool Enabled { get => enabled; set { enabled = value; Update(); } }
         public BarItemVisibility Visibility { get => visibility; set { visibility = value; Update(); } }
@@ -71,6 +73,7 @@ namespace DevExpress.XtraBars
                 else if (v is Control c)
                 {
                     c.Text = caption + (this is BarSubItem ? " ▾" : ""); c.Enabled = enabled; c.Visible = visibility != BarItemVisibility.Never; Tips.SetToolTip(c, tip);
+                    if (c is Button b) Fit(b);
                 }
         }
 
@@ -90,21 +93,26 @@ namespace DevExpress.XtraBars
         /// <summary>The button that shows this item in a ribbon group: large (image above the caption) or small.</summary>
         internal Button Button(ImageCollection largeImages)
         {
-            bool large = RibbonStyle == RibbonItemStyles.Large;
-            var b = new Button
-            {
-                FlatStyle = FlatStyle.Flat,
-                Image = large ? ImageOptions.Image ?? largeImages?.Get(ImageOptions.LargeImageIndex) ?? new Bitmap(32, 32) : ImageOptions.Image,
-                TextImageRelation = large ? TextImageRelation.ImageAboveText : TextImageRelation.ImageBeforeText,
-                TextAlign = large ? ContentAlignment.BottomCenter : ContentAlignment.MiddleLeft,
-            };
+            this.largeImages = largeImages;
+            var b = new Button { FlatStyle = FlatStyle.Flat, Image = ImageOptions.Image, Tag = this };
             b.FlatAppearance.BorderSize = 0;
             b.Click += (s, e) => Clicked(b);
             views.Add(b);
             Update();
+            return b;
+        }
+
+        /// <summary>Sizes the button to its caption and style, and lays its group out again (the caption or style
+        /// may come after the item joined the group).</summary>
+        void Fit(Button b)
+        {
+            bool large = RibbonStyle == RibbonItemStyles.Large;
+            if (large && b.Image == null) b.Image = largeImages?.Get(ImageOptions.LargeImageIndex) ?? new Bitmap(32, 32);
+            b.TextImageRelation = large ? TextImageRelation.ImageAboveText : TextImageRelation.ImageBeforeText;
+            b.TextAlign = large ? ContentAlignment.BottomCenter : ContentAlignment.MiddleLeft;
             int w = TextRenderer.MeasureText(b.Text ?? "", b.Font).Width + 14;
             b.Size = large ? new Size(Math.Max(w, 56), 70) : new Size(w, 23);
-            return b;
+            if (b.Parent is GroupBox box) RibbonControl.Arrange(box);
         }
 
         protected virtual void Clicked(object view) => ItemClick?.Invoke(this, new ItemClickEventArgs(this));
@@ -195,18 +203,20 @@ namespace DevExpress.XtraBars.Ribbon
     public class RibbonPageGroup : Component
     {
         internal RibbonPage Page;
+        string text;
         public RibbonPageGroup() { ItemLinks.Changed = () => Page?.Ribbon?.Rebuild(); }
         public string Name { get; set; }
-        public string Text { get; set; }
+        public string Text { get => text; set { text = value; Page?.Ribbon?.Rebuild(); } }
         public ItemList<BarItem> ItemLinks { get; } = new ItemList<BarItem>();
     }
 
     public class RibbonPage : Component
     {
         internal RibbonControl Ribbon;
+        string text;
         public RibbonPage() { Groups.Changed = () => Ribbon?.Rebuild(); }
         public string Name { get; set; }
-        public string Text { get; set; }
+        public string Text { get => text; set { text = value; Ribbon?.Rebuild(); } }
         public ItemList<RibbonPageGroup> Groups { get; } = new ItemList<RibbonPageGroup>();
     }
 
@@ -269,19 +279,9 @@ namespace DevExpress.XtraBars.Ribbon
                 foreach (var group in page.Groups)
                 {
                     group.Page = page;
-                    // a column per large item; small items stack three to a column
                     var box = new GroupBox { Text = group.Text, Height = 96 };
-                    int x = 4, rows = 0, width = 0;
-                    foreach (var item in group.ItemLinks)
-                    {
-                        var b = item.Button(LargeImages);
-                        bool large = item.RibbonStyle == RibbonItemStyles.Large;
-                        if (large || rows == 3) { x += width; rows = 0; width = 0; }
-                        b.Location = new Point(x, 16 + rows * 24);
-                        if (large) x += b.Width + 2; else { rows++; width = Math.Max(width, b.Width + 2); }
-                        box.Controls.Add(b);
-                    }
-                    box.Width = Math.Max(x + width, TextRenderer.MeasureText(group.Text ?? "", box.Font).Width) + 8;
+                    foreach (var item in group.ItemLinks) box.Controls.Add(item.Button(LargeImages));
+                    Arrange(box);
                     flow.Controls.Add(box);
                 }
                 tab.Controls.Add(flow);
@@ -289,6 +289,22 @@ namespace DevExpress.XtraBars.Ribbon
             }
             if (selected >= 0 && selected < tabs.TabCount) tabs.SelectedIndex = selected;
             tabs.ResumeLayout();
+        }
+
+        /// <summary>Places a group's shown buttons: a column per large item; small items stack three to a column.</summary>
+        internal static void Arrange(GroupBox box)
+        {
+            int x = 4, rows = 0, width = 0;
+            foreach (Button b in box.Controls)
+            {
+                var item = (BarItem)b.Tag;
+                if (item.Visibility == BarItemVisibility.Never) continue;
+                bool large = item.RibbonStyle == RibbonItemStyles.Large;
+                if (large || rows == 3) { x += width; rows = 0; width = 0; }
+                b.Location = new Point(x, 16 + rows * 24);
+                if (large) x += b.Width + 2; else { rows++; width = Math.Max(width, b.Width + 2); }
+            }
+            box.Width = Math.Max(x + width, TextRenderer.MeasureText(box.Text ?? "", box.Font).Width) + 8;
         }
     }
 

@@ -33,6 +33,17 @@ namespace DevExpress.XtraEditors
     /// <summary>A form; Appearance.Image (with Options.UseImage) becomes its background image.</summary>
     public class XtraForm : Form
     {
+        /// <summary>An exception a form's event leaves (its Load, a click) is shown in the exception dialog and the program goes on,
+        /// as under .NET; Mono, with no handler set, ends the program instead.</summary>
+        static XtraForm()
+        {
+            Application.ThreadException += (s, e) =>
+            {
+                using (var dialogo = new ThreadExceptionDialog(e.Exception))
+                    if (dialogo.ShowDialog() == DialogResult.Abort) Application.Exit();
+            };
+        }
+
         public XtraForm() { IconOptions = new FormIconOptions(this); }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public FormIconOptions IconOptions { get; }

@@ -230,8 +230,9 @@ namespace DevExpress.XtraGrid.Views.Grid
         Views.Grid.ViewInfo.GroupRow root = new Views.Grid.ViewInfo.GroupRow();
         List<int> shown = new List<int>();        // handles of the grid's rows
         int sortLock;
-        bool filling;
+        bool filling, pending;
         object boundSource;
+        IBindingList watched;                     // the bound list, whose added and removed rows the view follows
 
         public GridView()
         {
@@ -248,6 +249,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             grid.Scroll += (s, e) => footer.Invalidate();
             grid.ColumnWidthChanged += (s, e) => footer.Invalidate();
             footer.Paint += PaintFooter;
+            grid.HandleCreated += (s, e) => Rebuild();
         }
 
         public override void BeginInit() => BeginSort();
@@ -303,6 +305,13 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (source != boundSource) marked.Clear();
             boundSource = source;
             list = source == null ? null : ListBindingHelper.GetList(source) as IList;
+            pending = false;
+            if (!ReferenceEquals(watched, list))
+            {
+                if (watched != null) watched.ListChanged -= ListChanged;
+                watched = list as IBindingList;
+                if (watched != null) watched.ListChanged += ListChanged;
+            }
             var props = list == null ? new PropertyDescriptorCollection(null) : ListBindingHelper.GetListItemProperties(list);
             sortLock++;
             if (Columns.Count == 0 && OptionsBehavior.AutoPopulateColumns)
@@ -326,6 +335,16 @@ namespace DevExpress.XtraGrid.Views.Grid
             AddGroups(root, grouping, 0, 0, order.Length, "", expanded);
             Show();
         }
+
+        /// <summary>Rows added to, removed from or moved in the bound list show at the next pass of the message loop.</summary>
+        void ListChanged(object sender, ListChangedEventArgs e)
+        {
+            if (pending || e.ListChangedType >= ListChangedType.ItemChanged) return;
+            pending = true;
+            if (grid.IsHandleCreated) grid.BeginInvoke((Action)Rebuild);
+        }
+
+        void Rebuild() { if (pending) Build(); }
 
         void AddGroups(Views.Grid.ViewInfo.GroupRow parent, List<GridColumn> grouping, int level, int from, int to, string key, HashSet<string> expanded)
         {
@@ -538,8 +557,10 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             if (OptionsView.ColumnAutoWidth) return;
             grid.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.AllCells);
+            BeginSort();
             foreach (DataGridViewColumn col in grid.Columns)
                 if (col.Tag is GridColumn c) c.Width = col.Width;
+            EndSort();
         }
 
         #endregion

@@ -88,7 +88,7 @@ namespace LORVAVEX.MINETRA.WinForms.eBook.Forms
     /// </summary>
     public class ReportViewerForm : Form
     {
-        private readonly DataGrid m_Grid = new DataGrid { Dock = DockStyle.Fill, ReadOnly = true };
+        private readonly DataGrid m_Grid = new Rejilla { Dock = DockStyle.Fill, ReadOnly = true };
         private readonly Label m_Ruta = new Label { Dock = DockStyle.Top, Height = 22, TextAlign = ContentAlignment.MiddleLeft };
 
         public ReportViewerForm()
@@ -114,6 +114,22 @@ namespace LORVAVEX.MINETRA.WinForms.eBook.Forms
         {
             get { return m_Ruta.Text; }
             set { m_Ruta.Text = value; Text = "Reporte - " + System.IO.Path.GetFileNameWithoutExtension(value ?? ""); }
+        }
+
+        /// <summary>A read-only grid: the lists it shows take no new row, and a list with no rows takes no keys
+        /// (Mono's DataGrid fails on an empty list otherwise).</summary>
+        private class Rejilla : DataGrid
+        {
+            protected override void OnDataSourceChanged(EventArgs e)
+            {
+                if (DataSource != null && BindingContext != null && ListManager.List is DataView vista) vista.AllowNew = false;
+                base.OnDataSourceChanged(e);
+            }
+
+            protected override bool ProcessDialogKey(Keys keyData)
+            {
+                return ListManager != null && ListManager.Count > 0 && base.ProcessDialogKey(keyData);
+            }
         }
     }
 }

@@ -153,8 +153,9 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Process
                                     bulk.ColumnMappings.Add(col.ColumnName, col.ColumnName);
                                 bulk.WriteToServer(encontrados);
                             }
-                            lista.Insertar(OriginType.Proveedores, Process.Usuario, conn);
-                            lista.Insertar(OriginType.Clientes, Process.Usuario, conn);
+                            // One insert for both origins: the run's records share one FechaValidacionRFC,
+                            // which is how LoadGrid finds the last run.
+                            lista.Insertar(OriginType.Todos, Process.Usuario, conn);
                         }
                         if (verificar || !individual)
                         {

@@ -4,14 +4,14 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.Comprobantes
 {
     /// <summary>
     /// Scripts de reportes sobre los comprobantes del SAT de AuditaNET / Guardata (book
-    /// gComprobanteSATENC: UUID, Fecha, RFCEmisor, NombreEmisor, RFCReceptor, NombreReceptor, Total,
+    /// gComprobanteSATENC: UUID, Fecha, RFCEmisor, RFCReceptor, Total,
     /// TipoDeComprobante) y el resumen de RFCs en listas (book ResumenGenLN).
     /// </summary>
     public class ComprobantesDAL : CLS_LNBase_DAL
     {
         private string Comprobantes(string Tipo, CLS_Enums_Info.InvoicesModule Modulo, string FiltroRFC)
         {
-            return "SELECT '" + Modulo.ToString().ToUpper() + "' AS MODULO, RFCEmisor, NombreEmisor, RFCReceptor, NombreReceptor, UUID, Fecha, Total FROM " + GetHeaderTable("gComprobanteSATENC") +
+            return "SELECT '" + Modulo.ToString().ToUpper() + "' AS MODULO, RFCEmisor, RFCReceptor, UUID, Fecha, Total FROM " + GetHeaderTable("gComprobanteSATENC") +
                 " WHERE TipoDeComprobante = '" + Tipo + "' AND " + FiltroRFC + " ORDER BY Fecha";
         }
 
@@ -37,7 +37,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.Comprobantes
         /// <summary>Detalle: comprobantes de @RFC según @ORIGINTYPE (1 emitidos por él, 2 recibidos).</summary>
         public string GetScriptsConcentratedDetails()
         {
-            return "SELECT @MODULO AS MODULO, @CURRENTARTICLE AS Articulo, RFCEmisor, NombreEmisor, RFCReceptor, NombreReceptor, UUID, Fecha, Total FROM " + GetHeaderTable("gComprobanteSATENC") +
+            return "SELECT @MODULO AS MODULO, @CURRENTARTICLE AS Articulo, RFCEmisor, RFCReceptor, UUID, Fecha, Total FROM " + GetHeaderTable("gComprobanteSATENC") +
                 " WHERE (@ORIGINTYPE <> 2 AND RFCEmisor = @RFC) OR (@ORIGINTYPE = 2 AND RFCReceptor = @RFC) ORDER BY Fecha";
         }
 
