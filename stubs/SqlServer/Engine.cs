@@ -69,7 +69,7 @@ namespace StandIn.SqlServer
                     CASE o.type WHEN 'P' THEN 'SQL_STORED_PROCEDURE' WHEN 'TF' THEN 'SQL_TABLE_VALUED_FUNCTION' WHEN 'IF' THEN 'SQL_INLINE_TABLE_VALUED_FUNCTION' ELSE 'SQL_SCALAR_FUNCTION' END, 0
                 FROM main.__objects o
                 UNION ALL SELECT -t.rowid, t.name, 'U', 'U', 1, 1, -t.rowid, 'USER_TABLE', 0 FROM temp.sqlite_master t WHERE t.type = 'table'");
-            Exec("CREATE TEMP VIEW sys_objects AS SELECT * FROM sysobjects");
+            Exec("CREATE TEMP VIEW sys_objects AS SELECT *, 0 AS is_ms_shipped, parent_obj AS parent_object_id FROM sysobjects");
             Exec("CREATE TEMP VIEW sys_tables AS SELECT * FROM sysobjects WHERE xtype = 'U'");
             Exec("CREATE TEMP VIEW sys_schemas AS SELECT 1 AS schema_id, 'dbo' AS name");
             Exec("CREATE TEMP VIEW sys_indexes AS SELECT m.name AS name, (SELECT id FROM sysobjects WHERE name = m.tbl_name) AS object_id FROM main.sqlite_master m WHERE m.type = 'index'");

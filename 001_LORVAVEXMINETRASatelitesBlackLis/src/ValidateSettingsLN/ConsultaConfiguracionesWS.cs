@@ -17,9 +17,10 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.ValidateSettingsLN
 
         public ConsultaConfiguracionesWS()
         {
-            Url = ConfigurationManager.AppSettings[UrlSetting];
-            if (string.IsNullOrEmpty(Url))
+            string url = ConfigurationManager.AppSettings[UrlSetting];
+            if (string.IsNullOrEmpty(url))
                 throw new Exception("No se ha configurado la dirección del servicio " + UrlSetting + " en el archivo de configuración.");
+            Url = url;
         }
 
         [SoapDocumentMethod("http://tempuri.org/VerificarURLCVS", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
