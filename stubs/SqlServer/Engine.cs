@@ -34,6 +34,7 @@ namespace StandIn.SqlServer
         public string Database;
         string loginDatabase;
         readonly Dictionary<string, string> attached = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        public readonly HashSet<string> Schemas = new HashSet<string>(StringComparer.OrdinalIgnoreCase);   // besides dbo; kept in __objects (type SCH)
         Dictionary<string, Var> vars = new Dictionary<string, Var>();
         int tranCount, procDepth, seq;
         bool fmtOnly, noCount;
@@ -67,11 +68,17 @@ namespace StandIn.SqlServer
                 FROM main.sqlite_master m WHERE m.type IN ('table', 'view') AND m.name NOT LIKE 'sqlite!_%' ESCAPE '!' AND m.name <> '__objects'
                 UNION ALL SELECT 100000 + o.rowid, o.name, o.type, o.type, 1, 1, 100000 + o.rowid,
                     CASE o.type WHEN 'P' THEN 'SQL_STORED_PROCEDURE' WHEN 'TF' THEN 'SQL_TABLE_VALUED_FUNCTION' WHEN 'IF' THEN 'SQL_INLINE_TABLE_VALUED_FUNCTION' ELSE 'SQL_SCALAR_FUNCTION' END, 0
-                FROM main.__objects o
+                FROM main.__objects o WHERE o.type <> 'SCH'
                 UNION ALL SELECT -t.rowid, t.name, 'U', 'U', 1, 1, -t.rowid, 'USER_TABLE', 0 FROM temp.sqlite_master t WHERE t.type = 'table'");
-            Exec("CREATE TEMP VIEW sys_objects AS SELECT *, 0 AS is_ms_shipped, parent_obj AS parent_object_id FROM sysobjects");
+            // A table of another schema is the table "schema.name".
+            Exec(@"CREATE TEMP VIEW sys_objects AS SELECT id, substr(name, instr(name, '.') + 1) AS name, xtype, type, uid,
+                ifnull((SELECT 100000 + s.rowid FROM main.__objects s WHERE s.type = 'SCH' AND s.name = substr(o.name, 1, instr(o.name, '.') - 1)), 1) AS schema_id,
+                object_id, type_desc, parent_obj, 0 AS is_ms_shipped, parent_obj AS parent_object_id FROM sysobjects o");
             Exec("CREATE TEMP VIEW sys_tables AS SELECT * FROM sysobjects WHERE xtype = 'U'");
-            Exec("CREATE TEMP VIEW sys_schemas AS SELECT 1 AS schema_id, 'dbo' AS name");
+            Exec("CREATE TEMP VIEW sys_schemas AS SELECT 1 AS schema_id, 'dbo' AS name UNION ALL SELECT 100000 + rowid, name FROM main.__objects WHERE type = 'SCH'");
+            Schemas.Clear();
+            using (var cmd = new SqliteCommand("SELECT name FROM __objects WHERE type = 'SCH'", db))
+            using (var r = cmd.ExecuteReader()) while (r.Read()) Schemas.Add(r.GetString(0));
             Exec("CREATE TEMP VIEW sys_indexes AS SELECT m.name AS name, (SELECT id FROM sysobjects WHERE name = m.tbl_name) AS object_id FROM main.sqlite_master m WHERE m.type = 'index'");
             Exec(@"CREATE TEMP VIEW information_schema_tables AS SELECT " + Translator.Quote(name) + @" AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, name AS TABLE_NAME,
                 CASE xtype WHEN 'U' THEN 'BASE TABLE' ELSE 'VIEW' END AS TABLE_TYPE FROM sysobjects WHERE xtype IN ('U', 'V') AND id > 0");
@@ -346,10 +353,24 @@ namespace StandIn.SqlServer
                 case "DROP": Drop(t, p, end); return;
                 case "CREATE":
                     if (U(t, p + 1) == "TABLE") { CreateTable(t, p + 2, end, null); return; }
+                    if (U(t, p + 1) == "SCHEMA")
+                    {
+                        if (ObjectType(t[p + 2].T) != null) throw new TSqlException("There is already an object named '" + t[p + 2].T + "' in the database.", 2714);
+                        Run("INSERT INTO __objects (name, type) VALUES (" + Translator.Quote(t[p + 2].T) + ", 'SCH')", null);
+                        Schemas.Add(t[p + 2].T);
+                        return;
+                    }
                     CreateIndex(t, p, end);
                     return;
                 case "ALTER":
                     if (U(t, p + 1) == "TABLE") { AlterTable(t, p + 2, end); return; }
+                    if (U(t, p + 1) == "SCHEMA" && U(t, p + 3) == "TRANSFER")   // ALTER SCHEMA s TRANSFER x.t: the table is renamed
+                    {
+                        int i = p + 4;
+                        string from = Name(t, ref i, end), obj = t[i - 1].T;
+                        Run("ALTER TABLE " + from + " RENAME TO " + Translator.Q(t[p + 2].U == "DBO" ? obj : t[p + 2].T + "." + obj), null);
+                        return;
+                    }
                     break;
                 case "INSERT":
                     if (U(t, p + 1) == "BULK") { InsertBulk(t, p + 2, end); return; }

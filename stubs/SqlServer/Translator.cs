@@ -116,8 +116,9 @@ namespace StandIn.SqlServer
             return plain && !Keywords.Contains(name.ToUpperInvariant()) ? name : "\"" + name.Replace("\"", "\"\"") + "\"";
         }
 
-        /// <summary>Name of an object as SQLite sees it: dbo. dropped, sys.x → sys_x, db.dbo.t → attached "db".t.</summary>
-        public string ObjectName(List<string> parts)
+        /// <summary>Name of an object as SQLite sees it: dbo. dropped, sys.x → sys_x, db.dbo.t → attached "db".t,
+        /// a table of another schema s.t → one table "s.t".</summary>
+        public string ObjectName(List<string> parts, bool table = true)
         {
             int n = parts.Count;
             string obj = parts[n - 1];
@@ -133,6 +134,7 @@ namespace StandIn.SqlServer
                 if (schema == "SYS") return "sys_" + obj.ToLowerInvariant();
                 if (schema == "INFORMATION_SCHEMA") return "information_schema_" + obj.ToLowerInvariant();
                 if (schema == "DBO" || schema == "") return Q(obj);
+                if (table && s.Schemas.Contains(parts[0])) return Q(parts[0] + "." + obj);
                 return Q(parts[0]) + "." + Q(obj);
             }
             return Q(obj);
@@ -237,7 +239,7 @@ namespace StandIn.SqlServer
                     pcs.Add(fn);
                     continue;
                 }
-                pcs.Add(star && parts.Count == 1 ? Q(parts[0]) + ".*" : star ? ObjectName(parts) + ".*" : ObjectName(parts));
+                pcs.Add(star && parts.Count == 1 ? Q(parts[0]) + ".*" : star ? ObjectName(parts) + ".*" : ObjectName(parts, prev == "FROM" || prev == "JOIN" || prev == "INTO" || prev == "UPDATE"));
             }
             pcs = RewritePlus(pcs);
             if (limit != null) pcs.Add("LIMIT " + limit);
@@ -298,7 +300,7 @@ namespace StandIn.SqlServer
                         string obj = Unquote(a[0]);
                         if (obj == a[0]) return "(SELECT id FROM sysobjects WHERE name = " + a[0] + ")";
                         var parts = obj.Split('.').Select(p => p.Trim('[', ']', '"')).ToList();
-                        string last = parts[parts.Count - 1];
+                        string last = parts.Count == 2 && s.Schemas.Contains(parts[0]) ? parts[0] + "." + parts[1] : parts[parts.Count - 1];
                         if (parts.Count >= 3 && parts[0] != "" && !parts[0].Equals("tempdb", StringComparison.OrdinalIgnoreCase) && !parts[0].Equals(s.Database, StringComparison.OrdinalIgnoreCase))
                             return "(SELECT 1 FROM " + Q(s.Attach(parts[0])) + ".sqlite_master WHERE name = " + Quote(last) + ")";
                         return "(SELECT id FROM sysobjects WHERE name = " + Quote(last) + (a.Count > 1 ? " AND xtype = " + a[1] : "") + ")";

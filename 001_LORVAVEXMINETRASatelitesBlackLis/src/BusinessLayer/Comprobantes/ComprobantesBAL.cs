@@ -8,7 +8,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Comprobant
 
     /// <summary>
     /// Subconjunto de facturas por pagos de AuditaNET / Guardata ("SubSetFactByPagos{Modulo}_LN",
-    /// que las pantallas abren para un RFC) y sus botones. Sin el satélite no hay subconjunto.
+    /// que las pantallas abren para un RFC: FILTER_PARM01 el RFC, FILTER_PARM02 su origen) y sus botones. Sin el satélite no hay subconjunto.
     /// </summary>
     public class ComprobantesBAL
     {
@@ -22,7 +22,8 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Comprobant
             CLS_SubsetInfo Subset = SubSetBAL.GetSubSetConfiguration(SubsetName(Modulo));
             if (Subset == null)
             {
-                SubSetBAL.Save(new CLS_SubsetInfo { Name = SubsetName(Modulo), Description = "Facturas por pagos " + Modulo + " de RFCs en listas negras", BookName = "gComprobanteSATENC" });
+                SubSetBAL.Save(new CLS_SubsetInfo { Name = SubsetName(Modulo), Description = "Facturas por pagos " + Modulo + " de RFCs en listas negras", BookName = "gComprobanteSATENC",
+                    Filter = "(@FILTER_PARM02 <> 'Clientes' AND RFCEmisor = @FILTER_PARM01) OR (@FILTER_PARM02 <> 'Proveedores' AND RFCReceptor = @FILTER_PARM01)" });
                 Subset = SubSetBAL.GetSubSetConfiguration(SubsetName(Modulo));
             }
             return Subset;
