@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
@@ -6,12 +7,19 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Text.RegularExpressions;
 using System.Threading;
+using System.Windows.Forms;
+using BlackListsNET.Forms;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using LORVAVEX.MINETRA.CoreFoundation.eBook.BusinessLayer;
 using LORVAVEX.MINETRA.CoreFoundation.eBook.EntityObjects;
 using LORVAVEX.MINETRA.CoreFoundation.eBOOK.BusinessLayer;
+using LORVAVEX.MINETRA.CoreFoundation.eBook.BusinessLayer.InternalBooks;
+using LORVAVEX.MINETRA.CoreFoundation.eBook.EntityObjects.InternalBooks;
+using LORVAVEX.MINETRA.CoreFoundation.eBOOK.EntityObjects.InternalBooks;
+using LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Comprobantes;
 using LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer;
 using LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Download;
 using LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Eventos;
@@ -24,6 +32,7 @@ using LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.EntityObjects;
 using LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.EntityObjects.GeneralConfig;
 using LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.EntityObjects.Process;
 using LORVAVEX.MINETRA.WinForms.Common;
+using LORVAVEX.MINETRA.WinForms.eBook;
 using LORVAVEX.PROCNASA.BackgroundTask;
 using LORVAVEX.PROCNASA.DataAccess;
 using Xunit;
@@ -232,6 +241,73 @@ namespace Enterprise.Tests
             individual.LoadDefaultValues(OriginType.Main, (int)ArticleType.Art69B, VerificationType.Completa);
             individual.Verificar("DDD040404DDD\r\nZZZ990909ZZZ");
             Assert.Equal("DDD040404DDD/Individual DDD040404DDD/Individual", encontrados("LOADONGRIDINDIVIDUALINICIO"));
+        }
+
+        [Fact]
+        public void BLAQ_Verification69_FindsTheListedRFCsAndTheMailCarriesTheListZipped()
+        {
+            Instalado();
+            Exec("DELETE FROM eSupplier; DELETE FROM eClient; DELETE FROM LN69; DELETE FROM RFCArticulo69;" +
+                 "INSERT INTO eSupplier (NUM_DOC, RFC, Nombre) VALUES (1, 'AAA010101AAA', 'UNO'), (2, 'ZZZ990909ZZZ', 'LIMPIO');" +
+                 "INSERT INTO eClient (NUM_DOC, RFC, Nombre) VALUES (1, 'DDD040404DDD', 'CUATRO');" +
+                 "INSERT INTO LN69 (NUM_DOC, RFC, Nombre, Tipo) VALUES (1, 'AAA010101AAA', 'UNO', 'Firmes'), (2, 'DDD040404DDD', 'CUATRO', 'Firmes'), (3, 'DDD040404DDD', 'CUATRO', 'Exigibles')");
+            var pasos = new Dictionary<string, CLS_BackgroundResponseInfo>();
+            var general = new CLS_VerificationLNBL(new CLS_LorvavexProcess_Info { Usuario = "u" }, "") { OriginVer = OriginVerification.Verificacion };
+            general.OnCallback += (s, e) => pasos[e.StepCustom] = e;
+            general.LoadDefaultValues(OriginType.Main, (int)ArticleType.Art69, VerificationType.Completa);
+            general.Verificar(null);
+            DataTable sat = pasos["LOADONGRIDGENERALINICIO"].TableValue;
+            Assert.Equal("AAA010101AAA/Proveedores DDD040404DDD/Clientes DDD040404DDD/Clientes", string.Join(" ", sat.Rows.Cast<DataRow>().Select(r => r["RFC"] + "/" + r["Origen"]).OrderBy(x => x)));
+            Assert.Equal(2, Convert.ToInt32(pasos["LOADONGRIDRESUMEN"].TableValue.Select("RFC = 'DDD040404DDD'").Single()["69"]));
+
+            // Send mail: the SMTP settings of the host's DBCLIENTCONFIGURATION, the SMTP sink of stubs/Services.
+            var libre = new TcpListener(IPAddress.Loopback, 0);
+            libre.Start();
+            int port = ((IPEndPoint)libre.LocalEndpoint).Port;
+            libre.Stop();
+            string correo = Path.Combine(Path.GetTempPath(), "bl-correo-" + Guid.NewGuid().ToString("N"));
+            Type sink = Type.GetType("StandIn.Services.SmtpSink, Services");
+            sink.GetMethod("Start").Invoke(Activator.CreateInstance(sink, port, correo), null);
+            SqlHelper.ExecuteNonQuery("DELETE FROM DBCLIENTCONFIGURATION; INSERT INTO DBCLIENTCONFIGURATION (SMTPSERVER, SMTPPORT, SMTPLOGIN, SMTPPASS, SMTPSSL, ADMINISTRATOREMAIL) " +
+                "VALUES ('127.0.0.1', " + port + ", 'listas@localhost', 'x', 0, 'admin@localhost')", CONFIG.EstuderConnectionString);
+            using (var forma = new BlackListRibbonForm { OriginVer = OriginVerification.Verificacion })
+                forma.SendMailArticle(pasos["IDBITACORA"].IntValue, ArticleType.Art69, sat, "", "");
+            string eml = File.ReadAllText(Directory.GetFiles(correo).Single());
+            Assert.Contains("To: admin@localhost", eml);
+            Match zip = Regex.Match(eml, @"filename=SAT_\S*\.zip\r\n(?:.+\r\n)*\r\n([A-Za-z0-9+/=\r\n]+)");
+            using (var archivo = Ionic.Zip.ZipFile.Read(new MemoryStream(Convert.FromBase64String(zip.Groups[1].Value))))
+            using (var contenido = new MemoryStream())
+            {
+                archivo.Single().Extract(contenido);
+                contenido.Position = 0;
+                Assert.Contains("DDD040404DDD", new ClosedXML.Excel.XLWorkbook(contenido).Worksheet("Result").CellsUsed().Select(c => c.GetString()));
+            }
+        }
+
+        [Fact]
+        public void AuditaNETInvoices_TheSubsetNeedsTheSatelliteAndShowsTheRFCInvoicesOfItsOrigin()
+        {
+            Instalado();
+            Exec("DELETE FROM DBSATELITES WHERE NAME = 'AuditaNET'; DELETE FROM DBSUBSETS; DELETE FROM gComprobanteSATENC;" +
+                 "INSERT INTO gComprobanteSATENC (NUM_DOC, UUID, RFCEmisor, RFCReceptor) VALUES (1, 'EMITIDA', 'AAA010101AAA', 'XXX'), (2, 'RECIBIDA', 'XXX', 'AAA010101AAA'), (3, 'OTRA', 'XXX', 'YYY')");
+            var comprobantes = new ComprobantesBAL();
+            Assert.Null(comprobantes.GetCreateSubsetFacturasByPagos(InvoicesModule.AuditaNET));
+            Exec("INSERT INTO DBSATELITES (NAME) VALUES ('AuditaNET')");
+            CLS_SubsetInfo subset = comprobantes.GetCreateSubsetFacturasByPagos(InvoicesModule.AuditaNET);
+            Assert.Equal(subset.Id, new CLS_SubSet().GetSubSetConfiguration("SubSetFactByPagosAuditaNET_LN").Id);
+            // As the forms' button: the subset's Id, the RFC and the Origen of the checked row.
+            Func<string, string> facturas = origen =>
+            {
+                new CLS_Process().ExecuteProcess(new CLS_ButtonInfo { MinetraParameters = "FILTER_PARM01=&RFC;FILTER_PARM02=&ORIGEN", OptionTypeId = subset.Id.ToString(), Description = "Facturas" },
+                    new Hashtable { { "FILTER_PARM01", "AAA010101AAA" }, { "FILTER_PARM02", origen } });
+                Form forma = Application.OpenForms.Cast<Form>().Last();
+                string uuids = string.Join(",", ((DataTable)((DataGridView)forma.Controls[0]).DataSource).Rows.Cast<DataRow>().Select(r => r["UUID"]).OrderBy(u => u));
+                forma.Close();
+                return uuids;
+            };
+            Assert.Equal("EMITIDA", facturas("Proveedores"));
+            Assert.Equal("RECIBIDA", facturas("Clientes"));
+            Assert.Equal("EMITIDA,RECIBIDA", facturas("Individual"));
         }
 
         /// <summary>A grid over the table with the rows of one RFC checked, as the forms' row selectors hold them.</summary>

@@ -302,7 +302,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (sortLock > 0) return;
             object source = GridControl?.DataSource;
             if (source is DataSet ds) source = ds.Tables.Count > 0 ? ds.Tables[0] : null;
-            if (source != boundSource) marked.Clear();
+            bool rebound = source != boundSource;  // columns are populated when a source is bound, not when they are cleared
+            if (rebound) marked.Clear();
             boundSource = source;
             list = source == null ? null : ListBindingHelper.GetList(source) as IList;
             pending = false;
@@ -314,7 +315,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
             var props = list == null ? new PropertyDescriptorCollection(null) : ListBindingHelper.GetListItemProperties(list);
             sortLock++;
-            if (Columns.Count == 0 && OptionsBehavior.AutoPopulateColumns)
+            if (rebound && Columns.Count == 0 && OptionsBehavior.AutoPopulateColumns)
                 foreach (PropertyDescriptor p in props)
                     if (!typeof(IList).IsAssignableFrom(p.PropertyType)) Columns.Add(new GridColumn { FieldName = p.Name, Visible = true });
             foreach (var c in Columns) { c.View = this; c.Property = c.FieldName == null ? null : props.Find(c.FieldName, true); }
@@ -418,7 +419,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 col.ReadOnly = !c.OptionsColumn.AllowEdit || c.Property == null || c.Property.IsReadOnly;
                 grid.Columns.Add(col);
             }
-            shown = Rows(false);
+            shown = grid.Columns.Count == 0 ? new List<int>() : Rows(false);   // a grid with no columns shows no rows
             var rows = new List<DataGridViewRow>();
             foreach (int h in shown)
             {

@@ -87,6 +87,8 @@ namespace StandIn.SqlServer
                     o.Add(new Tok { K = 'q', T = t[s].T });
                 }
                 else o.AddRange(t.GetRange(s, e - s));
+                if (e - s == 3 && t[s + 1].T == "." && (t[s + 2].K == 'w' || t[s + 2].K == 'q'))   // t.col AS col: ORDER BY col means this column
+                    o.AddRange(new[] { new Tok { K = 'w', T = "AS" }, new Tok { K = 'q', T = t[s + 2].T } });
                 hints?.Add(Hint(t, s, e));
             }
             if (hints != null && t.Skip(start).Take(i - start).Any(x => x.T == "*" && x.K == 'o')) hints.Clear();

@@ -149,38 +149,47 @@ namespace BlackListsNET.Forms
             // layoutControlItem1
             this.layoutControlItem1.Control = this.labelDescargaSAT;
             this.layoutControlItem1.Name = "layoutControlItem1";
+            this.layoutControlItem1.Location = new System.Drawing.Point(0, 0); this.layoutControlItem1.Size = new System.Drawing.Size(150, 22);
             this.layoutControlItem1.TextVisible = false;
             // layoutControlItem2
             this.layoutControlItem2.Control = this.LabelFechaDescargaSAT;
             this.layoutControlItem2.Name = "layoutControlItem2";
+            this.layoutControlItem2.Location = new System.Drawing.Point(150, 0); this.layoutControlItem2.Size = new System.Drawing.Size(150, 22);
             this.layoutControlItem2.TextVisible = false;
             // layoutControlItem3
             this.layoutControlItem3.Control = this.labelVerificacion;
             this.layoutControlItem3.Name = "layoutControlItem3";
+            this.layoutControlItem3.Location = new System.Drawing.Point(300, 0); this.layoutControlItem3.Size = new System.Drawing.Size(130, 22);
             this.layoutControlItem3.TextVisible = false;
             // layoutControlItem4
             this.layoutControlItem4.Control = this.labelControlDateVerificacion;
             this.layoutControlItem4.Name = "layoutControlItem4";
+            this.layoutControlItem4.Location = new System.Drawing.Point(430, 0); this.layoutControlItem4.Size = new System.Drawing.Size(170, 22);
             this.layoutControlItem4.TextVisible = false;
             // layoutControlItem5
             this.layoutControlItem5.Control = this.LabelFechaDescargaDOF;
             this.layoutControlItem5.Name = "layoutControlItem5";
+            this.layoutControlItem5.Location = new System.Drawing.Point(0, 22); this.layoutControlItem5.Size = new System.Drawing.Size(150, 22);
             this.layoutControlItem5.TextVisible = false;
             // layoutControlItem6
             this.layoutControlItem6.Control = this.labelControlDateDescargaDOF;
             this.layoutControlItem6.Name = "layoutControlItem6";
+            this.layoutControlItem6.Location = new System.Drawing.Point(150, 22); this.layoutControlItem6.Size = new System.Drawing.Size(150, 22);
             this.layoutControlItem6.TextVisible = false;
             // layoutControlItem8
             this.layoutControlItem8.Control = this.LabelFechaDescargaNOT;
             this.layoutControlItem8.Name = "layoutControlItem8";
+            this.layoutControlItem8.Location = new System.Drawing.Point(300, 22); this.layoutControlItem8.Size = new System.Drawing.Size(200, 22);
             this.layoutControlItem8.TextVisible = false;
             // layoutControlItem9
             this.layoutControlItem9.Control = this.labelControlDateDescargaNOT;
             this.layoutControlItem9.Name = "layoutControlItem9";
+            this.layoutControlItem9.Location = new System.Drawing.Point(500, 22); this.layoutControlItem9.Size = new System.Drawing.Size(150, 22);
             this.layoutControlItem9.TextVisible = false;
             // layoutControlItem7
             this.layoutControlItem7.Control = this.simpleButtonLimpiar;
             this.layoutControlItem7.Name = "layoutControlItem7";
+            this.layoutControlItem7.Location = new System.Drawing.Point(650, 22); this.layoutControlItem7.Size = new System.Drawing.Size(90, 28);
             this.layoutControlItem7.TextVisible = false;
             // emptySpaceItem2
             this.emptySpaceItem2.Name = "emptySpaceItem2";
