@@ -96,7 +96,7 @@ INSERT INTO gComprobanteSATENC (NUM_DOC, UUID, MetodoPago) VALUES (1, 'F-1', 'PP
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !vistas.Contains(f)).ToList())
                 {
                     vistas.Add(f);
-                    var si = f.Controls.OfType<Button>().FirstOrDefault(b => b.DialogResult == DialogResult.Yes);
+                    var si = f.Controls.OfType<Button>().FirstOrDefault(b => b.DialogResult == DialogResult.Yes || b.Text.Replace("&", "") == "Yes");
                     if (si != null) si.PerformClick(); else f.Close();
                 }
             };
@@ -105,7 +105,7 @@ INSERT INTO gComprobanteSATENC (NUM_DOC, UUID, MetodoPago) VALUES (1, 'F-1', 'PP
             return vistas;
         }
 
-        /// <summary>The cross table a pivot shows: row-field columns, then per month and data field, then "Total | …" columns.</summary>
+        /// <summary>The cross table a pivot shows (row fields, per month and data field, then the totals: count and sum).</summary>
         static DataTable Celdas(PivotGridControl pivot) => (DataTable)pivot.Controls.OfType<DataGridView>().Single().DataSource;
 
         static object[] Totales(DataTable celdas, string fila) =>
@@ -138,12 +138,8 @@ INSERT INTO gComprobanteSATENC (NUM_DOC, UUID, MetodoPago) VALUES (1, 'F-1', 'PP
             Datos("IPREP", true);
             using (var form = new xIPC100013())
             {
-                Func<string[]> consultar = () =>
-                {
-                    Llamar(form, "barButtonItemConsultar_ItemClick", null, null);
-                    return ((DataTable)Campo<GridControl>(form, "gridControl1").DataSource).Rows.Cast<DataRow>()
-                        .Select(r => r["Origen"] + ":" + r["CfdiUUID"]).OrderBy(x => x).ToArray();
-                };
+                Func<string[]> consultar = () => { Llamar(form, "barButtonItemConsultar_ItemClick", null, null);
+                    return ((DataTable)Campo<GridControl>(form, "gridControl1").DataSource).Rows.Cast<DataRow>().Select(r => r["Origen"] + ":" + r["CfdiUUID"]).OrderBy(x => x).ToArray(); };
                 Campo<TextBox>(form, "textBoxRFC").Text = "AAA010101AAA";
                 Assert.Equal(new[] { "B2B:F-1", "SAP:F-1", "SAP:F-3", "SAP:F-6" }, consultar());
 
