@@ -43,7 +43,7 @@ namespace DevExpress.XtraPivotGrid
     }
 
     public delegate void PivotCellEventHandler(object sender, PivotCellEventArgs e);
-    /// <summary>A cell of the pivot: RowField is the innermost row field of its row (null on the total row).</summary>
+    /// <summary>A cell of the pivot: RowField is the row field of its row's level (null on the grand total row).</summary>
     public class PivotCellEventArgs : EventArgs
     {
         public PivotCellEventArgs(PivotGridField rowField, int rowIndex) { RowField = rowField; RowIndex = rowIndex; }
@@ -102,7 +102,7 @@ namespace DevExpress.XtraPivotGrid
         {
             int row = grid.CurrentCell?.RowIndex ?? -1;
             bool dataRow = row >= 0 && row < result.RowKeys.Count;
-            return new PivotCellEventArgs(dataRow ? result.RowFields.LastOrDefault() : null, row);
+            return new PivotCellEventArgs(dataRow && result.RowLevels[row] >= 0 ? result.RowFields[result.RowLevels[row]] : null, row);
         }
 
         /// <summary>The value of a row (or column) field for the given row (or column) index of the cross table.</summary>
@@ -129,14 +129,16 @@ namespace DevExpress.XtraPivotGrid
 
 namespace DevExpress.XtraPivotGrid.Customization
 {
-    /// <summary>The computed cross table: one row per combination of row-field values (then a total row), one column
-    /// per row field, then per combination of column-field values and data field, then the row totals.</summary>
+    /// <summary>The computed cross table: one row per combination of row-field values, after the rows of each value of an
+    /// outer row field that value's total row, then the grand total row; one column per row field, then per combination
+    /// of column-field values and data field, then the row totals.</summary>
     internal class PivotResult
     {
         public DataTable Table = new DataTable();
         public List<PivotGridField> RowFields = new List<PivotGridField>(), ColumnKeyFields = new List<PivotGridField>();
         public List<PivotGridField> ColumnFields = new List<PivotGridField>();   // field behind each table column
         public List<object[]> RowKeys = new List<object[]>(), ColumnKeys = new List<object[]>();
+        public List<int> RowLevels = new List<int>();   // row field level of each row (of RowKeys): the innermost, or an outer total
 
         public static PivotResult Compute(PivotGridControl pivot, object source)
         {
@@ -152,22 +154,34 @@ namespace DevExpress.XtraPivotGrid.Customization
             string Id(object[] key) => string.Join("\u0001", key.Select(v => Convert.ToString(v)));
 
             var items = list.Cast<object>().ToList();
-            p.RowKeys = Keys(items, p.RowFields, Get);
+            var full = Keys(items, p.RowFields, Get);
+            int last = p.RowFields.Count - 1;
+            string Name(int level, object[] key) => level + "\u0002" + Id(key.Take(level + 1).ToArray());
+            for (int i = 0; i < full.Count; i++)
+            {
+                p.RowKeys.Add(full[i]); p.RowLevels.Add(last);
+                for (int l = last - 1; l >= 0; l--)
+                    if (i + 1 == full.Count || Name(l, full[i]) != Name(l, full[i + 1]))
+                    { p.RowKeys.Add(full[i].Take(l + 1).Concat(new object[last - l]).ToArray()); p.RowLevels.Add(l); }
+            }
             p.ColumnKeys = Keys(items, p.ColumnKeyFields, Get);
-            var rowIndex = p.RowKeys.Select((k, i) => (Id(k), i)).ToDictionary(x => x.Item1, x => x.i);
+            var rowIndex = p.RowKeys.Select((k, i) => (Name(p.RowLevels[i], k), i)).ToDictionary(x => x.Item1, x => x.i);
+            var levels = p.RowLevels.Distinct().ToList();
             var colIndex = p.ColumnKeys.Select((k, i) => (Id(k), i)).ToDictionary(x => x.Item1, x => x.i);
             int nr = p.RowKeys.Count, nc = p.ColumnKeys.Count, nd = dataFields.Count;
             var values = new List<object>[nr + 1, nc + 1, nd];   // last row / column: totals
             foreach (var item in items)
             {
-                int r = rowIndex[Id(p.RowFields.Select(f => Get(item, f)).ToArray())];
+                var key = p.RowFields.Select(f => Get(item, f)).ToArray();
+                var rows = levels.Select(l => rowIndex[Name(l, key)]).Concat(new[] { nr }).ToList();
                 int c = colIndex[Id(p.ColumnKeyFields.Select(f => Get(item, f)).ToArray())];
                 for (int d = 0; d < nd; d++)
                 {
                     var v = Get(item, dataFields[d]);
                     if (v == null) continue;
-                    foreach (var (rr, cc) in new[] { (r, c), (nr, c), (r, nc), (nr, nc) })
-                        (values[rr, cc, d] ?? (values[rr, cc, d] = new List<object>())).Add(v);
+                    foreach (int rr in rows)
+                        foreach (int cc in new[] { c, nc })
+                            (values[rr, cc, d] ?? (values[rr, cc, d] = new List<object>())).Add(v);
                 }
             }
             object Summary(int r, int c, int d)
@@ -185,7 +199,8 @@ namespace DevExpress.XtraPivotGrid.Customization
             for (int r = 0; r <= nr; r++)
             {
                 var row = new List<object>();
-                row.AddRange(r < nr ? p.RowKeys[r].Select(v => (object)Convert.ToString(v)) : p.RowFields.Select((f, i) => (object)(i == 0 ? "Total" : "")));
+                row.AddRange(r < nr ? p.RowKeys[r].Select((v, i) => (object)(Convert.ToString(v) + (i == p.RowLevels[r] && i < last ? " Total" : "")))
+                    : p.RowFields.Select((f, i) => (object)(i == 0 ? "Total" : "")));
                 for (int c = 0; c < nc; c++) for (int d = 0; d < nd; d++) row.Add(Summary(r, c, d));
                 if (totals) for (int d = 0; d < nd; d++) row.Add(Summary(r, nc, d));
                 p.Table.Rows.Add(row.ToArray());
