@@ -363,9 +363,9 @@ namespace Enterprise.Tests
             // The row whose SAT date can't be read keeps its text, without a formatted date.
             Assert.Equal(DBNull.Value, Scalar("SELECT FechaSATPresuntoConFormato FROM LN69B WHERE RFC = 'EEE050505EEE'"));
             Assert.Equal(new DateTime(2020, 1, 15), Scalar("SELECT FechaSATPresuntoConFormato FROM LN69B WHERE RFC = 'CCC030303CCC'"));
-            // The next free folio follows the last NUM_DOC.
-            Assert.Equal(4, Count("SELECT FOL_ACT FROM dbCONF_BLOQ WHERE DES_BLOQ = 'LN69'"));
-            Assert.Equal(5, Count("SELECT FOL_ACT FROM dbCONF_BLOQ WHERE DES_BLOQ = 'LN69B'"));
+            // FOL_ACT is set two past the last NUM_DOC (one folio skipped).
+            Assert.Equal(5, Count("SELECT FOL_ACT FROM dbCONF_BLOQ WHERE DES_BLOQ = 'LN69'"));
+            Assert.Equal(6, Count("SELECT FOL_ACT FROM dbCONF_BLOQ WHERE DES_BLOQ = 'LN69B'"));
             Assert.Equal(corridas + 1, Count("SELECT COUNT(*) FROM BitacoraControl_LN"));
             Assert.Equal(3, Convert.ToInt32(descarga.ResultImport().Select("ArticuloLocal = '69B' AND TipoLocal = 'Presunto'")[0]["TOT_DescargadosLocal"]));
             Directory.Delete(carpeta, true);

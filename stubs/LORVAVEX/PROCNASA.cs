@@ -9,6 +9,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Mail;
 using System.Security.Cryptography;
@@ -185,6 +186,21 @@ namespace LORVAVEX.PROCNASA.DataAccess
         public static object ExecuteScalar(string sql, string connectionString, int timeoutSeconds)
         {
             return Run(connectionString, sql, timeoutSeconds, null, c => c.ExecuteScalar());
+        }
+
+        public static int ExecuteNonQuery(string sql, string connectionString, params SqlParameter[] parameters)
+        {
+            return Run(connectionString, sql, 0, Pairs(parameters), c => c.ExecuteNonQuery());
+        }
+
+        public static object ExecuteScalar(string sql, string connectionString, params SqlParameter[] parameters)
+        {
+            return Run(connectionString, sql, 0, Pairs(parameters), c => c.ExecuteScalar());
+        }
+
+        private static object[] Pairs(SqlParameter[] parameters)
+        {
+            return parameters.SelectMany(p => new object[] { p.ParameterName, p.Value }).ToArray();
         }
 
         public static DataTable ExecuteDatatable(string sql, string connectionString)

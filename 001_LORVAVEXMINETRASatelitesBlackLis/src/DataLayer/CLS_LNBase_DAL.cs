@@ -174,8 +174,8 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer
         {
             string Tabla = GetHeaderTable(BookName);
             SqlHelper.ExecuteNonQuery("IF NOT EXISTS (SELECT 1 FROM " + Tabla + " WHERE NUM_DOC > 0 AND " + Condicion + ")\nBEGIN\n" +
-                "INSERT INTO " + Tabla + " (CVE_BLOQ, NUM_DOC, FHA_ALTA, USUARIO, " + Columnas + ") SELECT CVE_BLOQ, FOL_ACT, GETDATE(), 'LORVAVEX', " + Valores + " FROM dbCONF_BLOQ WHERE DES_BLOQ = '" + BookName + "' AND ESTATUS = 'A';\n" +
-                "UPDATE dbCONF_BLOQ SET FOL_ACT = FOL_ACT + 1 WHERE DES_BLOQ = '" + BookName + "' AND ESTATUS = 'A';\nEND", ConnectionString);
+                "INSERT INTO " + Tabla + " (CVE_BLOQ, NUM_DOC, FHA_ALTA, USUARIO, " + Columnas + ") SELECT CVE_BLOQ, FOL_ACT, GETDATE(), 'LORVAVEX', " + Valores + " FROM dbCONF_BLOQ WHERE DES_BLOQ = @BOOK AND ESTATUS = 'A';\n" +
+                "UPDATE dbCONF_BLOQ SET FOL_ACT = FOL_ACT + 1 WHERE DES_BLOQ = @BOOK AND ESTATUS = 'A';\nEND", ConnectionString, new SqlParameter("@BOOK", BookName));
         }
     }
 }

@@ -104,9 +104,10 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer
         public int CambiarEstatusInvestigacion(string ListaID, string Estatus)
         {
             List<SqlParameter> Parametros = new List<SqlParameter> { new SqlParameter("@ESTATUS", Estatus == "Remover Estatus" ? "" : Estatus ?? ""), new SqlParameter("@USUARIO", gUsuario != null ? (gUsuario.Login ?? "") : "") };
-            string Lista = string.Join(",", (ListaID ?? "").Split(',').Where(i => i.Trim() != "").Select(i => Convert.ToInt32(i.Trim())));
-            if (Lista == "") return 0;
-            return Ejecuta("UPDATE " + GetHeaderTable(BookName) + " SET EstatusInvestigacion = @ESTATUS, UsuarioCambioEstatus = @USUARIO WHERE CVE_ENC IN (" + Lista + ")", Parametros.ToArray());
+            int[] Ids = (ListaID ?? "").Split(',').Where(i => i.Trim() != "").Select(i => Convert.ToInt32(i.Trim())).ToArray();
+            if (Ids.Length == 0) return 0;
+            Parametros.AddRange(Ids.Select((Id, i) => new SqlParameter("@ID" + i, Id)));
+            return Ejecuta("UPDATE " + GetHeaderTable(BookName) + " SET EstatusInvestigacion = @ESTATUS, UsuarioCambioEstatus = @USUARIO WHERE CVE_ENC IN (" + string.Join(",", Ids.Select((Id, i) => "@ID" + i)) + ")", Parametros.ToArray());
         }
 
         /// <summary>Estatus general de todos los registros de los RFCs dados (separados por comas).</summary>

@@ -56,7 +56,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.DataLayer
 
         public int Eliminar(int Id)
         {
-            return Convert.ToInt32(SqlHelper.ExecuteScalar(String.Format("UPDATE {0} SET NUM_DOC = (NUM_DOC * -1) WHERE NUM_DOC = {1}; SELECT @@RowCount ", GetHeaderTableName(), Id), ConnectionString));
+            return Convert.ToInt32(SqlHelper.ExecuteScalar(String.Format("UPDATE {0} SET NUM_DOC = (NUM_DOC * -1) WHERE NUM_DOC = @Id; SELECT @@RowCount ", GetHeaderTableName()), ConnectionString, new SqlParameter("@Id", Id)));
         }
 
         /// <summary>

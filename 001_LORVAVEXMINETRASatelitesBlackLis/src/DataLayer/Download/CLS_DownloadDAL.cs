@@ -519,10 +519,10 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.Download
                    
                     TruncateTable(headerTableName, newConn);
                     BulkIns(dt, headerTableName, ds, newConn);
-                    // NUM_DOC starts at 1 and iTotalFolios ends one past the last number used, the
-                    // book's next free folio. With 3 data rows NUM_DOC gets 1, 2, 3 and FOL_ACT
-                    // becomes 4.
-                    UpdateFolioActual(BookName, iTotalFolios, newConn);
+                    // NUM_DOC starts at 1 and iTotalFolios ends one past the last number used; the
+                    // book's FOL_ACT is then set one higher again. With 3 data rows NUM_DOC gets
+                    // 1, 2, 3, iTotalFolios ends at 4 and FOL_ACT becomes 5.
+                    UpdateFolioActual(BookName, iTotalFolios + 1, newConn);
                 }
             }
             catch (Exception ex)

@@ -17,7 +17,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.Funciones
     {
         public bool VerifyIfStoredExists(string StoredName, string ConnectionString)
         {
-            object Id = SqlHelper.ExecuteScalar("SELECT OBJECT_ID('" + (StoredName ?? "").Replace("'", "''") + "')", ConnectionString);
+            object Id = SqlHelper.ExecuteScalar("SELECT OBJECT_ID(@Nombre)", ConnectionString, new SqlParameter("@Nombre", StoredName ?? ""));
             return Id != null && Id != DBNull.Value;
         }
 
