@@ -174,6 +174,40 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void IpagSavesTheScheduleAndRegistersTheWeeklyImports()
+        {
+            iPaperDb.Use("IPSCR");
+            LORVAVEX.PROCNASA.GLOBAL.gUsuario.Password = "clave";
+            string tarea = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tasks", "iPaper SAP B2B.txt");
+            string programa = "Exec: " + Application.ExecutablePath + " u clave ";
+            using (var ipag = new xIPC100015())
+            {
+                ipag.Show();
+                var dias = Campo<CheckedListBox>(ipag, "checkedListBoxDias");
+                Action<string, int[]> guardar = (hora, marcados) =>
+                {
+                    for (int i = 0; i < dias.Items.Count; i++) dias.SetItemChecked(i, marcados.Contains(i));
+                    Campo<TextBox>(ipag, "textBoxHora").Text = hora;
+                    Assert.Single(iPaperReportsTests.SinModales(() => ipag.GetType().GetMethod("barButtonItemGuardar_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ipag, new object[] { null, null })));
+                };
+                Func<string> guardada = () => { var conf = new CLS_ConfPaper_BAL().GetConfig(); return conf.DiasEjecucion + " " + conf.HoraEjecucion; };
+
+                guardar("06:30", new[] { 0, 3 });
+                Assert.Equal("Lunes,Jueves 06:30", guardada());
+                Assert.Equal(new[] { "Name: iPaper SAP B2B", "Weekly: Monday, Thursday at 06:30", programa + "IPAB True", programa + "IPAF True" }, File.ReadAllLines(tarea));
+
+                guardar("22:10", new[] { 1 });
+                Assert.Equal("Martes 22:10", guardada());
+                Assert.Equal(new[] { "Name: iPaper SAP B2B", "Weekly: Tuesday at 22:10", programa + "IPAB True", programa + "IPAF True" }, File.ReadAllLines(tarea));
+
+                // An hour that isn't HH:mm is refused: nothing saved, the task stays.
+                guardar("25:99", new[] { 1 });
+                Assert.Equal("Martes 22:10", guardada());
+                Assert.Contains("Weekly: Tuesday at 22:10", File.ReadAllLines(tarea));
+            }
+        }
+
+        [Fact]
         public void ExclusionsAddListRemoveAndTheirLog()
         {
             iPaperDb.Use("IPSCR");

@@ -30,7 +30,7 @@ namespace iPaper
             CONFIG.CONN_STRING_SIST = CONFIG.EstuderConnectionString;
             CONFIG.CONN_STRING_PASS = CONFIG.PassConnectionString;
             CONFIG.CONN_STRING_BOOK = CONFIG.SystemConnectionString;
-            gUsuario = new CLS_UsuarioInfo { Login = args[0], Iniciales = args[0] };
+            gUsuario = new CLS_UsuarioInfo { Login = args[0], Iniciales = args[0], Password = args.ElementAtOrDefault(1) };
 
             if (args.Length > 2)
             {

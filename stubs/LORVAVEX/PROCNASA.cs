@@ -43,11 +43,12 @@ namespace LORVAVEX.PROCNASA
 
         public static CLS_UsuarioInfo gUsuario { get; set; }
 
-        /// <summary>The signed-in user.</summary>
+        /// <summary>The signed-in user (Password: the one the program was started with).</summary>
         public class CLS_UsuarioInfo
         {
             public string Login { get; set; }
             public string Iniciales { get; set; }
+            public string Password { get; set; }
         }
     }
 
