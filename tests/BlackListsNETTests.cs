@@ -243,6 +243,21 @@ namespace Enterprise.Tests
             Assert.Equal("DDD040404DDD/Individual DDD040404DDD/Individual", encontrados("LOADONGRIDINDIVIDUALINICIO"));
         }
 
+        /// <summary>Starts the SMTP sink of stubs/Services on a free port and points the host's SMTP settings (DBCLIENTCONFIGURATION) at it; returns its mail folder.</summary>
+        internal static string SmtpSink()
+        {
+            var libre = new TcpListener(IPAddress.Loopback, 0);
+            libre.Start();
+            int port = ((IPEndPoint)libre.LocalEndpoint).Port;
+            libre.Stop();
+            string correo = Path.Combine(Path.GetTempPath(), "correo-" + Guid.NewGuid().ToString("N"));
+            Type sink = Type.GetType("StandIn.Services.SmtpSink, Services");
+            sink.GetMethod("Start").Invoke(Activator.CreateInstance(sink, port, correo), null);
+            SqlHelper.ExecuteNonQuery("DELETE FROM DBCLIENTCONFIGURATION; INSERT INTO DBCLIENTCONFIGURATION (SMTPSERVER, SMTPPORT, SMTPLOGIN, SMTPPASS, SMTPSSL, ADMINISTRATOREMAIL) " +
+                "VALUES ('127.0.0.1', " + port + ", 'listas@localhost', 'x', 0, 'admin@localhost')", CONFIG.EstuderConnectionString);
+            return correo;
+        }
+
         [Fact]
         public void BLAQ_Verification69_FindsTheListedRFCsAndTheMailCarriesTheListZipped()
         {
@@ -260,16 +275,7 @@ namespace Enterprise.Tests
             Assert.Equal("AAA010101AAA/Proveedores DDD040404DDD/Clientes DDD040404DDD/Clientes", string.Join(" ", sat.Rows.Cast<DataRow>().Select(r => r["RFC"] + "/" + r["Origen"]).OrderBy(x => x)));
             Assert.Equal(2, Convert.ToInt32(pasos["LOADONGRIDRESUMEN"].TableValue.Select("RFC = 'DDD040404DDD'").Single()["69"]));
 
-            // Send mail: the SMTP settings of the host's DBCLIENTCONFIGURATION, the SMTP sink of stubs/Services.
-            var libre = new TcpListener(IPAddress.Loopback, 0);
-            libre.Start();
-            int port = ((IPEndPoint)libre.LocalEndpoint).Port;
-            libre.Stop();
-            string correo = Path.Combine(Path.GetTempPath(), "bl-correo-" + Guid.NewGuid().ToString("N"));
-            Type sink = Type.GetType("StandIn.Services.SmtpSink, Services");
-            sink.GetMethod("Start").Invoke(Activator.CreateInstance(sink, port, correo), null);
-            SqlHelper.ExecuteNonQuery("DELETE FROM DBCLIENTCONFIGURATION; INSERT INTO DBCLIENTCONFIGURATION (SMTPSERVER, SMTPPORT, SMTPLOGIN, SMTPPASS, SMTPSSL, ADMINISTRATOREMAIL) " +
-                "VALUES ('127.0.0.1', " + port + ", 'listas@localhost', 'x', 0, 'admin@localhost')", CONFIG.EstuderConnectionString);
+            string correo = SmtpSink();
             using (var forma = new BlackListRibbonForm { OriginVer = OriginVerification.Verificacion })
                 forma.SendMailArticle(pasos["IDBITACORA"].IntValue, ArticleType.Art69, sat, "", "");
             string eml = File.ReadAllText(Directory.GetFiles(correo).Single());

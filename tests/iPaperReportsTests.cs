@@ -227,6 +227,43 @@ INSERT INTO gComprobanteSATENC (NUM_DOC, UUID, MetodoPago) VALUES (1, 'F-1', 'PP
         }
 
         [Fact]
+        public void IpahSendsOneMailPerNotifiedPaymentToItsContactsAndNextTimeTheNextTemplate()
+        {
+            Datos("IPCORREO", true);
+            // P-SIN (no complement) is of company C2, which has no escalation contacts.
+            SqlHelper.ExecuteNonQuery("INSERT INTO MaestraSAP (NUM_DOC, CompanyCode, PC, NumProveedor, RFCProveedor, NombreProveedor, PaymentNumRegistroSAP, CFDINumRegistroSAP, TipoDocumento, FechaPago, MontoPago, Moneda, TipoCambio, MontoMN, CfdiUUID, UsuarioPaper, FechaImportacion, FileName) " +
+                "VALUES (7, 'C2', 'PC', 'V005', 'EEE010101EEE', 'Cinco', 'P-SIN', 'R-7', 'KZ', '2026-01-21', 90, 'MXN', 1, 90, 'F-7', 'u', '2026-02-01', 'sap.txt')", CONFIG.SystemConnectionString);
+            new CLS_PProveedores_BAL().Save(new CLS_PProveedores_Info { Vendor = "V002", TaxNumber1 = "BBB010101BBB", Name = "Dos", Email = "dos@prov.mx", CompanyCode = "C1", PC = "PC" });
+            new CLS_PDirectorio_BAL().Save(new CLS_PDirectorio_Info { Nombre = "Uno", Email = "n1@empresa.mx", NivelDeEscalacion = 1, CompanyCode = "C1", PC = "PC" });
+            new CLS_PDirectorio_BAL().Save(new CLS_PDirectorio_Info { Nombre = "Dos", Email = "n2@empresa.mx", NivelDeEscalacion = 2, CompanyCode = "C1", PC = "PC" });
+            string correo = BlackListsNETTests.SmtpSink();
+            Func<string[]> enviar = () =>
+            {
+                using (var form = new ComparativeReportForm(Comparativo()))
+                {
+                    form.Show();
+                    var resultado = (DetailForm)Assert.Single(SinModales(() => Llamar(form, "barButtonItemEnviarCorreos_ItemClick", null, null)));
+                    return resultado.DtPrin.Rows.Cast<DataRow>().Select(r => r["DoctodePago39"] + " " + r["StatusEnvio"] + " " + r["Error"] + " " + r["EnviadoA"]).OrderBy(x => x).ToArray();
+                }
+            };
+
+            Assert.Equal(new[] { "P-ERR True  n1@empresa.mx;dos@prov.mx", "P-SIN False Sin destinatarios " }, enviar());
+            string eml = File.ReadAllText(Directory.GetFiles(correo).Single());
+            Assert.Contains("Subject: Solicitud CFDI Complemento de Pago", eml);
+            Assert.Contains("To: n1@empresa.mx, dos@prov.mx", eml);
+            Assert.Contains("<li>Monto diferente(", System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(eml.Substring(eml.IndexOf("\r\n\r\n")))));
+
+            // IPAH again: the mail in IPAK's mailbox makes P-ERR's next mail Plantilla 2, to contacts up to level 2.
+            Assert.Equal(new[] { "P-ERR True  n1@empresa.mx;n2@empresa.mx;dos@prov.mx", "P-SIN False Sin destinatarios " }, enviar());
+            using (var bandeja = new xIPC100022())
+            {
+                bandeja.Show();
+                var filas = ((DataTable)Campo<GridControl>(bandeja, "gridControl1").DataSource).Rows.Cast<DataRow>();
+                Assert.Equal(new[] { "P-ERR Plantilla 1", "P-ERR Plantilla 2" }, filas.Select(r => r["DoctodePago39"] + " " + r["Plantilla"]).OrderBy(x => x).ToArray());
+            }
+        }
+
+        [Fact]
         public void IparListsAnObjectOutsideDboAndMovesIt()
         {
             Datos("IPREP", true);

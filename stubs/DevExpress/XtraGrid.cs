@@ -520,6 +520,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         public object GetRow(int rowHandle) => IsDataRow(rowHandle) ? list[order[rowHandle]] : null;
         public DataRow GetDataRow(int rowHandle) => (GetRow(rowHandle) as DataRowView)?.Row;
         public int GetChildRowHandle(int rowHandle, int childIndex) => Group(rowHandle).Children[childIndex];
+        public int GetChildRowCount(int rowHandle) => rowHandle < 0 ? Group(rowHandle).Children.Count : 0;
+        public bool IsValidRowHandle(int rowHandle) => IsDataRow(rowHandle) || (rowHandle < 0 && -rowHandle <= Groups.Count);
 
         public object GetRowCellValue(int rowHandle, string fieldName)
         {

@@ -19,6 +19,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
             this.barButtonItemPreview = new DevExpress.XtraBars.BarButtonItem();
             this.barButtonItemExportar2 = new DevExpress.XtraBars.BarButtonItem();
             this.barButtonItem2 = new DevExpress.XtraBars.BarButtonItem();
+            this.barButtonItemEnviarCorreos = new DevExpress.XtraBars.BarButtonItem();
             this.splashScreenManager1 = new DevExpress.XtraSplashScreen.SplashScreenManager(this, typeof(global::LORVAVEX.MINETRA.WinForms.WaitForm1), true, true);
             ((System.ComponentModel.ISupportInitialize)(this.RibbonControl)).BeginInit();
             this.SuspendLayout();
@@ -27,7 +28,8 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
             this.barButtonItemResumen,
             this.barButtonItemPreview,
             this.barButtonItemExportar2,
-            this.barButtonItem2});
+            this.barButtonItem2,
+            this.barButtonItemEnviarCorreos});
             this.RibbonControl.Pages.AddRange(new DevExpress.XtraBars.Ribbon.RibbonPage[] {
             this.ribbonPageHerramientas});
             this.RibbonControl.Toolbar.ShowCustomizeItem = false;
@@ -50,6 +52,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
             this.ribbonPageGroupOpciones.ItemLinks.Add(this.barButtonItemPreview);
             this.ribbonPageGroupOpciones.ItemLinks.Add(this.barButtonItemExportar2);
             this.ribbonPageGroupOpciones.ItemLinks.Add(this.barButtonItem2);
+            this.ribbonPageGroupOpciones.ItemLinks.Add(this.barButtonItemEnviarCorreos);
             this.ribbonPageGroupOpciones.Text = "Opciones";
             // barButtonItemResumen
             this.barButtonItemResumen.Caption = "Resumen";
@@ -67,6 +70,10 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
             this.barButtonItem2.Caption = "Exportar a CSV";
             this.barButtonItem2.RibbonStyle = DevExpress.XtraBars.Ribbon.RibbonItemStyles.Large;
             this.barButtonItem2.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItem2_ItemClick);
+            // barButtonItemEnviarCorreos
+            this.barButtonItemEnviarCorreos.Caption = "Enviar correos";
+            this.barButtonItemEnviarCorreos.RibbonStyle = DevExpress.XtraBars.Ribbon.RibbonItemStyles.Large;
+            this.barButtonItemEnviarCorreos.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItemEnviarCorreos_ItemClick);
             // splashScreenManager1
             this.splashScreenManager1.ClosingDelay = 500;
             // ComparativeReportForm
@@ -90,6 +97,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
         private DevExpress.XtraBars.BarButtonItem barButtonItemPreview;
         private DevExpress.XtraBars.BarButtonItem barButtonItemExportar2;
         private DevExpress.XtraBars.BarButtonItem barButtonItem2;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemEnviarCorreos;
         private DevExpress.XtraSplashScreen.SplashScreenManager splashScreenManager1;
     }
 }
