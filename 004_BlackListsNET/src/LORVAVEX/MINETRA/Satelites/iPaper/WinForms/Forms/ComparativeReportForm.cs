@@ -92,7 +92,9 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
                 this.bEnableEvents = true;
                 Cursor = Cursors.Default;
             }
-            new DetailForm { SP = splashScreenManager1, ClaveFiltro = "Resultado del envío de correos", DtPrin = dt_Errores }.ShowDialog();
+            DetailForm Resultado = new DetailForm { SP = splashScreenManager1, ClaveFiltro = "Resultado del envío de correos", DtPrin = dt_Errores };
+            Resultado.gridViewDetalles.BestFitColumns();
+            Resultado.ShowDialog();
         }
         #endregion
         #region Metodos
