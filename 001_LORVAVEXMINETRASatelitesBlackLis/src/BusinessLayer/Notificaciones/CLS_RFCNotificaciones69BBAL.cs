@@ -122,7 +122,6 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Notificaci
         }
         #region Métodos para notificaciones
 
-        public DataTable VerificacionLocal(CLS_Enums_Info.OriginType Origen, string RFCs, SqlConnection Connection) { return RFCNotificaciones69BDAL.VerificacionLocal(Origen, RFCs, Connection); }
         public void VerifyDefaultProceduresNOTA69B(bool FromCHK)
         {
             RFCNotificaciones69BDAL.VerifyDefaultProceduresNOTA69B(FromCHK);

@@ -53,10 +53,5 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.BusinessLayer.Catalogos
             DataTable Tabla = LibroDAL.Consultar("NUM_DOC, Codigo, Descripcion, Motivo", " AND Codigo = @Codigo", CLS_ConsultaParametros.Texto("@Codigo", Codigo));
             return Tabla.Rows.Count > 0 ? CLS_LibroPaper_DAL.GetEntityObject<CLS_Errores_Paper_Info>(Tabla.Rows[0]) : null;
         }
-
-        public DataTable GetErrores()
-        {
-            return LibroDAL.Consultar("NUM_DOC, Codigo, Descripcion, Motivo", " ORDER BY Codigo");
-        }
     }
 }

@@ -32,11 +32,6 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.BusinessLayer.Catalogos
             return LibroDAL.Eliminar(Id);
         }
 
-        public DataTable GetContactos()
-        {
-            return LibroDAL.Consultar("NUM_DOC, Nombre, Puesto, Email, NivelDeEscalacion, CompanyCode, PC", " ORDER BY NivelDeEscalacion, Nombre");
-        }
-
         /// <summary>
         /// Contactos de la sociedad y centro (CompanyCode, PC) con nivel de escalación hasta Nivel.
         /// La columna 3 es el correo.

@@ -31,11 +31,6 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.BusinessLayer.Catalogos
             return LibroDAL.Eliminar(Id);
         }
 
-        public DataTable GetProveedores()
-        {
-            return LibroDAL.Consultar("NUM_DOC, Vendor, TaxNumber1, Name, Email, CompanyCode, PC", " ORDER BY Vendor");
-        }
-
         /// <summary>Proveedor por número (Vendor); null si no existe.</summary>
         public CLS_PProveedores_Info GetEntityObject(string Vendor)
         {

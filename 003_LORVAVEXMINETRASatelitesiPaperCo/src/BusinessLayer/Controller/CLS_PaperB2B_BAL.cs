@@ -35,12 +35,6 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.BusinessLayer.Controller
             return LibroDAL.Eliminar(Id);
         }
 
-        /// <summary>Registros vigentes; un RFC vacío no filtra.</summary>
-        public DataTable GetRegistrosB2B(string RFCProveedor)
-        {
-            return LibroDAL.Consultar("*", " AND (@RFC = '' OR RFCProveedor = @RFC) ORDER BY FechaEmision", CLS_ConsultaParametros.Texto("@RFC", RFCProveedor ?? ""));
-        }
-
         public bool ExisteUUID(string CfdiUUID)
         {
             return LibroDAL.Consultar("NUM_DOC", " AND CfdiUUID = @UUID", CLS_ConsultaParametros.Texto("@UUID", CfdiUUID)).Rows.Count > 0;
