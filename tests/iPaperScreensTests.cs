@@ -70,11 +70,15 @@ namespace Enterprise.Tests
             Func<string, string, string> comprobante = (uuid, fecha) => $"<Comprobante><NumProveedor>V1</NumProveedor><RFCProveedor>AAA010101AAA</RFCProveedor><CfdiUUID>{uuid}</CfdiUUID>" +
                 $"<TipoComprobante>I</TipoComprobante><FechaEmision>{fecha}</FechaEmision><Total>10.5</Total><Moneda>MXN</Moneda><Estatus>Vigente</Estatus></Comprobante>";
             File.WriteAllText(Path.Combine(conf.DirImportacionB2B, "b2b1.xml"), "<Comprobantes>" + comprobante("B-1", "2026-01-10") + comprobante("B-2", "2026-01-11") + comprobante("B-3", "enero") + "</Comprobantes>");
+            File.WriteAllText(Path.Combine(conf.DirImportacionB2B, "b2b2.xml"), "no es XML");
             Cargar(new xIPC100014 { InicioAutomatico = true });
 
             Assert.Equal(2, Convert.ToInt32(iPaperDb.Scalar("SELECT COUNT(*) FROM MaestraB2B WHERE FileName = 'b2b1.xml'")));
             Assert.Equal("B-3", iPaperDb.Scalar("SELECT d.CfdiUUID FROM BitacoraPaperDET d INNER JOIN BitacoraPaper b ON b.NUM_DOC = d.NUM_DOC WHERE b.FileName = 'b2b1.xml' AND d.Importado = 0"));
             Assert.True(File.Exists(Path.Combine(conf.DirErrorB2B, "b2b1.xml")));
+            // A file that isn't XML: logged with its error and moved to the error folder.
+            Assert.NotEqual("", iPaperDb.Scalar("SELECT ErrorImportacion FROM BitacoraPaper WHERE FileName = 'b2b2.xml'"));
+            Assert.True(File.Exists(Path.Combine(conf.DirErrorB2B, "b2b2.xml")));
         }
 
         [Fact]

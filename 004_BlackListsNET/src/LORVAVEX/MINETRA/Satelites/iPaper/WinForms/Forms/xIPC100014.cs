@@ -99,7 +99,16 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
             CLS_BitacoraPaper_Info Bitacora = new CLS_BitacoraPaper_Info { FileName = Nombre, FechaImportacion = DateTime.Now, UsuarioPaper = LORVAVEX.PROCNASA.GLOBAL.gUsuario?.Login, Procesado = true, ErrorImportacion = string.Empty, Detalles = new List<CLS_BitacoraPaperDet_Info>() };
             int Errores = 0;
             int Linea = 0;
-            foreach (XElement Comprobante in XElement.Load(Archivo).Elements())
+            XElement Raiz;
+            try { Raiz = XElement.Load(Archivo); }
+            catch (Exception ex)
+            {
+                Bitacora.ErrorImportacion = ex.Message;
+                BitacoraBAL.Save(Bitacora);
+                DtResultado.Rows.Add(Nombre, 0, false, ex.Message);
+                return false;
+            }
+            foreach (XElement Comprobante in Raiz.Elements())
             {
                 CLS_BitacoraPaperDet_Info Detalle = new CLS_BitacoraPaperDet_Info { Linea = ++Linea, Origen = "B2B", Importado = true, ErrorPaper = string.Empty, CfdiUUID = (string)Comprobante.Element("CfdiUUID") };
                 try
