@@ -85,12 +85,30 @@ namespace Enterprise.Tests
         public void SuppliersAndContactsImportRulesAndIpaqExclusions()
         {
             iPaperDb.Use("IPSCR");
-            // IPAI: a supplier already there is found by its Vendor (the import skips it); a contact is saved.
+            // IPAI: a supplier already there is found by its Vendor (the import skips it), as is a row without Vendor; a contact is saved.
             var proveedores = new CLS_PProveedores_BAL();
             proveedores.Save(new CLS_PProveedores_Info { Vendor = "Q1", TaxNumber1 = "QQQ010101QQ1", Name = "(E) Proveedor Q1" });
             proveedores.Save(new CLS_PProveedores_Info { Vendor = "Q2", TaxNumber1 = "QQQ010101QQ2", Name = "Proveedor Q2" });
-            Assert.Equal("QQQ010101QQ1", proveedores.GetEntityObject("Q1").TaxNumber1);
-            Assert.Null(proveedores.GetEntityObject("Q9"));
+            string xlsx = Path.Combine(Path.GetTempPath(), "ipai-" + Guid.NewGuid().ToString("N") + ".xlsx"), csv = Path.ChangeExtension(xlsx, ".csv");
+            string[][] filas = { new[] { "Vendor", "TaxNumber1", "Name", "Email", "CompanyCode", "PC" }, new[] { "Q1", "QQQ010101QQ1", "Uno" }, new[] { "Q4", "QQQ010101QQ4", "Cuatro" }, new[] { "", "QQQ010101QQ5", "Sin Vendor" } };
+            using (var wb = new XLWorkbook())
+            {
+                var hoja = wb.AddWorksheet("Hoja1");
+                for (int f = 0; f < filas.Length; f++)
+                    for (int c = 0; c < filas[f].Length; c++)
+                        hoja.Cell(f + 1, c + 1).SetValue(filas[f][c]);
+                wb.SaveAs(xlsx);
+            }
+            File.WriteAllText(csv, "Vendor,TaxNumber1\nQ6,QQQ010101QQ6\n");
+            using (var ipai = new xIPC100018())
+            {
+                Func<string, bool, string[]> importar = (archivo, prov) => { iPaperReportsTests.Llamar(ipai, "ImportarArchivo", archivo, prov);
+                    return Campo<DataTable>(ipai, "DtResultado").Rows.Cast<DataRow>().Select(r => r["Fila"] + ":" + r["Error"]).ToArray(); };
+                Assert.Equal(new[] { "2:El proveedor ya existe", "3:", "4:El Vendor está vacío" }, importar(xlsx, true));
+                Assert.Equal("QQQ010101QQ4", proveedores.GetEntityObject("Q4").TaxNumber1);
+                Assert.Equal("2:Falta la columna Nombre", importar(xlsx, false)[0]);
+                Assert.StartsWith("0:", Assert.Single(importar(csv, true)));
+            }
             new CLS_PDirectorio_BAL().Save(new CLS_PDirectorio_Info { Nombre = "Ana", Email = "ana@example.com", NivelDeEscalacion = 1 });
             Assert.Equal(1, Convert.ToInt32(iPaperDb.Scalar("SELECT COUNT(*) FROM PContacto WHERE Nombre = 'Ana'")));
 

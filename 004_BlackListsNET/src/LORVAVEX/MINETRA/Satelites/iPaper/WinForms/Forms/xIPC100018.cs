@@ -46,35 +46,47 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
         {
             using (OpenFileDialog Openfile = new OpenFileDialog { Filter = "EXCEL|*.xlsx" })
             {
-                if (Openfile.ShowDialog() != DialogResult.OK)
-                    return;
-                DtResultado.Clear();
-                using (XLWorkbook workBook = new XLWorkbook(Openfile.FileName))
+                if (Openfile.ShowDialog() == DialogResult.OK)
+                    ImportarArchivo(Openfile.FileName, Proveedores);
+            }
+        }
+        private void ImportarArchivo(string Archivo, bool Proveedores)
+        {
+            DtResultado.Clear();
+            XLWorkbook workBook;
+            try { workBook = new XLWorkbook(Archivo); }
+            catch (Exception ex)
+            {
+                DtResultado.Rows.Add(0, false, ex.Message);
+                return;
+            }
+            using (workBook)
+            {
+                IXLWorksheet workSheet = workBook.Worksheet(1);
+                Dictionary<string, int> Columnas = workSheet.Row(1).CellsUsed().ToDictionary(c => c.Value.ToString(), c => c.Address.ColumnNumber);
+                foreach (IXLRow row in workSheet.RowsUsed().Where(r => r.RowNumber() > 1))
                 {
-                    IXLWorksheet workSheet = workBook.Worksheet(1);
-                    Dictionary<string, int> Columnas = workSheet.Row(1).CellsUsed().ToDictionary(c => c.Value.ToString(), c => c.Address.ColumnNumber);
-                    foreach (IXLRow row in workSheet.RowsUsed().Where(r => r.RowNumber() > 1))
+                    Func<string, string> Valor = Columna => Columnas.ContainsKey(Columna) ? row.Cell(Columnas[Columna]).Value.ToString() : throw new Exception("Falta la columna " + Columna);
+                    try
                     {
-                        Func<string, string> Valor = Columna => row.Cell(Columnas[Columna]).Value.ToString();
-                        try
+                        if (Proveedores)
                         {
-                            if (Proveedores)
-                            {
-                                CLS_PProveedores_BAL ProvBAL = new CLS_PProveedores_BAL();
-                                if (ProvBAL.GetEntityObject(Valor("Vendor")) != null)
-                                    throw new Exception("El proveedor ya existe");
-                                ProvBAL.Save(new CLS_PProveedores_Info { Vendor = Valor("Vendor"), TaxNumber1 = Valor("TaxNumber1"), Name = Valor("Name"), Email = Valor("Email"), CompanyCode = Valor("CompanyCode"), PC = Valor("PC") });
-                            }
-                            else
-                            {
-                                new CLS_PDirectorio_BAL().Save(new CLS_PDirectorio_Info { Nombre = Valor("Nombre"), Puesto = Valor("Puesto"), Email = Valor("Email"), NivelDeEscalacion = Convert.ToInt32(Valor("NivelDeEscalacion")), CompanyCode = Valor("CompanyCode"), PC = Valor("PC") });
-                            }
-                            DtResultado.Rows.Add(row.RowNumber(), true, string.Empty);
+                            CLS_PProveedores_BAL ProvBAL = new CLS_PProveedores_BAL();
+                            if (Valor("Vendor").Trim().Length == 0)
+                                throw new Exception("El Vendor está vacío");
+                            if (ProvBAL.GetEntityObject(Valor("Vendor")) != null)
+                                throw new Exception("El proveedor ya existe");
+                            ProvBAL.Save(new CLS_PProveedores_Info { Vendor = Valor("Vendor"), TaxNumber1 = Valor("TaxNumber1"), Name = Valor("Name"), Email = Valor("Email"), CompanyCode = Valor("CompanyCode"), PC = Valor("PC") });
                         }
-                        catch (Exception ex)
+                        else
                         {
-                            DtResultado.Rows.Add(row.RowNumber(), false, ex.Message);
+                            new CLS_PDirectorio_BAL().Save(new CLS_PDirectorio_Info { Nombre = Valor("Nombre"), Puesto = Valor("Puesto"), Email = Valor("Email"), NivelDeEscalacion = Convert.ToInt32(Valor("NivelDeEscalacion")), CompanyCode = Valor("CompanyCode"), PC = Valor("PC") });
                         }
+                        DtResultado.Rows.Add(row.RowNumber(), true, string.Empty);
+                    }
+                    catch (Exception ex)
+                    {
+                        DtResultado.Rows.Add(row.RowNumber(), false, ex.Message);
                     }
                 }
             }
