@@ -223,7 +223,17 @@ namespace Enterprise.Tests
             // IPAP: a supplier excluded from error validation is listed there and not among IPAQ's exclusions.
             var proveedores = new CLS_ExcluirProveedoresAndErroresBAL();
             string tipo = CLS_ExcluirProveedoresAndErrores_Info.TipoExclusionPaper.ExcluirProveedor.ToString();
-            proveedores.Save(new CLS_ExcluirProveedoresAndErrores_Info { NumProveedor = "P1", RFCProveedor = "PPP010101PPP", Proveedor = "Uno", TipoExclusion = tipo });
+            using (var alta = new xIPC100037 { TipoExclusion = tipo })
+            {
+                // Empty number and RFC: refused with a message, nothing stored.
+                int antes = proveedores.GetExclusionErrores().Rows.Count;
+                Assert.Single(iPaperReportsTests.SinModales(() => iPaperReportsTests.Llamar(alta, "barButtonItemGuardar_ItemClick", null, null)));
+                Assert.Equal(antes, proveedores.GetExclusionErrores().Rows.Count);
+                Campo<TextBox>(alta, "textBoxNumProveedor").Text = "P1";
+                Campo<TextBox>(alta, "textBoxRFC").Text = "PPP010101PPP";
+                Campo<TextBox>(alta, "textBoxProveedor").Text = "Uno";
+                iPaperReportsTests.SinModales(() => iPaperReportsTests.Llamar(alta, "barButtonItemGuardar_ItemClick", null, null));
+            }
             Assert.NotEqual(0, proveedores.ValidarProveedorExcluido("PPP010101PPP", "P1", tipo));
             Assert.Single(proveedores.GetExclusionErrores().Select("NumProveedor = 'P1'"));
             Assert.Empty(proveedores.GetExclusionProveedor().Select("NumProveedor = 'P1'"));

@@ -27,6 +27,11 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
         }
         private void barButtonItemGuardar_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
+            if (textBoxNumProveedor.Text.Trim().Length == 0 || textBoxRFC.Text.Trim().Length == 0)
+            {
+                MessageBox.Show("Capture el Número de Proveedor y el RFC", "Guardar", MessageBoxButtons.OK);
+                return;
+            }
             CLS_ExcluirProveedoresAndErroresBAL ExProvBAL = new CLS_ExcluirProveedoresAndErroresBAL();
             if (ExProvBAL.ValidarProveedorExcluido(textBoxRFC.Text, textBoxNumProveedor.Text, TipoExclusion) != 0)
             {
