@@ -51,8 +51,22 @@ namespace Enterprise.Tests
             var bitacora = new CLS_BitacoraPaper_BAL();
             var detalle = bitacora.CargarDetallesBitacora(Convert.ToInt32(iPaperDb.Scalar("SELECT NUM_DOC FROM BitacoraPaper WHERE FileName = 'sap1.txt'")));
             Assert.Equal(3, detalle.Rows.Count);
-            Assert.Contains("14", detalle.Select("Linea = 3")[0]["ErrorPaper"].ToString());
+            Assert.Contains("14", detalle.Select("Linea = 3")[0]["Error"].ToString());
             Assert.True(File.Exists(Path.Combine(conf.DirErrorSAP, "sap1.txt")));
+
+            // IPAL: Detalles, then a query by file name, fill the detail grid; its columns stay bound to the data.
+            using (var ipal = new xIPC100024())
+            {
+                Cargar(ipal);
+                Campo<DevExpress.XtraGrid.Views.Grid.GridView>(ipal, "gridView1").SelectAll();
+                iPaperReportsTests.Llamar(ipal, "barButtonItemDetalles_ItemClick", null, null);
+                Campo<TextBox>(ipal, "textBoxArchivo").Text = "sap1.txt";
+                iPaperReportsTests.Llamar(ipal, "barButtonItemConsultar_ItemClick", null, null);
+                var datos = (DataTable)Campo<DevExpress.XtraGrid.GridControl>(ipal, "gridControl2").DataSource;
+                var columnas = Campo<DevExpress.XtraGrid.Views.Grid.GridView>(ipal, "gridView2").Columns.Select(c => c.FieldName).ToArray();
+                Assert.Equal(7, columnas.Length);
+                Assert.All(columnas, c => Assert.True(datos.Columns.Contains(c), c));
+            }
 
             // The same file again: refused, nothing imported or logged twice.
             File.WriteAllText(Path.Combine(conf.DirImportacionSAP, "sap1.txt"), lineas);

@@ -53,9 +53,17 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.BusinessLayer.Controller
             return BitacoraDAL.CargarBitacora(FileName);
         }
 
+        /// <summary>Con los nombres de columna de CargarBitacora(FileName): las dos llenan el mismo detalle de IPAL.</summary>
         public DataTable CargarDetallesBitacora(int Id)
         {
-            return BitacoraDAL.CargarDetallesBitacora(Id);
+            DataTable Detalles = BitacoraDAL.CargarDetallesBitacora(Id);
+            if (Detalles != null)
+            {
+                Detalles.Columns["Origen"].ColumnName = "DocumentCode";
+                Detalles.Columns["CFDIUUID"].ColumnName = "UUID";
+                Detalles.Columns["ErrorPaper"].ColumnName = "Error";
+            }
+            return Detalles;
         }
     }
 }
