@@ -51,8 +51,22 @@ namespace Enterprise.Tests
             var bitacora = new CLS_BitacoraPaper_BAL();
             var detalle = bitacora.CargarDetallesBitacora(Convert.ToInt32(iPaperDb.Scalar("SELECT NUM_DOC FROM BitacoraPaper WHERE FileName = 'sap1.txt'")));
             Assert.Equal(3, detalle.Rows.Count);
-            Assert.Contains("14", detalle.Select("Linea = 3")[0]["ErrorPaper"].ToString());
+            Assert.Contains("14", detalle.Select("Linea = 3")[0]["Error"].ToString());
             Assert.True(File.Exists(Path.Combine(conf.DirErrorSAP, "sap1.txt")));
+
+            // IPAL: Detalles, then a query by file name, fill the detail grid; its columns stay bound to the data.
+            using (var ipal = new xIPC100024())
+            {
+                Cargar(ipal);
+                Campo<DevExpress.XtraGrid.Views.Grid.GridView>(ipal, "gridView1").SelectAll();
+                iPaperReportsTests.Llamar(ipal, "barButtonItemDetalles_ItemClick", null, null);
+                Campo<TextBox>(ipal, "textBoxArchivo").Text = "sap1.txt";
+                iPaperReportsTests.Llamar(ipal, "barButtonItemConsultar_ItemClick", null, null);
+                var datos = (DataTable)Campo<DevExpress.XtraGrid.GridControl>(ipal, "gridControl2").DataSource;
+                var columnas = Campo<DevExpress.XtraGrid.Views.Grid.GridView>(ipal, "gridView2").Columns.Select(c => c.FieldName).ToArray();
+                Assert.Equal(7, columnas.Length);
+                Assert.All(columnas, c => Assert.True(datos.Columns.Contains(c), c));
+            }
 
             // The same file again: refused, nothing imported or logged twice.
             File.WriteAllText(Path.Combine(conf.DirImportacionSAP, "sap1.txt"), lineas);
@@ -70,23 +84,45 @@ namespace Enterprise.Tests
             Func<string, string, string> comprobante = (uuid, fecha) => $"<Comprobante><NumProveedor>V1</NumProveedor><RFCProveedor>AAA010101AAA</RFCProveedor><CfdiUUID>{uuid}</CfdiUUID>" +
                 $"<TipoComprobante>I</TipoComprobante><FechaEmision>{fecha}</FechaEmision><Total>10.5</Total><Moneda>MXN</Moneda><Estatus>Vigente</Estatus></Comprobante>";
             File.WriteAllText(Path.Combine(conf.DirImportacionB2B, "b2b1.xml"), "<Comprobantes>" + comprobante("B-1", "2026-01-10") + comprobante("B-2", "2026-01-11") + comprobante("B-3", "enero") + "</Comprobantes>");
+            File.WriteAllText(Path.Combine(conf.DirImportacionB2B, "b2b2.xml"), "no es XML");
             Cargar(new xIPC100014 { InicioAutomatico = true });
 
             Assert.Equal(2, Convert.ToInt32(iPaperDb.Scalar("SELECT COUNT(*) FROM MaestraB2B WHERE FileName = 'b2b1.xml'")));
             Assert.Equal("B-3", iPaperDb.Scalar("SELECT d.CfdiUUID FROM BitacoraPaperDET d INNER JOIN BitacoraPaper b ON b.NUM_DOC = d.NUM_DOC WHERE b.FileName = 'b2b1.xml' AND d.Importado = 0"));
             Assert.True(File.Exists(Path.Combine(conf.DirErrorB2B, "b2b1.xml")));
+            // A file that isn't XML: logged with its error and moved to the error folder.
+            Assert.NotEqual("", iPaperDb.Scalar("SELECT ErrorImportacion FROM BitacoraPaper WHERE FileName = 'b2b2.xml'"));
+            Assert.True(File.Exists(Path.Combine(conf.DirErrorB2B, "b2b2.xml")));
         }
 
         [Fact]
         public void SuppliersAndContactsImportRulesAndIpaqExclusions()
         {
             iPaperDb.Use("IPSCR");
-            // IPAI: a supplier already there is found by its Vendor (the import skips it); a contact is saved.
+            // IPAI: a supplier already there is found by its Vendor (the import skips it), as is a row without Vendor; a contact is saved.
             var proveedores = new CLS_PProveedores_BAL();
             proveedores.Save(new CLS_PProveedores_Info { Vendor = "Q1", TaxNumber1 = "QQQ010101QQ1", Name = "(E) Proveedor Q1" });
             proveedores.Save(new CLS_PProveedores_Info { Vendor = "Q2", TaxNumber1 = "QQQ010101QQ2", Name = "Proveedor Q2" });
-            Assert.Equal("QQQ010101QQ1", proveedores.GetEntityObject("Q1").TaxNumber1);
-            Assert.Null(proveedores.GetEntityObject("Q9"));
+            string xlsx = Path.Combine(Path.GetTempPath(), "ipai-" + Guid.NewGuid().ToString("N") + ".xlsx"), csv = Path.ChangeExtension(xlsx, ".csv");
+            string[][] filas = { new[] { "Vendor", "TaxNumber1", "Name", "Email", "CompanyCode", "PC" }, new[] { "Q1", "QQQ010101QQ1", "Uno" }, new[] { "Q4", "QQQ010101QQ4", "Cuatro" }, new[] { "", "QQQ010101QQ5", "Sin Vendor" } };
+            using (var wb = new XLWorkbook())
+            {
+                var hoja = wb.AddWorksheet("Hoja1");
+                for (int f = 0; f < filas.Length; f++)
+                    for (int c = 0; c < filas[f].Length; c++)
+                        hoja.Cell(f + 1, c + 1).SetValue(filas[f][c]);
+                wb.SaveAs(xlsx);
+            }
+            File.WriteAllText(csv, "Vendor,TaxNumber1\nQ6,QQQ010101QQ6\n");
+            using (var ipai = new xIPC100018())
+            {
+                Func<string, bool, string[]> importar = (archivo, prov) => { iPaperReportsTests.Llamar(ipai, "ImportarArchivo", archivo, prov);
+                    return Campo<DataTable>(ipai, "DtResultado").Rows.Cast<DataRow>().Select(r => r["Fila"] + ":" + r["Error"]).ToArray(); };
+                Assert.Equal(new[] { "2:El proveedor ya existe", "3:", "4:El Vendor está vacío" }, importar(xlsx, true));
+                Assert.Equal("QQQ010101QQ4", proveedores.GetEntityObject("Q4").TaxNumber1);
+                Assert.Equal("2:Falta la columna Nombre", importar(xlsx, false)[0]);
+                Assert.StartsWith("0:", Assert.Single(importar(csv, true)));
+            }
             new CLS_PDirectorio_BAL().Save(new CLS_PDirectorio_Info { Nombre = "Ana", Email = "ana@example.com", NivelDeEscalacion = 1 });
             Assert.Equal(1, Convert.ToInt32(iPaperDb.Scalar("SELECT COUNT(*) FROM PContacto WHERE Nombre = 'Ana'")));
 
@@ -235,7 +271,17 @@ namespace Enterprise.Tests
             // IPAP: a supplier excluded from error validation is listed there and not among IPAQ's exclusions.
             var proveedores = new CLS_ExcluirProveedoresAndErroresBAL();
             string tipo = CLS_ExcluirProveedoresAndErrores_Info.TipoExclusionPaper.ExcluirProveedor.ToString();
-            proveedores.Save(new CLS_ExcluirProveedoresAndErrores_Info { NumProveedor = "P1", RFCProveedor = "PPP010101PPP", Proveedor = "Uno", TipoExclusion = tipo });
+            using (var alta = new xIPC100037 { TipoExclusion = tipo })
+            {
+                // Empty number and RFC: refused with a message, nothing stored.
+                int antes = proveedores.GetExclusionErrores().Rows.Count;
+                Assert.Single(iPaperReportsTests.SinModales(() => iPaperReportsTests.Llamar(alta, "barButtonItemGuardar_ItemClick", null, null)));
+                Assert.Equal(antes, proveedores.GetExclusionErrores().Rows.Count);
+                Campo<TextBox>(alta, "textBoxNumProveedor").Text = "P1";
+                Campo<TextBox>(alta, "textBoxRFC").Text = "PPP010101PPP";
+                Campo<TextBox>(alta, "textBoxProveedor").Text = "Uno";
+                iPaperReportsTests.SinModales(() => iPaperReportsTests.Llamar(alta, "barButtonItemGuardar_ItemClick", null, null));
+            }
             Assert.NotEqual(0, proveedores.ValidarProveedorExcluido("PPP010101PPP", "P1", tipo));
             Assert.Single(proveedores.GetExclusionErrores().Select("NumProveedor = 'P1'"));
             Assert.Empty(proveedores.GetExclusionProveedor().Select("NumProveedor = 'P1'"));
