@@ -17,7 +17,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer
         {
             get
             {
-                return new[] { "RazonSocial nvarchar(max)", "Tipo nvarchar(100)", "SubTipo nvarchar(100)", "NumYFechaOficioGlobalDefinitivoSAT nvarchar(500)", "FechaPubSATDefinitivo nvarchar(100)",
+                return new[] { "RazonSocial nvarchar(max)", "TIPO nvarchar(100)", "SubTipo nvarchar(100)", "NumYFechaOficioGlobalDefinitivoSAT nvarchar(500)", "FechaPubSATDefinitivo nvarchar(100)",
                     "NumYFechaOficioGlobalDefinitivoDOF nvarchar(500)", "FechaPubDOFDefinitivo nvarchar(100)" };
             }
         }

@@ -16,7 +16,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer
         {
             get
             {
-                return new[] { "Nombre nvarchar(max)", "Tipo nvarchar(100)", "SubTipo nvarchar(100)", "FechaSATPresunto nvarchar(500)", "FechaSATDesvirtuado nvarchar(500)", "FechaSATDefinitivo nvarchar(500)",
+                return new[] { "Nombre nvarchar(max)", "TIPO nvarchar(100)", "SubTipo nvarchar(100)", "FechaSATPresunto nvarchar(500)", "FechaSATDesvirtuado nvarchar(500)", "FechaSATDefinitivo nvarchar(500)",
                     "FechaSATSentenciaFavorable nvarchar(500)", "FechaSATPresuntoConFormato datetime", "FechaSATDesvirtuadoConFormato datetime" };
             }
         }

@@ -17,7 +17,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer
         {
             get
             {
-                return new[] { "Nombre nvarchar(max)", "Tipo nvarchar(100)", "SubTipo nvarchar(100)", "FechaPublicacion nvarchar(100)", "FechaInicialCorregida datetime", "Motivo nvarchar(max)", "Monto nvarchar(max)",
+                return new[] { "Nombre nvarchar(max)", "TIPO nvarchar(100)", "SubTipo nvarchar(100)", "FechaPublicacion nvarchar(100)", "FechaInicialCorregida datetime", "Motivo nvarchar(max)", "Monto nvarchar(max)",
                     "EntidadFederativa nvarchar(500)", "FechaCancelacionCSD nvarchar(100)", "AdministracionCancelacion nvarchar(100)", "Ejercicio nvarchar(100)", "Periodo nvarchar(100)" };
             }
         }

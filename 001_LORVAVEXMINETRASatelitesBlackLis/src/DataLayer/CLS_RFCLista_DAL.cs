@@ -36,7 +36,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer
 
         public string CreateTableTMP()
         {
-            return "CREATE TABLE " + TablaTMP + " (RFC nvarchar(50), " + string.Join(", ", Columnas) + ", Origen nvarchar(50))";
+            return "CREATE TABLE " + TablaTMP + " (RFC nvarchar(50), " + string.Join(", ", Columnas) + ", ORIGEN nvarchar(50))";
         }
 
         /// <summary>
@@ -97,7 +97,11 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer
                 " AND (@VERIFICAR = 1 OR FechaValidacionRFC = (SELECT MAX(FechaValidacionRFC) FROM " + Tabla + "))";
             if (RFCs != null)
                 Sql += " AND RFC IN (" + ListaParametros("RFC", RFCs.Replace("\r", "").Replace("\n", ","), Parametros) + ")";
-            return Consulta(Sql + " ORDER BY RFC", Connection, Parametros.ToArray());
+            DataTable Resultado = Consulta(Sql + " ORDER BY RFC", Connection, Parametros.ToArray());
+            // Con los nombres de columna de los procedimientos de verificación, por los que agrupan las formas.
+            Resultado.Columns["Origen"].ColumnName = "ORIGEN";
+            Resultado.Columns["Tipo"].ColumnName = "TIPO";
+            return Resultado;
         }
 
         /// <summary>Estatus de investigación de los registros (CVE_ENC separados por comas).</summary>

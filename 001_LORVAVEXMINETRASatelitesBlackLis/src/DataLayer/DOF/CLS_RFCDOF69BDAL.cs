@@ -15,7 +15,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.DOF
         protected override string ProcedimientoVerificacion { get { return "usp_BL_VerificacionDOFA69B"; } }
         protected override string[] Columnas
         {
-            get { return new[] { "RazonSocial nvarchar(max)", "Tipo nvarchar(100)", "NUM_OFICIO nvarchar(max)", "FechaDePublicacion nvarchar(200)", "FhaAltaDoc datetime", "URL_doc nvarchar(max)" }; }
+            get { return new[] { "RazonSocial nvarchar(max)", "TIPO nvarchar(100)", "NUM_OFICIO nvarchar(max)", "FechaDePublicacion nvarchar(200)", "FhaAltaDoc datetime", "URL_doc nvarchar(max)" }; }
         }
 
         public void VerifyDefaultProceduresDOFA69B(bool FromCHK) { VerifyDefaultProcedures(FromCHK); }

@@ -20,7 +20,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.Notificaciones
         {
             get
             {
-                return new[] { "RazonSocial nvarchar(max)", "Tipo nvarchar(100)", "NUM_OFICIO nvarchar(max)", "FechaDePublicacion nvarchar(200)", "FhaNotificacionOficioPresuncion nvarchar(200)", "FhaAltaDoc datetime", "URL_doc nvarchar(max)" };
+                return new[] { "RazonSocial nvarchar(max)", "TIPO nvarchar(100)", "NUM_OFICIO nvarchar(max)", "FechaDePublicacion nvarchar(200)", "FhaNotificacionOficioPresuncion nvarchar(200)", "FhaAltaDoc datetime", "URL_doc nvarchar(max)" };
             }
         }
 

@@ -3,7 +3,7 @@ AS
 -- RFCs de la lista LN69B que son proveedores (@ORIGEN 0 o 1) o clientes (@ORIGEN 0 o 2);
 -- con @RFCS (separados por comas) solo esos RFCs, con origen 'Individual'.
 -- @TAB_SUPPLIER y @TAB_CLIENT son las tablas de encabezado de eSupplier y eClient.
-SELECT L.RFC, L.Nombre, L.Tipo, L.SubTipo, L.Infosatpresunto AS FechaSATPresunto, L.Infodesvirtuaron AS FechaSATDesvirtuado, L.Infodefinitivo AS FechaSATDefinitivo, L.Infosentenciafavorable AS FechaSATSentenciaFavorable, L.FechaSATPresuntoConFormato, L.FechaSATDesvirtuadoConFormato, R.Origen
+SELECT L.RFC, L.Nombre, L.Tipo AS TIPO, L.SubTipo, L.Infosatpresunto AS FechaSATPresunto, L.Infodesvirtuaron AS FechaSATDesvirtuado, L.Infodefinitivo AS FechaSATDefinitivo, L.Infosentenciafavorable AS FechaSATSentenciaFavorable, L.FechaSATPresuntoConFormato, L.FechaSATDesvirtuadoConFormato, R.Origen AS ORIGEN
 FROM LN69B L
 INNER JOIN (SELECT RFC, 'Proveedores' AS Origen FROM @TAB_SUPPLIER WHERE @ORIGEN IN (0, 1) AND @RFCS = ''
             UNION SELECT RFC, 'Clientes' AS Origen FROM @TAB_CLIENT WHERE @ORIGEN IN (0, 2) AND @RFCS = ''

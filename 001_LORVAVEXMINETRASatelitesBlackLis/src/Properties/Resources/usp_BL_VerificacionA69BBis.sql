@@ -3,7 +3,7 @@ AS
 -- RFCs de la lista LN69BBis que son proveedores (@ORIGEN 0 o 1) o clientes (@ORIGEN 0 o 2);
 -- con @RFCS (separados por comas) solo esos RFCs, con origen 'Individual'.
 -- @TAB_SUPPLIER y @TAB_CLIENT son las tablas de encabezado de eSupplier y eClient.
-SELECT L.RFC, L.Nombre AS RazonSocial, L.Tipo, L.SubTipo, L.NumYFechaOficioGlobalDefinitivoSAT, L.FechaPubSATDefinitivo, L.NumYFechaOficioGlobalDefinitivoDOF, L.FechaPubDOFDefinitivo, R.Origen
+SELECT L.RFC, L.Nombre AS RazonSocial, L.Tipo AS TIPO, L.SubTipo, L.NumYFechaOficioGlobalDefinitivoSAT, L.FechaPubSATDefinitivo, L.NumYFechaOficioGlobalDefinitivoDOF, L.FechaPubDOFDefinitivo, R.Origen AS ORIGEN
 FROM LN69BBis L
 INNER JOIN (SELECT RFC, 'Proveedores' AS Origen FROM @TAB_SUPPLIER WHERE @ORIGEN IN (0, 1) AND @RFCS = ''
             UNION SELECT RFC, 'Clientes' AS Origen FROM @TAB_CLIENT WHERE @ORIGEN IN (0, 2) AND @RFCS = ''
