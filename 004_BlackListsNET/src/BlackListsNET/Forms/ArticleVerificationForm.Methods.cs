@@ -1,4 +1,5 @@
 using System.Data;
+using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraGrid.Views.Grid;
 using BlackListsNET.Classes;
@@ -41,9 +42,14 @@ namespace BlackListsNET.Forms
 
         #region Metodos
 
-        // Verifies the RFCs typed in the box.
+        // Verifies the RFCs typed in the box; with none typed there is nothing to verify.
         private void StartVerify()
         {
+            if (string.IsNullOrWhiteSpace(textBoxRfcs.Text))
+            {
+                MessageBox.Show("No se han capturado RFCs para verificar.", "Información", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return;
+            }
             verificar = true;
             VerificationBAL.Verificar(textBoxRfcs.Text);
         }
