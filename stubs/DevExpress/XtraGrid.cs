@@ -216,10 +216,13 @@ namespace DevExpress.XtraGrid.Views.Grid
     /// </summary>
     public class GridView : BaseView
     {
+        // Its own BindingContext: binding the detail lists creates the form's one on the first selection change, which
+        // would otherwise rebind this grid and move its current cell mid-click, losing that click's check.
         readonly DataGridView grid = new DataGridView
         {
             Dock = DockStyle.Fill, AllowUserToAddRows = false, AllowUserToDeleteRows = false, AutoGenerateColumns = false,
             SelectionMode = DataGridViewSelectionMode.FullRowSelect, RowHeadersWidth = 24, BackgroundColor = SystemColors.Window,
+            BindingContext = new BindingContext(),
         };
         readonly Panel footer = new Panel { Dock = DockStyle.Bottom, Height = 22, Visible = false };
         readonly TabControl details = new TabControl { Dock = DockStyle.Bottom, Height = 160, Visible = false };
@@ -756,6 +759,7 @@ namespace DevExpress.XtraGrid.Export
                         var v = rows[r][c];
                         if (v is string s) cell.SetValue(s);
                         else if (v != null && !(v is DBNull)) cell.Value = v;
+                        if (v is DateTime d) cell.Style.DateFormat.Format = d.TimeOfDay == TimeSpan.Zero ? "dd/MM/yyyy" : "dd/MM/yyyy HH:mm:ss";
                         if (boldRows.Contains(r)) cell.Style.Font.Bold = true;
                     }
                 ws.Columns().AdjustToContents();
