@@ -2,11 +2,13 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
@@ -234,6 +236,25 @@ namespace Enterprise.Tests
             Assert.Equal(2, Count("SELECT COUNT(*) FROM RFCArticulo69B WHERE RFC = 'DDD040404DDD' AND EstatusInvestigacionGeneral = 'Descartado'"));
             Assert.Equal("Descartado", cuatro["EstatusInvestigacionGeneral"]);
 
+            // BLAQ's form over that run: its lists grouped by ORIGEN then TIPO, the first tick in the summary counts
+            // and the exported list gives its dates a date format.
+            Carpetas();
+            using (var forma = new BlackListRibbonForm { CurrentArticle = ArticleType.Art69B, TipoVerificacion = VerificationType.Completa, OriginVer = OriginVerification.Verificacion })
+            {
+                forma.Show();
+                foreach (string vista in new[] { "gridViewSAT", "gridViewDOF", "gridViewNotificaciones" })
+                    Assert.Equal(new[] { "ORIGEN", "TIPO" }, Campo<GridView>(forma, vista).Columns.Where(c => c.GroupIndex >= 0).OrderBy(c => c.GroupIndex).Select(c => c.FieldName));
+                Campo<DevExpress.XtraTab.XtraTabControl>(forma, "xtraTabControl").SelectedTabPage = Campo<DevExpress.XtraTab.XtraTabPage>(forma, "xtraTabPageResumen");
+                Clic(Campo<GridControl>(forma, "gridControlResumen").Controls.OfType<DataGridView>().First(), 1, 0);
+                Assert.Equal(1, Campo<GridCheckBoxRowSelector>(forma, "TempGridCheckMarkSelectionGeneral").SelectedCount);
+                string libro = Path.Combine(Path.GetTempPath(), "bl-sat-" + Guid.NewGuid().ToString("N") + ".xlsx");
+                Campo<GridControl>(forma, "gridControlSAT").ExportToXlsx(libro);
+                var fechas = new ClosedXML.Excel.XLWorkbook(libro).Worksheet(1).CellsUsed(c => c.DataType == ClosedXML.Excel.XLDataType.DateTime).ToList();
+                Assert.NotEmpty(fechas);
+                Assert.All(fechas, c => Assert.StartsWith("dd/MM/yyyy", c.Style.DateFormat.Format));
+                File.Delete(libro);
+            }
+
             // BLAR: the RFCs typed, one per line; the one not listed is not found.
             pasos.Clear();
             var individual = new CLS_VerificationLNBL(new CLS_LorvavexProcess_Info { Usuario = "u" }, "") { StyleType = GeneralOrIndividual.Individual };
@@ -241,6 +262,38 @@ namespace Enterprise.Tests
             individual.LoadDefaultValues(OriginType.Main, (int)ArticleType.Art69B, VerificationType.Completa);
             individual.Verificar("DDD040404DDD\r\nZZZ990909ZZZ");
             Assert.Equal("DDD040404DDD/Individual DDD040404DDD/Individual", encontrados("LOADONGRIDINDIVIDUALINICIO"));
+
+            // BLAR's form with no RFC typed: Verificar says so and runs no verification.
+            int corridas = Count("SELECT COUNT(*) FROM HistorialVerificacionArticulo69");
+            using (var forma = new ArticleVerificationForm { CurrentArticle = ArticleType.Art69B, TipoVerificacion = VerificationType.Completa, OriginVer = OriginVerification.Verificacion })
+            {
+                forma.Show();
+                Button verificar = Controles(forma).OfType<Button>().Single(b => b.Tag == Campo<object>(forma, "barButtonItemVerificar"));
+                Assert.Single(iPaperReportsTests.SinModales(verificar.PerformClick));
+            }
+            Assert.Equal(corridas, Count("SELECT COUNT(*) FROM HistorialVerificacionArticulo69"));
+        }
+
+        static T Campo<T>(object forma, string nombre) => (T)forma.GetType().GetField(nombre, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(forma);
+
+        static IEnumerable<Control> Controles(Control padre) => padre.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controles(c)));
+
+        /// <summary>A mouse click on a cell of the grid, as the user gives it.</summary>
+        static void Clic(DataGridView grid, int fila, int columna)
+        {
+            Rectangle celda = grid.GetCellDisplayRectangle(columna, fila, false);
+            var e = new MouseEventArgs(MouseButtons.Left, 1, celda.X + celda.Width / 2, celda.Y + celda.Height / 2, 0);
+            foreach (string evento in new[] { "OnMouseDown", "OnClick", "OnMouseClick", "OnMouseUp" })
+                typeof(DataGridView).GetMethod(evento, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { e });
+        }
+
+        /// <summary>BLAE's two download folders, so that the verification forms open without asking for them.</summary>
+        static void Carpetas()
+        {
+            var bal = new CLS_ConfiguracionLNBAL();
+            CLS_ConfiguracionLNInfo info = bal.GetGeneralConfigInfo();
+            info.DirDescargaCSV = info.DirDescargaXML = Path.GetTempPath();
+            bal.Save(info);
         }
 
         [Fact]
@@ -368,6 +421,8 @@ namespace Enterprise.Tests
             Assert.Equal(5, Count("SELECT FOL_ACT FROM dbCONF_BLOQ WHERE DES_BLOQ = 'LN69B'"));
             Assert.Equal(corridas + 1, Count("SELECT COUNT(*) FROM BitacoraControl_LN"));
             Assert.Equal(3, Convert.ToInt32(descarga.ResultImport().Select("ArticuloLocal = '69B' AND TipoLocal = 'Presunto'")[0]["TOT_DescargadosLocal"]));
+            // The lists' dates, which the verification forms show as the last download (SAT and DOF).
+            Assert.Equal(new[] { "14/02/2024", "14/02/2024", "09/02/2024" }, new[] { new CLS_DownloadDAL().UltimaFechaDocSAT69(), new CLS_DownloadDAL().UltimaFechaDocSAT69B(), new CLS_DownloadDAL().UltimaFechaDoc69B() });
             Directory.Delete(carpeta, true);
         }
 

@@ -87,7 +87,7 @@ INSERT INTO gComprobanteSATENC (NUM_DOC, UUID, MetodoPago) VALUES (1, 'F-1', 'PP
         static object Llamar(object form, string metodo, params object[] argumentos) => form.GetType().GetMethod(metodo, Privado).Invoke(form, argumentos);
 
         /// <summary>Runs act; each window it shows modally is kept and closed (a question is answered Yes), so no dialog waits for a user.</summary>
-        static List<Form> SinModales(Action act)
+        internal static List<Form> SinModales(Action act)
         {
             var vistas = new List<Form>();
             var timer = new Timer { Interval = 300 };
