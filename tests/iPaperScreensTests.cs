@@ -224,7 +224,7 @@ namespace Enterprise.Tests
                 {
                     for (int i = 0; i < dias.Items.Count; i++) dias.SetItemChecked(i, marcados.Contains(i));
                     Campo<TextBox>(ipag, "textBoxHora").Text = hora;
-                    Assert.Single(iPaperReportsTests.SinModales(() => ipag.GetType().GetMethod("barButtonItemGuardar_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ipag, new object[] { null, null })));
+                    Assert.Single(iPaperReportsTests.SinModales(() => iPaperReportsTests.Llamar(ipag, "barButtonItemGuardar_ItemClick", null, null)));
                 };
                 Func<string> guardada = () => { var conf = new CLS_ConfPaper_BAL().GetConfig(); return conf.DiasEjecucion + " " + conf.HoraEjecucion; };
 
