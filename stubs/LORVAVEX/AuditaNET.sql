@@ -4,19 +4,10 @@
 -- book name) so that CLS_MAESTRA.GetHeaderTableName finds them.
 -- Embedded in LORVAVEX (LORVAVEX.AuditaNET.sql); CLS_AssemblyStructure's installer step runs it after Schema.sql on the
 -- eBook (system) database, so IPAA and BLAA create these tables when missing before iPaper's procedures (SP_Audi_ReportesPaper
--- and SP_Aud_PaperComparativo02 name them) are installed. The two registry tables are created here when missing, with the same
--- definition as in stubs/LORVAVEX/Schema.sql. Batches are separated by lines "GO".
+-- and SP_Aud_PaperComparativo02 name them) are installed. The registry tables come from Schema.sql. Batches are separated by lines "GO".
 -- Rows carry NUM_DOC > 0 like any book row; gMaestraSAT.Estatus is 'Vigente' or 'Cancelado', Efecto 'I', 'E' or 'P';
 -- ComplementosPagosDoctoRelacionadoSAT.UUID is the complement's UUID, IdDocumento the paid invoice's UUID and
 -- IdPagoSAT the NUM_DOC of its ComplementosPagosPagoSAT row.
-IF OBJECT_ID('dbCONF_BLOQ') IS NULL
-CREATE TABLE dbCONF_BLOQ (CVE_BLOQ INT IDENTITY(1,1) PRIMARY KEY, DES_BLOQ NVARCHAR(100) NOT NULL, DESCRIPCION NVARCHAR(500) NULL,
-  FOL_ACT INT NOT NULL, FOL_INI INT NULL, ESTATUS NVARCHAR(1) NOT NULL, ULTIMOUSR NVARCHAR(50) NULL, MODULO NVARCHAR(100) NULL,
-  ISFORMODULE BIT NULL, FHA_ALTA DATETIME NULL)
-GO
-IF OBJECT_ID('DBMAESTRA') IS NULL
-CREATE TABLE DBMAESTRA (CVE_BLOQ INT NOT NULL, TAB_ENC NVARCHAR(128) NOT NULL, TAB_DET NVARCHAR(128) NULL)
-GO
 IF OBJECT_ID('gMaestraSAT') IS NULL
 CREATE TABLE gMaestraSAT (CVE_ENC INT IDENTITY(1,1) PRIMARY KEY, CVE_BLOQ INT NULL, NUM_DOC INT NULL, FHA_ALTA DATETIME NULL, USUARIO NVARCHAR(50) NULL,
   UUID NVARCHAR(50) NULL, RFCEmisor NVARCHAR(20) NULL, NombreEmisor NVARCHAR(250) NULL, RFCReceptor NVARCHAR(20) NULL, NombreReceptor NVARCHAR(250) NULL, FechaEmision DATETIME NULL, Monto DECIMAL(18,4) NULL, Efecto NVARCHAR(5) NULL, Estatus NVARCHAR(20) NULL, FechaCancelacion DATETIME NULL, IdPayment INT NULL)
