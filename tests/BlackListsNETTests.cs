@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
-using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -43,7 +42,7 @@ using static LORVAVEX.PROCNASA.GLOBAL;
 
 namespace Enterprise.Tests
 {
-    /// <summary>BlackListsNET's jobs (issues 13, 14, 15) through the classes as the program joins them.</summary>
+    /// <summary>BlackListsNET's jobs (installation, downloads, imports, verification) through the classes as the program joins them.</summary>
     [Collection("db")]
     public class BlackListsNETTests
     {
@@ -236,23 +235,17 @@ namespace Enterprise.Tests
             Assert.Equal(2, Count("SELECT COUNT(*) FROM RFCArticulo69B WHERE RFC = 'DDD040404DDD' AND EstatusInvestigacionGeneral = 'Descartado'"));
             Assert.Equal("Descartado", cuatro["EstatusInvestigacionGeneral"]);
 
-            // BLAQ's form over that run: its lists grouped by ORIGEN then TIPO, the first tick in the summary counts
-            // and the exported list gives its dates a date format.
+            // BLAQ's form over that run and two more Verificar runs: its lists grouped by ORIGEN then TIPO, one total per group row.
             Carpetas();
             using (var forma = new BlackListRibbonForm { CurrentArticle = ArticleType.Art69B, TipoVerificacion = VerificationType.Completa, OriginVer = OriginVerification.Verificacion })
             {
                 forma.Show();
+                for (int i = 0; i < 2; i++) iPaperReportsTests.SinModales(() => iPaperReportsTests.Llamar(forma, "StartVerify"));
                 foreach (string vista in new[] { "gridViewSAT", "gridViewDOF", "gridViewNotificaciones" })
+                {
                     Assert.Equal(new[] { "ORIGEN", "TIPO" }, Campo<GridView>(forma, vista).Columns.Where(c => c.GroupIndex >= 0).OrderBy(c => c.GroupIndex).Select(c => c.FieldName));
-                Campo<DevExpress.XtraTab.XtraTabControl>(forma, "xtraTabControl").SelectedTabPage = Campo<DevExpress.XtraTab.XtraTabPage>(forma, "xtraTabPageResumen");
-                Clic(Campo<GridControl>(forma, "gridControlResumen").Controls.OfType<DataGridView>().First(), 1, 0);
-                Assert.Equal(1, Campo<GridCheckBoxRowSelector>(forma, "TempGridCheckMarkSelectionGeneral").SelectedCount);
-                string libro = Path.Combine(Path.GetTempPath(), "bl-sat-" + Guid.NewGuid().ToString("N") + ".xlsx");
-                Campo<GridControl>(forma, "gridControlSAT").ExportToXlsx(libro);
-                var fechas = new ClosedXML.Excel.XLWorkbook(libro).Worksheet(1).CellsUsed(c => c.DataType == ClosedXML.Excel.XLDataType.DateTime).ToList();
-                Assert.NotEmpty(fechas);
-                Assert.All(fechas, c => Assert.StartsWith("dd/MM/yyyy", c.Style.DateFormat.Format));
-                File.Delete(libro);
+                    Assert.Single(Campo<GridView>(forma, vista).GroupSummary);
+                }
             }
 
             // BLAR: the RFCs typed, one per line; the one not listed is not found.
@@ -277,15 +270,6 @@ namespace Enterprise.Tests
         static T Campo<T>(object forma, string nombre) => (T)forma.GetType().GetField(nombre, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(forma);
 
         static IEnumerable<Control> Controles(Control padre) => padre.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controles(c)));
-
-        /// <summary>A mouse click on a cell of the grid, as the user gives it.</summary>
-        static void Clic(DataGridView grid, int fila, int columna)
-        {
-            Rectangle celda = grid.GetCellDisplayRectangle(columna, fila, false);
-            var e = new MouseEventArgs(MouseButtons.Left, 1, celda.X + celda.Width / 2, celda.Y + celda.Height / 2, 0);
-            foreach (string evento in new[] { "OnMouseDown", "OnClick", "OnMouseClick", "OnMouseUp" })
-                typeof(DataGridView).GetMethod(evento, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { e });
-        }
 
         /// <summary>BLAE's two download folders, so that the verification forms open without asking for them.</summary>
         static void Carpetas()

@@ -23,7 +23,7 @@ using static LORVAVEX.PROCNASA.GLOBAL;
 namespace Enterprise.Tests
 {
     /// <summary>
-    /// The report screens of issue 12 (IPAE, IPAD, IPAH and its result forms) and IPAR, on SAP, B2B and SAT rows: P-OK matches its
+    /// The report screens (IPAE, IPAD, IPAH and its result forms) and IPAR, on SAP, B2B and SAT rows: P-OK matches its
     /// complement, P-ERR's complement pays another amount, P-EXC is excluded (IPAN), V003's P-PROV is an excluded supplier (IPAQ),
     /// V004's P-NOERR (amount differs) is excluded from error validation (IPAP), P-PUE is a PUE invoice.
     /// </summary>

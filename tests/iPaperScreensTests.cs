@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Enterprise.Tests
 {
-    /// <summary>The screens of issues 9–11 (and IPAQ), through their Load handlers or the classes their buttons call.</summary>
+    /// <summary>The iPaper screens (configuration, imports, catalogs, IPAQ), through their Load handlers or the classes their buttons call.</summary>
     [Collection("db")]
     public class iPaperScreensTests
     {
@@ -91,7 +91,7 @@ namespace Enterprise.Tests
             Assert.Equal("B-3", iPaperDb.Scalar("SELECT d.CfdiUUID FROM BitacoraPaperDET d INNER JOIN BitacoraPaper b ON b.NUM_DOC = d.NUM_DOC WHERE b.FileName = 'b2b1.xml' AND d.Importado = 0"));
             Assert.True(File.Exists(Path.Combine(conf.DirErrorB2B, "b2b1.xml")));
             // A file that isn't XML: logged with its error and moved to the error folder.
-            Assert.NotEqual("", iPaperDb.Scalar("SELECT ErrorImportacion FROM BitacoraPaper WHERE FileName = 'b2b2.xml'"));
+            Assert.NotEmpty(Convert.ToString(iPaperDb.Scalar("SELECT ErrorImportacion FROM BitacoraPaper WHERE FileName = 'b2b2.xml'")));
             Assert.True(File.Exists(Path.Combine(conf.DirErrorB2B, "b2b2.xml")));
         }
 

@@ -40,7 +40,7 @@ namespace Enterprise.Tests
     [Collection("db")]
     public class iPaperTests
     {
-        #region IPAA: table verification (issue 7)
+        #region IPAA: table verification
 
         [Fact]
         public void IpaaCreatesEverythingThenUpdatesInPlace()
@@ -119,7 +119,7 @@ namespace Enterprise.Tests
 
         #endregion
 
-        #region CHKAUTO and [ProjectId=N] (issue 8), run as the update service starts them
+        #region CHKAUTO and [ProjectId=N], run as the update service starts them
 
         /// <summary>
         /// Runs iPaper.exe CHKAUTO from a folder of its own (its Projects.sys: project 1 on database db1, project 2 on db2,
@@ -202,7 +202,7 @@ namespace Enterprise.Tests
 
         #endregion
 
-        #region Main menu and IPAA's parameters (issue 8)
+        #region Main menu and IPAA's parameters
 
         [Fact]
         public void MainMenuShowsItsPagesAndRunsAnOptionOnceAtATime()

@@ -43,6 +43,8 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Process
 
         private List<Lista> Listas = new List<Lista>();
         private DataTable DtResumen;
+        // The form's format steps add summary items each time, so each one is sent once per form.
+        private HashSet<string> FormatosEnviados = new HashSet<string>();
 
         #endregion
 
@@ -161,7 +163,8 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Process
                         {
                             lista.Tabla = individual ? lista.Verificacion(OriginType.Todos, rfcs ?? "", conn) : lista.CargarGeneral(conn);
                             Step(individual ? lista.PasoIndividual : lista.PasoGeneral, table: lista.Tabla);
-                            Step(lista.PasoFormato);
+                            if (FormatosEnviados.Add(lista.PasoFormato))
+                                Step(lista.PasoFormato);
                         }
                         Step(lista.PasoFecha, str: lista.FechaDescarga());
                     }
