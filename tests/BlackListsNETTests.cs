@@ -86,6 +86,11 @@ namespace Enterprise.Tests
 
             new CHKBlackListsNET().ExecuteAssemblyBookStructure();
             Assert.Equal(primero, Estado());
+
+            // An upgrade finds an entry under its old, unaccented caption: it is renamed, not created again.
+            SqlHelper.ExecuteNonQuery("UPDATE DBNIVMEN00 SET OPCION00 = 'Verificacion RFC Local' WHERE OPCION00 = 'Verificación RFC Local'", CONFIG.EstuderConnectionString);
+            new CHKBlackListsNET().ExecuteAssemblyBookStructure();
+            Assert.Equal(primero, Estado());
         }
 
         [Fact]
@@ -124,6 +129,13 @@ namespace Enterprise.Tests
             Assert.NotEqual(DBNull.Value, Scalar("SELECT FHA_CAMBIO FROM eFact_QRCode WHERE ComprobanteId = 7"));
             Assert.Equal(1, qr.DeleteQRCode(2, 7));
             Assert.False(qr.QRCodeExists(7, 2, eCFDDirection.Emitido));
+
+            // Deleting a record that is not the latest keeps the folio of the latest from being given again.
+            Func<int, int> inserta = id => qr.Insert(new CLS_QRCodeInfo { ComprobanteBookId = 2, ComprobanteId = id, Direction = eCFDDirection.Emitido, QRCode = new byte[] { 1 } });
+            inserta(8);
+            int ultimo = inserta(9);
+            qr.DeleteQRCode(2, 8);
+            Assert.Equal(ultimo + 1, inserta(10));
         }
 
         [Fact]
@@ -174,6 +186,12 @@ namespace Enterprise.Tests
             Assert.Equal(DateTime.MinValue, f.GetFormattedDateByInfoSAT("15/01/2020"));
             Assert.Equal("2019-06-03 0:00:00", f.GetDateFormattedByInfoSAT("10 de marzo de 2020//3 de junio de 2019"));
             Assert.Equal("", f.GetDateFormattedByInfoSAT(" "));
+            Assert.Equal("", f.GetDateFormattedByInfoSAT("Oficio sin fecha"));
+            Assert.Equal("15/01/2020 ", f.FormatDateStandar2("15/01/2020 03:30:00 p.m."));
+            // The day comes first whatever the machine's culture.
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+            Assert.Equal(new DateTime(2019, 6, 3), f.GetFormattedDateByInfoSAT("OFICIO DE FECHA 3 DE JUNIO DE 2019"));
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("es-MX");
         }
 
         [Fact]

@@ -399,8 +399,8 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
                 menu.ProgramCode = m_AssemblyName;
 
                 CLS_MENU MenuBAL = new CLS_MENU();
-                // This list is fetched once, before the renames and creations below, and is never
-                // refreshed. Entries renamed or created later in this method are not in it. A
+                // The list is fetched again after the renames below, so renamed entries are found
+                // under their new captions. Entries created later in this method are not in it. A
                 // caption used under two parents, such as "Datos de la Empresa" under "Inicializa
                 // Sistema" and "Configuración Básica", is therefore created twice on a first run.
                 // On later runs both calls return the id of an existing entry with that caption.
@@ -436,6 +436,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
                 UpdateMenuOptionName(m_AssemblyName, "Verificacion RFC Web Service", "Verificación RFC Web Service");
                 UpdateMenuOptionName(m_AssemblyName, "General Articulo 69 WS", "General Artículo 69 WS");
                 UpdateMenuOptionName(m_AssemblyName, "Catalogos", "Catálogos");
+                menus = MenuBAL.FindBy(menu);
 
                 int NodeConfig = CreateMenuItem(MenuBAL, menus, 0, m_AssemblyName, "", m_AssemblyName);
                 int GrpNodeConfig = CreateMenuItem(MenuBAL, menus, NodeConfig, "Configuración", "", m_AssemblyName);

@@ -97,14 +97,15 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer
                 stb.AppendLine("begin tran");
                 // BookName picks the counter row, and only a row with estatus 'A' is read.
                 // Cve_bloq comes from that same row and is both stored on the record and used to
-                // update the counter.
-                stb.AppendLine(string.Format("select @NextFolio = fol_act, @Cve_bloq = cve_bloq from dbconf_bloq where des_bloq = '{0}' and estatus = 'A';", BookName));
-                stb.AppendLine("if @@error > 0 rollback tran;");
+                // update the counter. The update lock holds the row until the commit, so two
+                // inserts at once do not read the same folio.
+                stb.AppendLine(string.Format("select @NextFolio = fol_act, @Cve_bloq = cve_bloq from dbconf_bloq with (updlock) where des_bloq = '{0}' and estatus = 'A';", BookName));
+                stb.AppendLine("if @@error > 0 begin rollback tran; return; end");
                 stb.AppendLine("insert into " + bookHeaderTable + " (Cve_bloq, Num_doc, Fha_alta, Usuario,ComprobanteBookId, ComprobanteId, Direction, QRCode) " +
                     "values (@Cve_bloq, @NextFolio, getdate(), @Usuario, @ComprobanteBookId, @ComprobanteId, @Direction, @QRCode)");
-                stb.AppendLine("if @@error > 0 rollback tran;");
+                stb.AppendLine("if @@error > 0 begin rollback tran; return; end");
                 stb.AppendLine("update dbconf_bloq set fol_act = @NextFolio + 1 where cve_bloq = @Cve_bloq;");
-                stb.AppendLine("if @@error > 0 rollback tran;");
+                stb.AppendLine("if @@error > 0 begin rollback tran; return; end");
                 stb.AppendLine("commit tran");
                 //Solo para devolver el Id generado y asignarselo al objeto actual
                 stb.AppendLine("select @NextFolio;");
@@ -219,9 +220,10 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer
                 // The delete matches only ComprobanteId and BookId, so records for every Direction
                 // of that receipt are removed.
                 stb.AppendLine(string.Format("Delete from {0} where ComprobanteId = {1} and comprobanteBookId = {2}", bookHeaderTable, Id, BookId));
-                // Both statements run as one batch. The counter drops by one on every call,
-                // whether or not any row was deleted.
-                stb.AppendLine("Update dbconf_bloq set Fol_Act = (Fol_Act - 1) where des_bloq = 'eFact_QRCode' ");
+                // Both statements run as one batch. The counter drops by one only when no
+                // record is left at or above the last folio given, so a folio still held by a
+                // record is never given again.
+                stb.AppendLine(string.Format("Update dbconf_bloq set Fol_Act = (Fol_Act - 1) where des_bloq = 'eFact_QRCode' and not exists (select 1 from {0} where Num_doc >= dbconf_bloq.Fol_Act - 1)", bookHeaderTable));
                 SqlHelper.ExecuteNonQuery(stb.ToString(), ConnectionString);
                 return 1;
             }

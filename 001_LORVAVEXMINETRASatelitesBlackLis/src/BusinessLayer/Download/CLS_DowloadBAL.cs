@@ -244,7 +244,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Download
                 }
 
                 uri = new Uri(URL);
-                var clien = new WebClient();
+                using (var clien = new WebClient())
                 // A download that throws leaves the folder already emptied, and the retry in
                 // DownloadLN deletes again before the next attempt.
                 clien.DownloadFile(uri, FullPath);
@@ -2316,8 +2316,8 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Download
         #region Validar Datos RFC de 69B
         public void UpdateFormatDates(string ConnectionString)
         {
-            // Every failure in this method is swallowed, so a caller gets no sign that the dates
-            // were not updated. The finally block still closes the connection.
+            // A failure of a single row's dates is skipped; any other failure reaches the caller.
+            // The finally block still closes the connection.
             var SqlConnection = new SqlConnection(ConnectionString);
             try
             {
@@ -2373,8 +2373,9 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Download
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                throw new Exception("UpdateFormatDates: " + ex.Message);
             }
             finally
             {

@@ -65,8 +65,8 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Funciones
             try
             {
                 XmlDocument xDoc = new XmlDocument();
-                xDoc.LoadXml(_strXML);
                 xDoc.PreserveWhitespace = true;
+                xDoc.LoadXml(_strXML);
                 // _Path and _FileName are joined with no separator, so _Path must end with one.
                 xDoc.Save(_Path + _FileName);
             }
@@ -170,10 +170,12 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Funciones
                 else
                 {
                     CultureInfo culture = new CultureInfo("es-MX");
-                    // es-MX parsing does not accept these Spanish a.m. spellings as written, so
-                    // they are mapped to "AM" first.
+                    // es-MX parsing does not accept these Spanish a.m. and p.m. spellings as
+                    // written, so they are mapped to "AM" and "PM" first.
                     iDate = iDate.Replace("a.m.", "AM");
                     iDate = iDate.Replace("a. m.", "AM");
+                    iDate = iDate.Replace("p.m.", "PM");
+                    iDate = iDate.Replace("p. m.", "PM");
                     DateTime DateNew = DateTime.Parse(iDate, culture);
                     string Format = @"{0}/{1}/{2} ";
                     _Fecha = string.Format(Format, DateNew.Day >= 10 ? DateNew.Day.ToString() : "0" + DateNew.Day, DateNew.Month >= 10 ? DateNew.Month.ToString() : "0" + DateNew.Month, DateNew.Year.ToString());
@@ -270,14 +272,16 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Funciones
         {
             try
             {
-                var pakage = new XLWorkbook();
-                // This is the caller's DataTable, not a copy: renaming it to "Result" stays in
-                // effect after the call.
-                DataTable table = dt;
-                table.TableName = "Result";
-                pakage.Worksheets.Add(table);
+                using (var pakage = new XLWorkbook())
+                {
+                    // This is the caller's DataTable, not a copy: renaming it to "Result" stays in
+                    // effect after the call.
+                    DataTable table = dt;
+                    table.TableName = "Result";
+                    pakage.Worksheets.Add(table);
 
-                pakage.SaveAs(FileName);
+                    pakage.SaveAs(FileName);
+                }
             }
             catch (Exception x)
             {
@@ -597,7 +601,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Funciones
         }
         public void OpenDocumentFile(int DocumentoId)
         {
-            System.Diagnostics.Process MyProcess = new System.Diagnostics.Process();
+            using (System.Diagnostics.Process MyProcess = new System.Diagnostics.Process())
             try
             {
                 CLS_Digitalizador_BAL DigitalizadorBAL = new CLS_Digitalizador_BAL();
@@ -793,7 +797,8 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Funciones
         /// <summary>
         /// Finds "&lt;day&gt; &lt;Spanish month name&gt; &lt;four-digit year&gt;" anywhere in the
         /// text and swaps the month name for its number before converting. The month name is read
-        /// as a full es-ES month name. No match or any failure returns DateTime.MinValue.
+        /// as a full es-ES month name, and the date, day first, as es-ES. No match or any failure
+        /// returns DateTime.MinValue.
         /// </summary>
         public DateTime GetFormattedDateByInfoSAT(string cadena)
         {
@@ -813,7 +818,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Funciones
                     {
                         CultureInfo provider = new CultureInfo("es-ES", false);
                         var month = DateTime.ParseExact(monthString, "MMMM", provider).Month;
-                        date = Convert.ToDateTime(Regex.Replace(Strdate.Value.Replace(monthString, month.ToString()), @"\b(?<yyyy>\d{4})-(?<mm>\d{1,2})-(?<dd>\d{1,2})\b", "${dd}/${mm}/${yyyy}"));
+                        date = Convert.ToDateTime(Regex.Replace(Strdate.Value.Replace(monthString, month.ToString()), @"\b(?<yyyy>\d{4})-(?<mm>\d{1,2})-(?<dd>\d{1,2})\b", "${dd}/${mm}/${yyyy}"), provider);
                     }
 
                 }
@@ -834,7 +839,8 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Funciones
                 }
                 var formattedDate = "";
                 // Several dates joined by "//" collapse to the earliest one. An unreadable part
-                // parses to DateTime.MinValue and so always wins the sort.
+                // parses to DateTime.MinValue and so always wins the sort, which gives an empty
+                // result below, as text with no readable date does.
                 var numDateStrings = fechaInfoSat.Split(new string[] { "//" }, StringSplitOptions.None);
                 if (numDateStrings.Length > 1)
                 {
@@ -849,7 +855,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Funciones
                 else
                     formattedDate = GetFormattedDateByInfoSAT(fechaInfoSat).ToString("yyyy-MM-dd");
                 formattedDate = formattedDate.Replace(" p. m.", "").Replace(" P. M.", "").Replace(" a. m.", "").Replace(" A. M.", "");
-                if (string.IsNullOrEmpty(formattedDate))
+                if (string.IsNullOrEmpty(formattedDate) || formattedDate == DateTime.MinValue.ToString("yyyy-MM-dd"))
                 {
                     return string.Empty;
                 }

@@ -179,7 +179,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Notificaci
                 // The separator is always added, so a DirDownload ending in a backslash yields a
                 // doubled one.
                 string LocalFile = DirDownload + @"\" + Archivo;
-                System.Net.WebClient wc = new System.Net.WebClient();
+                using (System.Net.WebClient wc = new System.Net.WebClient())
                 // A null URL becomes an empty string, and new Uri("") throws UriFormatException,
                 // which reaches the caller wrapped with the "DownLoadURLs: " prefix.
                 // WebClient.DownloadFile overwrites an existing local file of the same name.

@@ -63,7 +63,8 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.Download
 
         /// <summary>
         /// Accepts MAX in any letter case, or an unsigned run of digits. " max " gives MAX and
-        /// "250" gives 250. Empty input, "-1" and "1,000" throw FormatException because
+        /// "250" gives 250. NVARCHAR(n) accepts n up to 4000, so "5000" gives MAX, as in
+        /// CreateTableTMP. Empty input, "-1" and "1,000" throw FormatException because
         /// NumberStyles.None allows no sign or separators.
         /// </summary>
         private static string FormatFieldSize(string size)
@@ -73,7 +74,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.Download
                 return "MAX";
             int length;
             if (int.TryParse(value, NumberStyles.None, CultureInfo.InvariantCulture, out length))
-                return length.ToString(CultureInfo.InvariantCulture);
+                return length > 4000 ? "MAX" : length.ToString(CultureInfo.InvariantCulture);
             throw new FormatException("Invalid field size: " + value);
         }
 
@@ -205,8 +206,13 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.Download
                                 {
                                     columntype = "[BIT]";
                                 }
+                                if (row["FieldType"].ToString() == "NUMERO")
+                                {
+                                    columntype = "[FLOAT]";
+                                }
 
                                 QueryString.AppendLine("ALTER TABLE " + TableName + " ADD " + QuoteIdentifier(row["FieldName"].ToString()) + " " + columntype + " NULL;");
+                                columntype = string.Empty;
 
                             }
                         }
@@ -293,6 +299,10 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.Download
                     if (row["FieldType"].ToString() == "BIT")
                     {
                         columntype = "[BIT]";
+                    }
+                    if (row["FieldType"].ToString() == "NUMERO")
+                    {
+                        columntype = "[FLOAT]";
                     }
                     table = table + QuoteIdentifier(row["FieldName"].ToString()) + " " + columntype + " NULL,";
                     columntype = string.Empty;
@@ -822,8 +832,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.Download
                     {
                         columntype = "[BIT]";
                     }
-                    // NUMERO is mapped to FLOAT only in temporary tables. CreateTableDinamic and
-                    // AlterTableDinamic do not know this type.
+                    // NUMERO is mapped to FLOAT, as in CreateTableDinamic and AlterTableDinamic.
                     if (row["FieldType"].ToString() == "NUMERO")
                     {
                         columntype = "[FLOAT]";
