@@ -331,8 +331,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.BusinessLayer
         #region Funciones        
         
         /// <summary>
-        /// Creates or alters ufn_GET_BL_PROV. Any exception is caught and discarded, so the caller
-        /// cannot tell whether this step failed.
+        /// Creates or alters ufn_GET_BL_PROV. A failure reaches the caller.
         /// </summary>
         public void VerifyDefaultFunctionBL_ALL()
         {
@@ -356,8 +355,9 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.BusinessLayer
                     SqlHelper.ExecuteNonQuery(sql, ConnectionString);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                throw new Exception("VerifyDefaultFunctionBL_ALL: " + ex.Message);
             }
         }
 

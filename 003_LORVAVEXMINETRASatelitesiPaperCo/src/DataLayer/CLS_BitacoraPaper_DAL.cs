@@ -122,9 +122,9 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.DataLayer
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
-
+                throw new Exception(ex.Message);
             }
             return null;
         }
@@ -295,8 +295,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.DataLayer
         #region Consultas
 
         /// <summary>
-        /// Returns 0 both when the file has not been processed and when the lookup fails, so
-        /// callers cannot tell the two apart.
+        /// Returns 0 when the file has not been processed; a failed lookup reaches the caller.
         /// </summary>
         public int ValidarArchivo(string FileName)
         {
@@ -318,9 +317,9 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.DataLayer
                                                                 , ConnectionString));
                 }
             }
-            catch
+            catch (Exception ex)
             {
-
+                throw new Exception(ex.Message);
             }
             return 0;
         }

@@ -19,8 +19,8 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.DataLayer.BlackList
 
         /// <summary>
         /// Returns the Art.69 duplicates, including amount and certificate-cancellation columns.
-        /// Returns null when there are no duplicates, no table is configured, or any exception
-        /// occurs.
+        /// Returns null when there are no duplicates or no table is configured; a failure reaches
+        /// the caller.
         /// </summary>
         public DataTable getArt69()
         {
@@ -84,7 +84,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.DataLayer.BlackList
                 else
                     return null;
             }
-            catch (Exception) { return null; }
+            catch (Exception ex) { throw new Exception("getArt69: " + ex.Message); }
         }
 
         /// <summary>
@@ -133,7 +133,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.DataLayer.BlackList
                 else
                     return null;
             }
-            catch (Exception) { return null; }
+            catch (Exception ex) { throw new Exception("getArt69B: " + ex.Message); }
         }
 
         /// <summary>
@@ -181,7 +181,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.DataLayer.BlackList
                 else
                     return null;
             }
-            catch (Exception) { return null; }
+            catch (Exception ex) { throw new Exception("getDOF: " + ex.Message); }
         }
 
         /// <summary>
@@ -229,7 +229,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.DataLayer.BlackList
                 else
                     return null;
             }
-            catch (Exception) { return null; }
+            catch (Exception ex) { throw new Exception("getNotificaciones: " + ex.Message); }
         }
     }
 }
