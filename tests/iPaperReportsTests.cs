@@ -86,8 +86,11 @@ INSERT INTO gComprobanteSATENC (NUM_DOC, UUID, MetodoPago) VALUES (1, 'F-1', 'PP
 
         internal static object Llamar(object form, string metodo, params object[] argumentos) => form.GetType().GetMethod(metodo, Privado).Invoke(form, argumentos);
 
-        /// <summary>Runs act; each window it shows modally is kept and closed (a question is answered Yes), so no dialog waits for a user.</summary>
-        internal static List<Form> SinModales(Action act)
+        /// <summary>
+        /// Runs act; each window it shows modally is kept and closed (a question is answered Yes), so no dialog waits for a user.
+        /// abierta reads a window before it closes (the screens dispose some when they close).
+        /// </summary>
+        internal static List<Form> SinModales(Action act, Action<Form> abierta = null)
         {
             var vistas = new List<Form>();
             var timer = new Timer { Interval = 300 };
@@ -96,6 +99,7 @@ INSERT INTO gComprobanteSATENC (NUM_DOC, UUID, MetodoPago) VALUES (1, 'F-1', 'PP
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !vistas.Contains(f)).ToList())
                 {
                     vistas.Add(f);
+                    abierta?.Invoke(f);
                     var si = f.Controls.OfType<Button>().FirstOrDefault(b => b.DialogResult == DialogResult.Yes || b.Text.Replace("&", "") == "Yes");
                     if (si != null) si.PerformClick(); else f.Close();
                 }
@@ -166,17 +170,19 @@ INSERT INTO gComprobanteSATENC (NUM_DOC, UUID, MetodoPago) VALUES (1, 'F-1', 'PP
             using (var form = new ComparativeReportForm(datos))
             {
                 form.Show();
-                var resumen = (SummaryForm)Assert.Single(SinModales(() => Llamar(form, "barButtonItemResumen_ItemClick", null, null)));
+                DataTable celdas = null;
+                var resumen = (SummaryForm)Assert.Single(SinModales(() => Llamar(form, "barButtonItemResumen_ItemClick", null, null), f => celdas = Celdas(Campo<PivotGridControl>(f, "ResumenpivotGridControl"))));
                 var pivot = Campo<PivotGridControl>(resumen, "ResumenpivotGridControl");
-                var celdas = Celdas(pivot);
                 Assert.Equal(new object[] { 2m, 180m }, Totales(celdas, "Complementos De Pagos Correctos"));
                 Assert.Equal(new object[] { 1m, 200m }, Totales(celdas, "Complementos De Pagos Erroneos"));
                 Assert.Equal(new object[] { 3m, 380m }, Totales(celdas, "Total"));
 
                 int fila = celdas.Rows.IndexOf(celdas.Select("c0 = 'Complementos De Pagos Correctos'")[0]);
                 var campo = pivot.Fields.Cast<PivotGridField>().First(f => f.FieldName == "Definicion");
-                var proveedores = (SupplierDetailsForm)Assert.Single(SinModales(() => Llamar(resumen, "ResumenpivotGridControl_CellDoubleClick", pivot, new PivotCellEventArgs(campo, fila))));
-                Assert.Equal(new object[] { 2m, 180m }, Totales(Celdas(Campo<PivotGridControl>(proveedores, "ResultpivotGridControl")), "Total"));
+                DataTable porProveedor = null;
+                var proveedores = (SupplierDetailsForm)Assert.Single(SinModales(() => Llamar(resumen, "ResumenpivotGridControl_CellDoubleClick", pivot, new PivotCellEventArgs(campo, fila)),
+                    f => porProveedor = Celdas(Campo<PivotGridControl>(f, "ResultpivotGridControl"))));
+                Assert.Equal(new object[] { 2m, 180m }, Totales(porProveedor, "Total"));
                 var detalle = (DetailForm)Assert.Single(SinModales(() => Llamar(proveedores, "TodosbarButtonItem_ItemClick", null, null)));
                 Assert.Equal(new[] { "P-NOERR", "P-OK" }, detalle.DtPrin.Rows.Cast<DataRow>().Select(r => r["DoctodePago39"].ToString()).OrderBy(x => x).ToArray());
 
@@ -190,6 +196,16 @@ INSERT INTO gComprobanteSATENC (NUM_DOC, UUID, MetodoPago) VALUES (1, 'F-1', 'PP
                 Assert.Equal(pagos, File.ReadAllLines(csv).Skip(1).Select(l => l.Split(',')[1].Trim('"')).OrderBy(x => x).ToArray());
                 using (var libro = new XLWorkbook(xlsx))
                     Assert.Equal(pagos, libro.Worksheet(1).RowsUsed().Select(r => r.Cell(1).GetString()).Where(v => v.StartsWith("P-")).OrderBy(x => x).ToArray());
+
+                // A workbook read back: a blank cell keeps the later values under their own headers.
+                using (var libro = new XLWorkbook())
+                {
+                    var hoja = libro.AddWorksheet("Hoja1");
+                    hoja.Cell(1, 1).SetValue("Pago"); hoja.Cell(1, 2).SetValue("Error"); hoja.Cell(1, 3).SetValue("Monto");
+                    hoja.Cell(2, 1).SetValue("P-OK"); hoja.Cell(2, 3).SetValue("100");
+                    libro.SaveAs(Path.Combine(carpeta, "l.xlsx"));
+                }
+                Assert.Equal(new object[] { "P-OK", "", "100" }, form.GetExcel("l.xlsx", carpeta, "l.xlsx").Tables[0].Rows[0].ItemArray);
             }
         }
 

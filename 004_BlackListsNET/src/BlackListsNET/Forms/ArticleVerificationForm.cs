@@ -69,6 +69,7 @@ namespace BlackListsNET.Forms
             {
                 generalConfigForm.ShowDialog();
             }
+            generalConfigForm.Dispose();
 
             //Lista de estatus para mostrar en los botones de estatus...
             CLS_EstatusInvestigacionBAL estatusBAL = new CLS_EstatusInvestigacionBAL();
@@ -214,6 +215,7 @@ namespace BlackListsNET.Forms
                             
                             #endregion Referencia para exportar con detalles
                         }
+                        saveFileDialog.Dispose();
                     }
                 }
                 

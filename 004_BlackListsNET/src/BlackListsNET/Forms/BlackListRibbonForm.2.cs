@@ -210,6 +210,7 @@ namespace BlackListsNET.Forms
                         form.ReportSource = (DataSet)e.Obj;
                         form.RPTPath = e.StrValue;
                         form.ShowDialog();
+                        form.Dispose();
                         break;
                     case "BUTTONTEMP":
                         EstInvestbarSubItem = new DevExpress.XtraBars.BarSubItem();

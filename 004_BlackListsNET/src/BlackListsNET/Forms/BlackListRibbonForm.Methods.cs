@@ -264,8 +264,7 @@ namespace BlackListsNET.Forms
         public void SendMailArticle(int IdBitacora, ArticleType CurrentArticle, DataTable dt,
             string EmailTo, string EmailCC, DataTable _dtDOF = null, DataTable _dtNOT = null, DataTable _dtResumen = null)
         {
-            // Any failure while building or sending the mail is swallowed, and the user gets no
-            // message.
+            // Any failure while building or sending the mail is shown to the user.
             try
             {
                 #region Compania
@@ -400,16 +399,15 @@ namespace BlackListsNET.Forms
                                         currentbody = currentbody.Replace("@Reg_Rep_" + ListType, string.Format("{0}", loopHisVerInfo.RegistrosDuplicados));
                                         currentbody = currentbody.Replace("@Cant_RFC_SN_Reg_" + ListType, string.Format("{0}", loopHisVerInfo.CantidadRFC_SN_Registrar));
 
-                                        // The status text and colour come from the log entry for
-                                        // IdBitacora, not from the current loop row, so every list
-                                        // shows the same status.
-                                        if (HisVerInfo.Message.ToUpper() == "OK")
+                                        // The status text and colour come from the current loop
+                                        // row, so each list shows its own status.
+                                        if (loopHisVerInfo.Message.ToUpper() == "OK")
                                         {
-                                            currentbody = currentbody.Replace("@Estatus" + ListType, "<b style='color:#093'>" + HisVerInfo.Message + "</b>");
+                                            currentbody = currentbody.Replace("@Estatus" + ListType, "<b style='color:#093'>" + loopHisVerInfo.Message + "</b>");
                                         }
                                         else
                                         {
-                                            currentbody = currentbody.Replace("@Estatus" + ListType, "<b style='color:#F00'>" + HisVerInfo.Message + "</b>");
+                                            currentbody = currentbody.Replace("@Estatus" + ListType, "<b style='color:#F00'>" + loopHisVerInfo.Message + "</b>");
                                         }
                                     }
                                 }
@@ -638,7 +636,7 @@ namespace BlackListsNET.Forms
             }
             catch (Exception ex)
             {
-                //No se pudo mandar el correo: 
+                MessageBox.Show("No se pudo mandar el correo: " + ex.Message, "Información", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
         }

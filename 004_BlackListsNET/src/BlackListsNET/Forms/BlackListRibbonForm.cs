@@ -65,6 +65,7 @@ namespace BlackListsNET.Forms
                     f_generalConfig.ShowDialog();
 
             }
+            f_generalConfig.Dispose();
 
             var estatusBAL = new CLS_EstatusInvestigacionBAL();
             _dtEstatus = estatusBAL.ListaEstatusInvestigacion();

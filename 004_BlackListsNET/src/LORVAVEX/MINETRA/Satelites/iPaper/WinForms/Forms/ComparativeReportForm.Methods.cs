@@ -275,6 +275,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
                     summaryForm.DtAux1 = dt_grid;
                     summaryForm.DtPrin = distinctValues;
                     summaryForm.ShowDialog();
+                    summaryForm.Dispose();
                     if (splashScreenManager1.IsSplashFormVisible == true)
                     {
                         splashScreenManager1.CloseWaitForm();
@@ -347,10 +348,9 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
                             {
                                 if (arrayErrores[k] != EErrores)
                                 {
-                                    // Duplicates are found by substring, so an error whose text is
-                                    // contained in one already collected is dropped. For example,
-                                    // with "Fecha(x)" collected, "Fecha" is skipped.
-                                    if (!messageErrores.Contains(arrayErrores[k]))
+                                    // Duplicates are found by whole entry, so with "Fecha(x)"
+                                    // collected, "Fecha" is still added.
+                                    if (!messageErrores.Split(';').Contains(arrayErrores[k]))
                                     {
                                         messageErrores = messageErrores + arrayErrores[k] + ";";
                                     }
@@ -362,7 +362,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
                         {
                             if (errores != EErrores)
                             {
-                                if (!messageErrores.Contains(errores))
+                                if (!messageErrores.Split(';').Contains(errores))
                                 {
                                     messageErrores = messageErrores + errores + ";";
                                 }
@@ -448,11 +448,10 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
                     // CadenaCopiada is read before the wait below, so it may be taken before the
                     // clipboard is filled.
                     CadenaCopiada = Clipboard.GetText(TextDataFormat.Text);
-                    // Busy-waits until the clipboard holds text. If the copy produced no text this
-                    // never returns and the UI thread hangs.
-                    do
-                    { }
-                    while (Clipboard.ContainsText() != true);
+                    // Waits up to five seconds for the clipboard to hold text; a copy that produced
+                    // no text goes on to the export after that.
+                    for (int espera = 0; espera < 50 && Clipboard.ContainsText() != true; espera++)
+                        System.Threading.Thread.Sleep(100);
                     ExportarExcel2(ReporteComparativogridView);
                     ReporteComparativogridView.ClearSelection();
                 }
@@ -637,9 +636,9 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
                             {
                                 dt.Rows.Add();
                                 int i3 = 0;
-                                // Cells are matched to columns by position. A data row with more
-                                // cells than the header row overruns the columns and throws.
-                                foreach (var cell in row.Cells())
+                                // Cells are matched to columns by position, blank ones included,
+                                // up to the header row's last column.
+                                foreach (var cell in row.Cells(1, dt.Columns.Count))
                                 {
                                     // The temporary copy is deleted from inside the cell loop,
                                     // while the workbook loaded from it is still open. It only
@@ -680,13 +679,19 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
         public void BorderTemp(string FileName, string FileDestino)
         {
             var excelApp = new Microsoft.Office.Interop.Excel.Application();
-            Microsoft.Office.Interop.Excel.Workbook workbook = excelApp.Workbooks.Open(FileName, 0, true, 5, "", "", true, Microsoft.Office.Interop.Excel.XlPlatform.xlWindows, "\t", false, false, 0, true, 1, 0);
-            ((Microsoft.Office.Interop.Excel.Worksheet)workbook.ActiveSheet).Columns.AutoFit();
-            workbook.SaveAs(FileDestino);
-            // Quit is called, but the COM objects are not released here, so the Excel process may
-            // stay alive after this returns.
-            excelApp.Workbooks.Close();
-            excelApp.Quit();
+            try
+            {
+                Microsoft.Office.Interop.Excel.Workbook workbook = excelApp.Workbooks.Open(FileName, 0, true, 5, "", "", true, Microsoft.Office.Interop.Excel.XlPlatform.xlWindows, "\t", false, false, 0, true, 1, 0);
+                ((Microsoft.Office.Interop.Excel.Worksheet)workbook.ActiveSheet).Columns.AutoFit();
+                workbook.SaveAs(FileDestino);
+            }
+            finally
+            {
+                // Quit is called even when opening or saving fails, but the COM objects are not
+                // released here, so the Excel process may stay alive after this returns.
+                excelApp.Workbooks.Close();
+                excelApp.Quit();
+            }
         }
         #endregion
 

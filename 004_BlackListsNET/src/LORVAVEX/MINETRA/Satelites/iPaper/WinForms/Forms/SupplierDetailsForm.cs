@@ -136,6 +136,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
                     // ShowDialog blocks until the detail form closes, and the guard stays false
                     // the whole time.
                     frm.ShowDialog();
+                    frm.Dispose();
 
                     // The wait form is passed on as SP, so it is closed here only if it is still
                     // visible on return.
@@ -217,6 +218,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
                     frm.gridViewDetalles.ExpandAllGroups();
 
                     frm.ShowDialog();
+                    frm.Dispose();
 
                     if (splashScreenManager1.IsSplashFormVisible)
                     {

@@ -116,7 +116,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
                     MessageBox.Show("Importacion Cancelada", "Importar", MessageBoxButtons.OK);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 if (splashScreenManager1.IsSplashFormVisible)
                 {
@@ -125,6 +125,8 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
                 }
                 bEnableEvents = true;
                 Cursor = Cursors.Default;
+                MessageBox.Show(ex.Message, "Importar", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                CargarProveedores();
             }
         }
         private void barButtonItemELiminar_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -269,33 +271,39 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
         public void BorderTemp(string FileName, string FileDestino)
         {
             Microsoft.Office.Interop.Excel.Application xlApp = new Microsoft.Office.Interop.Excel.Application();
-            // The third argument opens the source read-only. Borders and formatting reach only the
-            // copy written by SaveAs.
-            Microsoft.Office.Interop.Excel.Workbook xlWorkbook = xlApp.Workbooks.Open(FileName, 0, true, 5, "", "", true, global::Microsoft.Office.Interop.Excel.XlPlatform.xlWindows, "\t", false, false, 0, true, 1, 0);
-            // Only the active sheet gets borders, even though GetExcel reads every sheet of the
-            // copy.
-            Microsoft.Office.Interop.Excel.Worksheet xlWorksheet = (Microsoft.Office.Interop.Excel.Worksheet)xlWorkbook.ActiveSheet;
-            Microsoft.Office.Interop.Excel.Range StartROW;
-            Microsoft.Office.Interop.Excel.Range EndROW;
-            // Counts come from UsedRange, but rows and columns are addressed from cell A1. A used
-            // range of 10 rows by 3 columns borders A1:C1 through A10:C10.
-            int iRowCount = xlWorksheet.UsedRange.Rows.Count;
-            int iColCount = xlWorksheet.UsedRange.Columns.Count;
-            //Es para ocultar Archivo de Excel
-            xlApp.Visible = false;
-
-            for (int i = 0; i < iRowCount; i++)
+            try
             {
-                StartROW = (Microsoft.Office.Interop.Excel.Range)xlWorksheet.Cells[i + 1, 1];
-                EndROW = (Microsoft.Office.Interop.Excel.Range)xlWorksheet.Cells[i + 1, iColCount];
-                xlWorksheet.Range[StartROW, EndROW].Cells.Borders.LineStyle = Microsoft.Office.Interop.Excel.XlLineStyle.xlContinuous;
+                // The third argument opens the source read-only. Borders and formatting reach only the
+                // copy written by SaveAs.
+                Microsoft.Office.Interop.Excel.Workbook xlWorkbook = xlApp.Workbooks.Open(FileName, 0, true, 5, "", "", true, global::Microsoft.Office.Interop.Excel.XlPlatform.xlWindows, "\t", false, false, 0, true, 1, 0);
+                // Only the active sheet gets borders, even though GetExcel reads every sheet of the
+                // copy.
+                Microsoft.Office.Interop.Excel.Worksheet xlWorksheet = (Microsoft.Office.Interop.Excel.Worksheet)xlWorkbook.ActiveSheet;
+                Microsoft.Office.Interop.Excel.Range StartROW;
+                Microsoft.Office.Interop.Excel.Range EndROW;
+                // Counts come from UsedRange, but rows and columns are addressed from cell A1. A used
+                // range of 10 rows by 3 columns borders A1:C1 through A10:C10.
+                int iRowCount = xlWorksheet.UsedRange.Rows.Count;
+                int iColCount = xlWorksheet.UsedRange.Columns.Count;
+                //Es para ocultar Archivo de Excel
+                xlApp.Visible = false;
+
+                for (int i = 0; i < iRowCount; i++)
+                {
+                    StartROW = (Microsoft.Office.Interop.Excel.Range)xlWorksheet.Cells[i + 1, 1];
+                    EndROW = (Microsoft.Office.Interop.Excel.Range)xlWorksheet.Cells[i + 1, iColCount];
+                    xlWorksheet.Range[StartROW, EndROW].Cells.Borders.LineStyle = Microsoft.Office.Interop.Excel.XlLineStyle.xlContinuous;
+                }
+                xlWorksheet.Rows[1, Type.Missing].Font.Bold = 1;
+                xlWorksheet.Rows[1, Type.Missing].HorizontalAlignment = 3;
+                xlWorksheet.Columns.AutoFit();
+                xlWorkbook.SaveAs(FileDestino, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Microsoft.Office.Interop.Excel.XlSaveAsAccessMode.xlNoChange, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
             }
-            xlWorksheet.Rows[1, Type.Missing].Font.Bold = 1;
-            xlWorksheet.Rows[1, Type.Missing].HorizontalAlignment = 3;
-            xlWorksheet.Columns.AutoFit();
-            xlWorkbook.SaveAs(FileDestino, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Microsoft.Office.Interop.Excel.XlSaveAsAccessMode.xlNoChange, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
-            xlApp.Workbooks.Close();
-            xlApp.Quit();
+            finally
+            {
+                xlApp.Workbooks.Close();
+                xlApp.Quit();
+            }
         }
         #endregion
 
