@@ -7,6 +7,7 @@ using System.Linq;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using LORVAVEX.MINETRA.Satelites.iPaper.Core.BusinessLayer;
 using LORVAVEX.MINETRA.Satelites.iPaper.Core.BusinessLayer.Controller;
@@ -124,8 +125,11 @@ namespace Enterprise.Tests
         /// <summary>
         /// Runs iPaper.exe CHKAUTO from a folder of its own (its Projects.sys: project 1 on database db1, project 2 on db2,
         /// both on ebookPort for the eBook) while this test listens on the update service's pipe; returns what it got.
+        /// A run that must not start CHKAUTO (termina false) is stopped after checking that nothing came on the pipe.
         /// </summary>
-        static string ChkAuto(string db1, string db2, int ebookPort, params string[] parametros)
+        static string ChkAuto(string db1, string db2, int ebookPort, params string[] parametros) => ChkAuto(true, db1, db2, ebookPort, parametros);
+
+        static string ChkAuto(bool termina, string db1, string db2, int ebookPort, params string[] parametros)
         {
             string carpeta = Path.Combine(Path.GetTempPath(), "ipaper-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(carpeta);
@@ -145,12 +149,16 @@ namespace Enterprise.Tests
             {
                 servidor.Bind((System.Net.EndPoint)Activator.CreateInstance(punto, Path.Combine(carpeta, "CoreFxPipe_" + iPaper.Classes.CLS_MenuOptions.Server)));
                 servidor.Listen(1);
+                var conectado = new ManualResetEventSlim();
                 var lectura = Task.Run(() =>
                 {
                     using (var cliente = servidor.Accept())
                     using (var stream = new NetworkStream(cliente))
                     using (var reader = new StreamReader(stream, Encoding.ASCII))
+                    {
+                        conectado.Set();
                         return reader.ReadToEnd();
+                    }
                 });
                 var inicio = new ProcessStartInfo("mono", "iPaper.exe u p CHKAUTO " + string.Join(" ", parametros)) { WorkingDirectory = carpeta, UseShellExecute = false };
                 inicio.EnvironmentVariables["MONO_PATH"] = bin;
@@ -158,6 +166,12 @@ namespace Enterprise.Tests
                 inicio.EnvironmentVariables["MONO_IOMAP"] = "all";
                 using (var proceso = Process.Start(inicio))
                 {
+                    if (!termina)
+                    {
+                        Assert.False(conectado.Wait(20000), "CHKAUTO ran");
+                        if (!proceso.HasExited) proceso.Kill();
+                        return null;
+                    }
                     Assert.True(proceso.WaitForExit(180000), "CHKAUTO did not end");
                     Assert.Equal(0, proceso.ExitCode);
                 }
@@ -198,6 +212,10 @@ namespace Enterprise.Tests
             ChkAuto("PRJ3", "PRJ4", Database.Port, "[ProjectId=9]");
             Assert.True(iPaperDb.Exists("MaestraSAP", Database.ConnectionString("PRJ3")));
             Assert.False(iPaperDb.Exists("MaestraSAP", Database.ConnectionString("PRJ4")));
+
+            // An entry with no number stops with a message: CHKAUTO doesn't run on project 1.
+            ChkAuto(false, "PRJ5", "PRJ6", Database.Port, "[ProjectId=]");
+            Assert.False(iPaperDb.Exists("MaestraSAP", Database.ConnectionString("PRJ5")));
         }
 
         #endregion

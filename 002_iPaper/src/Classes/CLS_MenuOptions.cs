@@ -217,8 +217,8 @@ namespace iPaper.Classes
         /// <summary>
         /// Resolves the project named by a "[ProjectId=N]" parameter, first from the local project
         /// list and then from the license service. It rebuilds the three connection strings and
-        /// waits for the system database. Any exception is only written to the console, so the menu
-        /// option still runs with whatever connection settings CONFIG already held.
+        /// waits for the system database. Any exception ends the process with the same message as a
+        /// failed connection, so the menu option never runs with the settings CONFIG held before.
         /// </summary>
         private void ChangeConfig99Connection(List<string> paramList)
         {
@@ -231,7 +231,7 @@ namespace iPaper.Classes
                     {
                         // This takes the first run of digits, so "[ProjectId=12]" gives "12". If
                         // the entry has no digits the match is empty and Convert.ToInt32 throws a
-                        // FormatException, which the catch below swallows.
+                        // FormatException, which the catch below reports.
                         var match = Regex.Match(item, @"\d+").Value;
 
                         var project = new CLS_Project();
@@ -288,6 +288,8 @@ namespace iPaper.Classes
             catch (Exception e)
             {
                 Console.WriteLine(e.Message);
+                MessageBox.Show(String.Format("No fue posible contectarse al proyecto especificado: {0}", e.Message));
+                Environment.Exit(0);
             }
         }
 
@@ -495,11 +497,12 @@ namespace iPaper.Classes
             {
                 //Comunicación entre el proceso de inicio y el servicio de actualización
                 ClientStream = new NamedPipeClientStream(Server);
-                var chkiPaper = new LORVAVEX.MINETRA.Satelites.iPaper.Core.BusinessLayer.ChkiPaper();
 
                 // Connect with no timeout waits until the update service has the pipe open. If no
-                // server ever appears, this call does not return.
+                // server ever appears, this call does not return. It comes first, so that an error
+                // of what follows reaches the service.
                 ClientStream.Connect();
+                var chkiPaper = new LORVAVEX.MINETRA.Satelites.iPaper.Core.BusinessLayer.ChkiPaper();
 
                 // Progress is subscribed only after the pipe is connected, so every progress
                 // message has a stream to write to.
