@@ -234,7 +234,7 @@ namespace Enterprise.Tests
                 Assert.Equal(new[] { "A. General", "B. Reportes", "C. Configuración", "D. Procesos" }, ribbon.Pages.Cast<DevExpress.XtraBars.Ribbon.RibbonPage>().Select(p => p.Text).ToArray());
 
                 var habilitado = typeof(LORVAVEX.MINETRA.WinForms.MinetraMainMenuRibbonMDIForm).GetField("bEnableEvents", BindingFlags.NonPublic | BindingFlags.Instance);
-                var ejecutar = typeof(iPaper.Forms.SpecialDevelopmentsForm).GetMethod("ExcecuteOption", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string) }, null);
+                var ejecutar = typeof(iPaper.Forms.SpecialDevelopmentsForm).GetMethod("ExecuteOption", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string) }, null);
                 // A click while an option is still running is dropped.
                 habilitado.SetValue(menu, false);
                 ejecutar.Invoke(menu, new object[] { "IPAK" });

@@ -21,97 +21,97 @@ namespace iPaper.Forms
         /// </summary>
         private void VerifyTablesbarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAA");
+            this.ExecuteOption("IPAA");
         }
 
         private void ImportSAPbarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAB");
+            this.ExecuteOption("IPAB");
         }
 
         private void ImportB2BbarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAF");
+            this.ExecuteOption("IPAF");
         }
 
         private void ImportSupplierOrContactbarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAI");
+            this.ExecuteOption("IPAI");
         }
 
         private void FilterForTaxMailboxbarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAD");
+            this.ExecuteOption("IPAD");
         }
 
         private void PaymentComplementsReportbarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAH");
+            this.ExecuteOption("IPAH");
         }
 
         private void ReportsbarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAE");
+            this.ExecuteOption("IPAE");
         }
 
         private void DirectoryConfigurationbarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAC");
+            this.ExecuteOption("IPAC");
         }
 
         private void AutomaticSAPAndB2BConfigurationbarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAG");
+            this.ExecuteOption("IPAG");
         }
 
         private void MailTemplatesbarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAJ");
+            this.ExecuteOption("IPAJ");
         }
 
         private void MailBoxbarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAK");
+            this.ExecuteOption("IPAK");
         }
 
         private void BinnaclebarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAL");
+            this.ExecuteOption("IPAL");
         }
 
         private void DeleteSAPRecordsbarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAM");
+            this.ExecuteOption("IPAM");
         }
 
         private void PaymentsExcludedFromPaymentsComplementbarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAN");
+            this.ExecuteOption("IPAN");
         }
 
         private void ModifySAPInterfaseRecordsbarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAO");
+            this.ExecuteOption("IPAO");
         }
 
         private void ExcludeErrorValidationSupplierbarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAP");
+            this.ExecuteOption("IPAP");
         }
 
         private void SupplierExclusionbarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAQ");
+            this.ExecuteOption("IPAQ");
         }
 
         private void ChangeSchemabarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAR");
+            this.ExecuteOption("IPAR");
         }
 
         private void ExcludeCreditNoteFromSAPInterfasebarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAS");
+            this.ExecuteOption("IPAS");
         }
         #endregion
 
@@ -123,97 +123,97 @@ namespace iPaper.Forms
         /// </summary>
         private void CHKbarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAA");
+            this.ExecuteOption("IPAA");
         }
 
         private void ImpSAPbarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAB");
+            this.ExecuteOption("IPAB");
         }
 
         private void ImpB2BbarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAF");
+            this.ExecuteOption("IPAF");
         }
 
         private void ImpProvContbarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAI");
+            this.ExecuteOption("IPAI");
         }
 
         private void PlantiCorrebarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAJ");
+            this.ExecuteOption("IPAJ");
         }
 
         private void BanCorrebarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAK");
+            this.ExecuteOption("IPAK");
         }
 
         private void BitRegbarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAL");
+            this.ExecuteOption("IPAL");
         }
 
         private void EliRegSAPbarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAM");
+            this.ExecuteOption("IPAM");
         }
 
         private void PagExCompPagbarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAN");
+            this.ExecuteOption("IPAN");
         }
 
         private void ModRegIntSAPbarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAO");
+            this.ExecuteOption("IPAO");
         }
 
         private void ExProvValErrorbarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAP");
+            this.ExecuteOption("IPAP");
         }
 
         private void ExProvbarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAQ");
+            this.ExecuteOption("IPAQ");
         }
 
         private void CaSchbarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAR");
+            this.ExecuteOption("IPAR");
         }
 
         private void ExNCIntSAPbarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAS");
+            this.ExecuteOption("IPAS");
         }
 
         private void RepBuzTribarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAD");
+            this.ExecuteOption("IPAD");
         }
 
         private void RepComPagbarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAH");
+            this.ExecuteOption("IPAH");
         }
 
         private void RepbarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAE");
+            this.ExecuteOption("IPAE");
         }
 
         private void ConfDirbarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAC");
+            this.ExecuteOption("IPAC");
         }
 
         private void ConfAutoSAPB2BbarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ExcecuteOption("IPAG");
+            this.ExecuteOption("IPAG");
         }
         #endregion
 
@@ -221,7 +221,7 @@ namespace iPaper.Forms
         /// Runs one menu option by its code, with this form as parent, while the wait cursor is
         /// shown.
         /// </summary>
-        private void ExcecuteOption(String Option)
+        private void ExecuteOption(String Option)
         {
             // Guards against re-entry. While an option is running, further clicks from the ribbon
             // or the application menu skip the body and are dropped, not queued.
@@ -258,7 +258,7 @@ namespace iPaper.Forms
         /// Same flow as the single-argument overload, plus an optional space-separated argument
         /// string handed to the option as a list.
         /// </summary>
-        private void ExcecuteOption(String Option,String Params)
+        private void ExecuteOption(String Option,String Params)
         {
             if ((this.bEnableEvents))
             {
