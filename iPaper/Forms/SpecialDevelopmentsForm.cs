@@ -225,7 +225,7 @@ namespace iPaper.Forms
         {
             // Guards against re-entry. While an option is running, further clicks from the ribbon
             // or the application menu skip the body and are dropped, not queued.
-            if ((this.bEnableEvents))
+            if (this.bEnableEvents)
             {
                 this.bEnableEvents = false;
                 this.Cursor = Cursors.WaitCursor;
@@ -260,7 +260,7 @@ namespace iPaper.Forms
         /// </summary>
         private void ExecuteOption(String Option,String Params)
         {
-            if ((this.bEnableEvents))
+            if (this.bEnableEvents)
             {
                 this.bEnableEvents = false;
                 this.Cursor = Cursors.WaitCursor;
