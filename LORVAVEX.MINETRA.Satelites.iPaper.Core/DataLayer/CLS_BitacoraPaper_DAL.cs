@@ -328,7 +328,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.DataLayer
         {
             try
             {
-                string hderTB;
+                string detailTableName;
                 int idBook = 0;
 
                 CLS_MAESTRA objMaestra = new CLS_MAESTRA()
@@ -339,7 +339,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.DataLayer
                 // GetDetalle does.
                 HeaderTableName = objMaestra.GetHeaderTableName(BookName);
                 idBook = objMaestra.GetBookIdbyTableName(HeaderTableName);
-                hderTB = objMaestra.GetDetailTableName(idBook);
+                detailTableName = objMaestra.GetDetailTableName(idBook);
                 // The left outer join keeps a processed header that has no lines as a row whose
                 // detail columns are all null.
                 if (!String.IsNullOrEmpty(HeaderTableName))
@@ -353,7 +353,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.DataLayer
                                                                         "BD.CfdiNumRegistroSAP" +
                                                                     " from {0} BP left outer join {1} BD on BP.NUM_DOC=BD.NUM_DOC " +
                                                                     "where filename='{2}' and procesado=1"
-                                                                , HeaderTableName, hderTB, (FileName ?? string.Empty).Replace("'", "''"))
+                                                                , HeaderTableName, detailTableName, (FileName ?? string.Empty).Replace("'", "''"))
                                                                  , ConnectionString);
                 }
             }
@@ -497,7 +497,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.DataLayer
         {
             try
             {
-                string hderTB;
+                string detailTableName;
                 DataTable dtb = new DataTable();
                 int idBook = 0;
 
@@ -507,11 +507,11 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.DataLayer
                 };
                 HeaderTableName = objMaestra.GetHeaderTableName(BookName);
                 idBook = objMaestra.GetBookIdbyTableName(HeaderTableName);
-                hderTB = objMaestra.GetDetailTableName(idBook);
+                detailTableName = objMaestra.GetDetailTableName(idBook);
                 if (!String.IsNullOrEmpty(HeaderTableName))
                 {
                     return SqlHelper.ExecuteDatatable(String.Format("select BD.Linea,BD.Origen,BD.CFDIUUID,BD.Importado,BD.ErrorPaper,BD.PaymentNumRegistroSAP,BD.CFDINumRegistroSAP from {0} BD where BD.NUM_DOC={1}",
-                                                             hderTB, id), ConnectionString);
+                                                             detailTableName, id), ConnectionString);
                 }
             }
             catch
