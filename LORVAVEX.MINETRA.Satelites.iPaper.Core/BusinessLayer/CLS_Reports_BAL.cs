@@ -103,7 +103,6 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.BusinessLayer
             string tblExcluirComp = mTables.GetHeaderTableName("ExcluirComplementosPaper");
             string tblExcluirProvAndError = mTables.GetHeaderTableName("ExcluirProveedoresAndErrores");
             CLS_CompaniaBAL lCompaniaBAL = new CLS_CompaniaBAL();
-            CLS_CompaniaInfo lCompaniaInfo = new CLS_CompaniaInfo();
             // The company RFC is pasted into the script text, so the procedure is bound to the
             // company configured at install time. If the RFC changes, this method must be run
             // again.

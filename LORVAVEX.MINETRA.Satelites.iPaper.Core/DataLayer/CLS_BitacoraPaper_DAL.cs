@@ -498,7 +498,6 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.DataLayer
             try
             {
                 string detailTableName;
-                DataTable dtb = new DataTable();
                 int idBook = 0;
 
                 CLS_MAESTRA objMaestra = new CLS_MAESTRA()
