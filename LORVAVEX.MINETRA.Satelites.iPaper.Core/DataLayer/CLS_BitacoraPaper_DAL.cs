@@ -158,7 +158,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.DataLayer
                         foreach (EntityObjects.CLS_BitacoraPaperDet_Info item in EntityObject.Detalles)
                         {
                             List<CLS_FieldValues> FieldValuesDet = new List<CLS_FieldValues>();
-                            FieldValuesDet.Add(new CLS_FieldValues(this.m_FielBitacoraPaperDET.Linea, Convert.ToInt32(item.Linea).ToString(), ModEnums.FieldType.Int));
+                            FieldValuesDet.Add(new CLS_FieldValues(this.m_FielBitacoraPaperDET.Linea, item.Linea.ToString(), ModEnums.FieldType.Int));
                             FieldValuesDet.Add(new CLS_FieldValues(this.m_FielBitacoraPaperDET.Origen, item.Origen, ModEnums.FieldType.VarChar));
                             FieldValuesDet.Add(new CLS_FieldValues(this.m_FielBitacoraPaperDET.CfdiUUID, item.CfdiUUID, ModEnums.FieldType.VarChar));
                             FieldValuesDet.Add(new CLS_FieldValues(this.m_FielBitacoraPaperDET.Importado, Convert.ToInt32(item.Importado).ToString(), ModEnums.FieldType.Int));
@@ -219,7 +219,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.DataLayer
                         foreach (EntityObjects.CLS_BitacoraPaperDet_Info item in EntityObject.Detalles)
                         {
                             List<CLS_FieldValues> FieldValuesDet = new List<CLS_FieldValues>();
-                            FieldValuesDet.Add(new CLS_FieldValues(this.m_FielBitacoraPaperDET.Linea, Convert.ToInt32(item.Linea).ToString(), ModEnums.FieldType.Int));
+                            FieldValuesDet.Add(new CLS_FieldValues(this.m_FielBitacoraPaperDET.Linea, item.Linea.ToString(), ModEnums.FieldType.Int));
                             FieldValuesDet.Add(new CLS_FieldValues(this.m_FielBitacoraPaperDET.Origen, item.Origen, ModEnums.FieldType.VarChar));
                             FieldValuesDet.Add(new CLS_FieldValues(this.m_FielBitacoraPaperDET.CfdiUUID, item.CfdiUUID, ModEnums.FieldType.VarChar));
                             FieldValuesDet.Add(new CLS_FieldValues(this.m_FielBitacoraPaperDET.Importado, Convert.ToInt32(item.Importado).ToString(), ModEnums.FieldType.Int));
