@@ -246,10 +246,10 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.BusinessLayer
         {
             //Revisamos si la tabla destino Maestra ya se creó
             CLS_MAESTRA mTables = new CLS_MAESTRA();
-            string tableRfcEF69 = mTables.GetHeaderTableName("RFCArticulo69B");
+            string tableRfc69B = mTables.GetHeaderTableName("RFCArticulo69B");
 
             string sql = string.Empty;
-            sql = Properties.Resources.v_PROVEEDORES_BL69B.Replace("#TABLE", tableRfcEF69);
+            sql = Properties.Resources.v_PROVEEDORES_BL69B.Replace("#TABLE", tableRfc69B);
 
             if (verifyIfViewExists("PROVEEDORES_BLACKLIST_69B"))
                 sql = sql.Replace("CREATE VIEW", "ALTER VIEW");
@@ -261,13 +261,13 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.BusinessLayer
         {
             //Revisamos si la tabla destino Maestra ya se creó
             CLS_MAESTRA mTables = new CLS_MAESTRA();
-            string tableRfcEF69 = mTables.GetHeaderTableName("RFCDOF69B");
+            string tableRfcDOF69B = mTables.GetHeaderTableName("RFCDOF69B");
 
             // If no name is configured for this catalog, the view is skipped.
-            if (!string.IsNullOrEmpty(tableRfcEF69))
+            if (!string.IsNullOrEmpty(tableRfcDOF69B))
             {
                 string sql = string.Empty;
-                sql = Properties.Resources.v_PROVEEDORES_BLDOF.Replace("#TABLE", tableRfcEF69);
+                sql = Properties.Resources.v_PROVEEDORES_BLDOF.Replace("#TABLE", tableRfcDOF69B);
 
                 if (verifyIfViewExists("PROVEEDORES_BLACKLIST_DOF"))
                     sql = sql.Replace("CREATE VIEW", "ALTER VIEW");
@@ -280,12 +280,12 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.BusinessLayer
         {
             //Revisamos si la tabla destino Maestra ya se creó
             CLS_MAESTRA mTables = new CLS_MAESTRA();
-            string tableRfcEF69 = mTables.GetHeaderTableName("RFCNotificaciones69B");
+            string tableRfcNotificaciones69B = mTables.GetHeaderTableName("RFCNotificaciones69B");
 
-            if (!string.IsNullOrEmpty(tableRfcEF69))
+            if (!string.IsNullOrEmpty(tableRfcNotificaciones69B))
             {
                 string sql = string.Empty;
-                sql = Properties.Resources.v_PROVEEDORES_BLNOTIFICACIONES.Replace("#TABLE", tableRfcEF69);
+                sql = Properties.Resources.v_PROVEEDORES_BLNOTIFICACIONES.Replace("#TABLE", tableRfcNotificaciones69B);
 
                 if (verifyIfViewExists("PROVEEDORES_BLACKLIST_NOTIFICACIONES"))
                     sql = sql.Replace("CREATE VIEW", "ALTER VIEW");
