@@ -82,10 +82,10 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.DataLayer
                 GeneralConfigInfo.ImportXMLPath = row["dirImport"].ToString();
                 // Every flag column follows the same rule: DBNull reads as false, and any other
                 // value goes through Convert.ToBoolean.
-                GeneralConfigInfo.AutoImmportClient = row["importClient"] != DBNull.Value && Convert.ToBoolean(row["importClient"]);
-                GeneralConfigInfo.AutoImmportProduct = row["importProduct"] != DBNull.Value && Convert.ToBoolean(row["importProduct"]);
-                GeneralConfigInfo.AutoImmportSupplier = row["importSupplier"] != DBNull.Value && Convert.ToBoolean(row["importSupplier"]);
-                GeneralConfigInfo.AutoImmportTrabajador = row["importTrabajador"] != DBNull.Value && Convert.ToBoolean(row["importTrabajador"]);
+                GeneralConfigInfo.AutoImportClient = row["importClient"] != DBNull.Value && Convert.ToBoolean(row["importClient"]);
+                GeneralConfigInfo.AutoImportProduct = row["importProduct"] != DBNull.Value && Convert.ToBoolean(row["importProduct"]);
+                GeneralConfigInfo.AutoImportSupplier = row["importSupplier"] != DBNull.Value && Convert.ToBoolean(row["importSupplier"]);
+                GeneralConfigInfo.AutoImportTrabajador = row["importTrabajador"] != DBNull.Value && Convert.ToBoolean(row["importTrabajador"]);
                 GeneralConfigInfo.AutoImportSupplierProduct = row["importSupplierProduct"] != DBNull.Value && Convert.ToBoolean(row["importSupplierProduct"]);
                 GeneralConfigInfo.AutoImportTrabajadorProduct = row["importTrabajadorProduct"] != DBNull.Value && Convert.ToBoolean(row["importTrabajadorProduct"]);
                 GeneralConfigInfo.MostrarImpuestos = row["MostrarImpuestos"] != DBNull.Value && Convert.ToBoolean(row["MostrarImpuestos"]);
@@ -252,11 +252,11 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.DataLayer
                     _FieldsCP.Add(new CLS_FieldValues("dirError", GeneralConfigInfo.ImportErrorPath));
                     // Flags are stored as "1" or "0", which the reader turns back into bool
                     // through Convert.ToBoolean.
-                    _FieldsCP.Add(new CLS_FieldValues("importClient", GeneralConfigInfo.AutoImmportClient ? "1" : "0", CoreFoundation.eBOOK.DataLayer.ModEnums.FieldType.IsBool));
-                    _FieldsCP.Add(new CLS_FieldValues("importProduct", GeneralConfigInfo.AutoImmportProduct ? "1" : "0", CoreFoundation.eBOOK.DataLayer.ModEnums.FieldType.IsBool));
-                    _FieldsCP.Add(new CLS_FieldValues("importSupplier", GeneralConfigInfo.AutoImmportSupplier ? "1" : "0", CoreFoundation.eBOOK.DataLayer.ModEnums.FieldType.IsBool));
+                    _FieldsCP.Add(new CLS_FieldValues("importClient", GeneralConfigInfo.AutoImportClient ? "1" : "0", CoreFoundation.eBOOK.DataLayer.ModEnums.FieldType.IsBool));
+                    _FieldsCP.Add(new CLS_FieldValues("importProduct", GeneralConfigInfo.AutoImportProduct ? "1" : "0", CoreFoundation.eBOOK.DataLayer.ModEnums.FieldType.IsBool));
+                    _FieldsCP.Add(new CLS_FieldValues("importSupplier", GeneralConfigInfo.AutoImportSupplier ? "1" : "0", CoreFoundation.eBOOK.DataLayer.ModEnums.FieldType.IsBool));
                     _FieldsCP.Add(new CLS_FieldValues("importSupplierProduct", GeneralConfigInfo.AutoImportSupplierProduct ? "1" : "0", CoreFoundation.eBOOK.DataLayer.ModEnums.FieldType.IsBool));
-                    _FieldsCP.Add(new CLS_FieldValues("importTrabajador", GeneralConfigInfo.AutoImmportTrabajador ? "1" : "0", CoreFoundation.eBOOK.DataLayer.ModEnums.FieldType.IsBool));
+                    _FieldsCP.Add(new CLS_FieldValues("importTrabajador", GeneralConfigInfo.AutoImportTrabajador ? "1" : "0", CoreFoundation.eBOOK.DataLayer.ModEnums.FieldType.IsBool));
                     _FieldsCP.Add(new CLS_FieldValues("importTrabajadorProduct", GeneralConfigInfo.AutoImportTrabajadorProduct ? "1" : "0", CoreFoundation.eBOOK.DataLayer.ModEnums.FieldType.IsBool));
                     _FieldsCP.Add(new CLS_FieldValues("MostrarImpuestos", GeneralConfigInfo.MostrarImpuestos ? "1" : "0", CoreFoundation.eBOOK.DataLayer.ModEnums.FieldType.IsBool));
                     _FieldsCP.Add(new CLS_FieldValues("MostrarImpuestosSum", GeneralConfigInfo.MostrarImpuestosSum ? "1" : "0", CoreFoundation.eBOOK.DataLayer.ModEnums.FieldType.IsBool));
@@ -334,11 +334,11 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.DataLayer
                     _FieldsCP.Add(new CLS_FieldValues("dirError", GeneralConfigInfo.ImportErrorPath));
                     _FieldsCP.Add(new CLS_FieldValues("dirProcessed", GeneralConfigInfo.ImportProcessedPath));
                     _FieldsCP.Add(new CLS_FieldValues("dirImport", GeneralConfigInfo.ImportXMLPath));
-                    _FieldsCP.Add(new CLS_FieldValues("importClient", GeneralConfigInfo.AutoImmportClient ? "1" : "0", CoreFoundation.eBOOK.DataLayer.ModEnums.FieldType.IsBool));
-                    _FieldsCP.Add(new CLS_FieldValues("importProduct", GeneralConfigInfo.AutoImmportProduct ? "1" : "0", CoreFoundation.eBOOK.DataLayer.ModEnums.FieldType.IsBool));
-                    _FieldsCP.Add(new CLS_FieldValues("importSupplier", GeneralConfigInfo.AutoImmportSupplier ? "1" : "0", CoreFoundation.eBOOK.DataLayer.ModEnums.FieldType.IsBool));
+                    _FieldsCP.Add(new CLS_FieldValues("importClient", GeneralConfigInfo.AutoImportClient ? "1" : "0", CoreFoundation.eBOOK.DataLayer.ModEnums.FieldType.IsBool));
+                    _FieldsCP.Add(new CLS_FieldValues("importProduct", GeneralConfigInfo.AutoImportProduct ? "1" : "0", CoreFoundation.eBOOK.DataLayer.ModEnums.FieldType.IsBool));
+                    _FieldsCP.Add(new CLS_FieldValues("importSupplier", GeneralConfigInfo.AutoImportSupplier ? "1" : "0", CoreFoundation.eBOOK.DataLayer.ModEnums.FieldType.IsBool));
                     _FieldsCP.Add(new CLS_FieldValues("importSupplierProduct", GeneralConfigInfo.AutoImportSupplierProduct ? "1" : "0", CoreFoundation.eBOOK.DataLayer.ModEnums.FieldType.IsBool));
-                    _FieldsCP.Add(new CLS_FieldValues("importTrabajador", GeneralConfigInfo.AutoImmportTrabajador ? "1" : "0", CoreFoundation.eBOOK.DataLayer.ModEnums.FieldType.IsBool));
+                    _FieldsCP.Add(new CLS_FieldValues("importTrabajador", GeneralConfigInfo.AutoImportTrabajador ? "1" : "0", CoreFoundation.eBOOK.DataLayer.ModEnums.FieldType.IsBool));
                     _FieldsCP.Add(new CLS_FieldValues("importTrabajadorProduct", GeneralConfigInfo.AutoImportTrabajadorProduct ? "1" : "0", CoreFoundation.eBOOK.DataLayer.ModEnums.FieldType.IsBool));
                     _FieldsCP.Add(new CLS_FieldValues("MostrarImpuestos", GeneralConfigInfo.MostrarImpuestos ? "1" : "0", CoreFoundation.eBOOK.DataLayer.ModEnums.FieldType.IsBool));
                     _FieldsCP.Add(new CLS_FieldValues("MostrarImpuestosSum", GeneralConfigInfo.MostrarImpuestosSum ? "1" : "0", CoreFoundation.eBOOK.DataLayer.ModEnums.FieldType.IsBool));

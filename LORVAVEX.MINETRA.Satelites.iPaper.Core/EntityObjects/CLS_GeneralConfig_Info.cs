@@ -24,10 +24,10 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.EntityObjects
         public string IDProyEspirit { get; set; }
         public string DownloadZipPath { get; set; }
         public string OutputPath { get; set; }
-        public bool AutoImmportClient { get; set; }
-        public bool AutoImmportProduct { get; set; }
-        public bool AutoImmportSupplier { get; set; }
-        public bool AutoImmportTrabajador { get; set; }
+        public bool AutoImportClient { get; set; }
+        public bool AutoImportProduct { get; set; }
+        public bool AutoImportSupplier { get; set; }
+        public bool AutoImportTrabajador { get; set; }
         public bool AutoImportSupplierProduct { get; set; }
         public bool AutoImportTrabajadorProduct { get; set; }
         public bool MostrarImpuestos { get; set; }
