@@ -44,17 +44,17 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.DataLayer
         /// </summary>
         public CLS_GeneralConfig_Info GetGeneralConfigInfo()
         {
-            DataTable row;
+            DataTable table;
 
 
             // Only records with a positive NUM_DOC count, so records hidden by Delete are skipped.
             // When several live records exist, the one with the highest key wins. This query reads
             // the table named by BookName directly, on the ConnectionString property as the
             // writes do.
-            row = SqlHelper.ExecuteDatatable(string.Format("select top 1 * from {1} where {0} > 0 order by {0} desc;", "NUM_DOC", BookName), ConnectionString);
-            if (row != null && row.Rows.Count > 0)
+            table = SqlHelper.ExecuteDatatable(string.Format("select top 1 * from {1} where {0} > 0 order by {0} desc;", "NUM_DOC", BookName), ConnectionString);
+            if (table != null && table.Rows.Count > 0)
             {
-                return GetGeneralConfigInfo(row.Rows[0]);
+                return GetGeneralConfigInfo(table.Rows[0]);
             }
             return null;
         }
