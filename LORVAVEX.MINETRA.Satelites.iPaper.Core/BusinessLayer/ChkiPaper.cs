@@ -161,8 +161,8 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.BusinessLayer
                     //Create And Verify Functions
                     verifyDefaultFunctions();
 
-                    //Create Templetes
-                    CreateTempletes();
+                    //Create Templates
+                    CreateTemplates();
 
                     //Create Index
                     CreateIndex();
@@ -264,7 +264,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.BusinessLayer
         /// login as its sender. Templates that already exist are saved again unchanged, so edits
         /// made by users are kept.
         /// </summary>
-        private void CreateTempletes()
+        private void CreateTemplates()
         {
             string sNombreDeLaCompania = string.Empty;
             CLS_CompaniaBAL BALCompania = new CLS_CompaniaBAL();
