@@ -15,10 +15,10 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.BusinessLayer
 	public partial class CLS_Reports_BAL
 	{
 		/// <summary>
-		/// getCreateReportPaper.
+		/// getOrCreateReportPaper.
 		/// </summary>
 		/// <returns>Id del reporte</returns>
-		public int getCreateReportPaper()
+		public int getOrCreateReportPaper()
 		{
 			int result = 0;
 			// Each @Name=@Name pair must match one FilterName in the questions below, or that

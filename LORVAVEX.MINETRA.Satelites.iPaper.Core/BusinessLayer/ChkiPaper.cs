@@ -221,7 +221,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.BusinessLayer
         private void verifyDefaultReport()
         {
             CLS_Reports_BAL Report = new CLS_Reports_BAL();
-            Report.getCreateReportPaper();
+            Report.getOrCreateReportPaper();
             Report.getOrCreateReportBitacoraExclusiones();
             Report.getOrCreateReportBitacoraExclusionesCreditMemo();
             Report.getOrCreateReportBitacoraModificaciones();
