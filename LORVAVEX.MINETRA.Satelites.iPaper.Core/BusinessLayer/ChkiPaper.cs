@@ -449,22 +449,22 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.Core.BusinessLayer
 
                 #region Operación
 
-                int ConfigItemId = CreateMenuItem(MenuBAL, Menus, ParentId, "Operación", string.Empty, m_AssemblyName);
-                int ConfigureItemId = CreateMenuItem(MenuBAL, Menus, ConfigItemId, "Diaria", string.Empty, m_AssemblyName);
+                int OperationItemId = CreateMenuItem(MenuBAL, Menus, ParentId, "Operación", string.Empty, m_AssemblyName);
+                int DailyItemId = CreateMenuItem(MenuBAL, Menus, OperationItemId, "Diaria", string.Empty, m_AssemblyName);
                 
-                CreateMenuOption(MenuBAL, Menus, ConfigureItemId, "Importación SAP", string.Empty, "EXE", m_DefaultiPaperExe, "&USR &PASS IPAB", null, string.Empty, m_AssemblyName);
-                CreateMenuOption(MenuBAL, Menus, ConfigureItemId, "Importación B2B", string.Empty, "EXE", m_DefaultiPaperExe, "&USR &PASS IPAF", null, string.Empty, m_AssemblyName);
-                CreateMenuOption(MenuBAL, Menus, ConfigureItemId, "Importar Proveedores/Contactos", string.Empty, "EXE", m_DefaultiPaperExe, "&USR &PASS IPAI", null, string.Empty, m_AssemblyName);
-                CreateMenuOption(MenuBAL, Menus, ConfigureItemId, "Plantillas de Correos", string.Empty, "EXE", m_DefaultiPaperExe, "&USR &PASS IPAJ", null, string.Empty, m_AssemblyName);
-                CreateMenuOption(MenuBAL, Menus, ConfigureItemId, "Bandeja de Correos", string.Empty, "EXE", m_DefaultiPaperExe, "&USR &PASS IPAK", null, string.Empty, m_AssemblyName);
-                CreateMenuOption(MenuBAL, Menus, ConfigureItemId, "Bitácora de Registros", string.Empty, "EXE", m_DefaultiPaperExe, "&USR &PASS IPAL", null, string.Empty, m_AssemblyName);
-                CreateMenuOption(MenuBAL, Menus, ConfigureItemId, "Eliminar Registros de SAP", string.Empty, "EXE", m_DefaultiPaperExe, "&USR &PASS IPAM", null, string.Empty, m_AssemblyName);
-                CreateMenuOption(MenuBAL, Menus, ConfigureItemId, "Pagos Excluidos de Complementos de Pagos", string.Empty, "EXE", m_DefaultiPaperExe, "&USR &PASS IPAN", null, string.Empty, m_AssemblyName);
-                CreateMenuOption(MenuBAL, Menus, ConfigureItemId, "Modificar Registros de Interfase SAP", string.Empty, "EXE", m_DefaultiPaperExe, "&USR &PASS IPAO", null, string.Empty, m_AssemblyName);
-                CreateMenuOption(MenuBAL, Menus, ConfigureItemId, "Excluir Proveedor de Validación de Errores", string.Empty, "EXE", m_DefaultiPaperExe, "&USR &PASS IPAP", null, string.Empty, m_AssemblyName);
-                CreateMenuOption(MenuBAL, Menus, ConfigureItemId, "Exclusión de Proveedores", string.Empty, "EXE", m_DefaultiPaperExe, "&USR &PASS IPAQ", null, string.Empty, m_AssemblyName);
-                CreateMenuOption(MenuBAL, Menus, ConfigureItemId, "Cambiar Schema a [dbo]", string.Empty, "EXE", m_DefaultiPaperExe, "&USR &PASS IPAR", null, string.Empty, m_AssemblyName);
-                CreateMenuOption(MenuBAL, Menus, ConfigureItemId, "Excluir NC de Interfase SAP", string.Empty, "EXE", m_DefaultiPaperExe, "&USR &PASS IPAS", null, string.Empty, m_AssemblyName);
+                CreateMenuOption(MenuBAL, Menus, DailyItemId, "Importación SAP", string.Empty, "EXE", m_DefaultiPaperExe, "&USR &PASS IPAB", null, string.Empty, m_AssemblyName);
+                CreateMenuOption(MenuBAL, Menus, DailyItemId, "Importación B2B", string.Empty, "EXE", m_DefaultiPaperExe, "&USR &PASS IPAF", null, string.Empty, m_AssemblyName);
+                CreateMenuOption(MenuBAL, Menus, DailyItemId, "Importar Proveedores/Contactos", string.Empty, "EXE", m_DefaultiPaperExe, "&USR &PASS IPAI", null, string.Empty, m_AssemblyName);
+                CreateMenuOption(MenuBAL, Menus, DailyItemId, "Plantillas de Correos", string.Empty, "EXE", m_DefaultiPaperExe, "&USR &PASS IPAJ", null, string.Empty, m_AssemblyName);
+                CreateMenuOption(MenuBAL, Menus, DailyItemId, "Bandeja de Correos", string.Empty, "EXE", m_DefaultiPaperExe, "&USR &PASS IPAK", null, string.Empty, m_AssemblyName);
+                CreateMenuOption(MenuBAL, Menus, DailyItemId, "Bitácora de Registros", string.Empty, "EXE", m_DefaultiPaperExe, "&USR &PASS IPAL", null, string.Empty, m_AssemblyName);
+                CreateMenuOption(MenuBAL, Menus, DailyItemId, "Eliminar Registros de SAP", string.Empty, "EXE", m_DefaultiPaperExe, "&USR &PASS IPAM", null, string.Empty, m_AssemblyName);
+                CreateMenuOption(MenuBAL, Menus, DailyItemId, "Pagos Excluidos de Complementos de Pagos", string.Empty, "EXE", m_DefaultiPaperExe, "&USR &PASS IPAN", null, string.Empty, m_AssemblyName);
+                CreateMenuOption(MenuBAL, Menus, DailyItemId, "Modificar Registros de Interfase SAP", string.Empty, "EXE", m_DefaultiPaperExe, "&USR &PASS IPAO", null, string.Empty, m_AssemblyName);
+                CreateMenuOption(MenuBAL, Menus, DailyItemId, "Excluir Proveedor de Validación de Errores", string.Empty, "EXE", m_DefaultiPaperExe, "&USR &PASS IPAP", null, string.Empty, m_AssemblyName);
+                CreateMenuOption(MenuBAL, Menus, DailyItemId, "Exclusión de Proveedores", string.Empty, "EXE", m_DefaultiPaperExe, "&USR &PASS IPAQ", null, string.Empty, m_AssemblyName);
+                CreateMenuOption(MenuBAL, Menus, DailyItemId, "Cambiar Schema a [dbo]", string.Empty, "EXE", m_DefaultiPaperExe, "&USR &PASS IPAR", null, string.Empty, m_AssemblyName);
+                CreateMenuOption(MenuBAL, Menus, DailyItemId, "Excluir NC de Interfase SAP", string.Empty, "EXE", m_DefaultiPaperExe, "&USR &PASS IPAS", null, string.Empty, m_AssemblyName);
 
                 #endregion
 
