@@ -147,7 +147,7 @@ namespace Enterprise.Tests
             Type punto = Assembly.Load("Mono.Posix, Version=4.0.0.0, Culture=neutral, PublicKeyToken=0738eb9f132ed756").GetType("Mono.Unix.UnixEndPoint");
             using (var servidor = new Socket(AddressFamily.Unix, SocketType.Stream, ProtocolType.IP))
             {
-                servidor.Bind((System.Net.EndPoint)Activator.CreateInstance(punto, Path.Combine(carpeta, "CoreFxPipe_" + iPaper.Classes.CLS_MenuOptions.Server)));
+                servidor.Bind((System.Net.EndPoint)Activator.CreateInstance(punto, Path.Combine(carpeta, "CoreFxPipe_" + iPaper.Classes.CLS_MenuOptions.PipeName)));
                 servidor.Listen(1);
                 var conectado = new ManualResetEventSlim();
                 var lectura = Task.Run(() =>

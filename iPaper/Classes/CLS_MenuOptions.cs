@@ -29,7 +29,7 @@ namespace iPaper.Classes
         /// This is the pipe name, not a machine name. The client connects to this pipe on the local
         /// machine.
         /// </summary>
-        public const string Server = "ConnectionServer";
+        public const string PipeName = "ConnectionServer";
 
         public CLS_MenuOptions(String OptionKey) : base(OptionKey) { }
 
@@ -496,7 +496,7 @@ namespace iPaper.Classes
             try
             {
                 //Comunicación entre el proceso de inicio y el servicio de actualización
-                ClientStream = new NamedPipeClientStream(Server);
+                ClientStream = new NamedPipeClientStream(PipeName);
 
                 // Connect with no timeout waits until the update service has the pipe open. If no
                 // server ever appears, this call does not return. It comes first, so that an error
