@@ -165,13 +165,13 @@ namespace BlackListsNET.Forms
                                 {
                                     if (gcs.FieldName == "TIPO")
                                     {
-                                        var studentColumnFistName = gridViewIndividual.Columns["ORIGEN"];
-                                        var studentColumnTableCode = gridViewIndividual.Columns["TIPO"];
+                                        var origenColumn = gridViewIndividual.Columns["ORIGEN"];
+                                        var tipoColumn = gridViewIndividual.Columns["TIPO"];
                                         // BeginSort and EndSort apply both group indexes in one
                                         // regroup instead of two.
                                         gridViewIndividual.BeginSort();
-                                        studentColumnFistName.GroupIndex = 0;
-                                        studentColumnTableCode.GroupIndex = 1;
+                                        origenColumn.GroupIndex = 0;
+                                        tipoColumn.GroupIndex = 1;
                                         gridViewIndividual.EndSort();
                                         gridViewIndividual.ExpandAllGroups();
                                         break;
@@ -262,11 +262,11 @@ namespace BlackListsNET.Forms
                                 {
                                     if (gcs.FieldName == "TIPO")
                                     {
-                                        var studentColumnFistName = gridViewDOF.Columns["ORIGEN"];
-                                        var studentColumnTableCode = gridViewDOF.Columns["TIPO"];
+                                        var origenColumn = gridViewDOF.Columns["ORIGEN"];
+                                        var tipoColumn = gridViewDOF.Columns["TIPO"];
                                         gridViewDOF.BeginSort();
-                                        studentColumnFistName.GroupIndex = 0;
-                                        studentColumnTableCode.GroupIndex = 1;
+                                        origenColumn.GroupIndex = 0;
+                                        tipoColumn.GroupIndex = 1;
                                         gridViewDOF.EndSort();
                                         gridViewDOF.ExpandAllGroups();
                                         break;
@@ -302,11 +302,11 @@ namespace BlackListsNET.Forms
                                 {
                                     if (gcs.FieldName == "TIPO")
                                     {
-                                        var studentColumnFistName = gridViewNotificaciones.Columns["ORIGEN"];
-                                        var studentColumnTableCode = gridViewNotificaciones.Columns["TIPO"];
+                                        var origenColumn = gridViewNotificaciones.Columns["ORIGEN"];
+                                        var tipoColumn = gridViewNotificaciones.Columns["TIPO"];
                                         gridViewNotificaciones.BeginSort();
-                                        studentColumnFistName.GroupIndex = 0;
-                                        studentColumnTableCode.GroupIndex = 1;
+                                        origenColumn.GroupIndex = 0;
+                                        tipoColumn.GroupIndex = 1;
                                         gridViewNotificaciones.EndSort();
                                         gridViewNotificaciones.ExpandAllGroups();
                                         break;
@@ -495,9 +495,9 @@ namespace BlackListsNET.Forms
                                 {
                                     if (gcs.FieldName == "ORIGEN")
                                     {
-                                        GridColumn studentColumnFistName = gridViewResumen.Columns["ORIGEN"];
+                                        GridColumn origenColumn = gridViewResumen.Columns["ORIGEN"];
                                         gridViewResumen.BeginSort();
-                                        studentColumnFistName.GroupIndex = 0;
+                                        origenColumn.GroupIndex = 0;
                                         gridViewResumen.EndSort();
                                         gridViewResumen.ExpandAllGroups();
                                         break;
