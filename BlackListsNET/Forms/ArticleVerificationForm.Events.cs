@@ -221,9 +221,7 @@ namespace BlackListsNET.Forms
                         break;
 
                     case "BUTTONTEMP":
-                        EstInvestbarSubItem = new BarSubItem();
-                        // The item built just before this line is replaced right away by the
-                        // object from the task. e.Obj must be a BarSubItem, or the cast throws and
+                        // e.Obj must be a BarSubItem, or the cast throws and
                         // the outer catch shows the error.
                         EstInvestbarSubItem = (BarSubItem)e.Obj;
                         break;
@@ -542,7 +540,6 @@ namespace BlackListsNET.Forms
         private void barButtonItemComprobantesAuditaNET_ItemClick(object sender, ItemClickEventArgs e)
         {
             CLS_SatelliteBAL satelitBAL = new CLS_SatelliteBAL();
-            LORVAVEX.MINETRA.CoreFoundation.CHK_NET.EntityObjects.CLS_SatelliteInfo satelite = new LORVAVEX.MINETRA.CoreFoundation.CHK_NET.EntityObjects.CLS_SatelliteInfo();
             if (satelitBAL.GetSatellite("AuditaNET") != null)
             {
                 CLS_SubSet subset = new CLS_SubSet();

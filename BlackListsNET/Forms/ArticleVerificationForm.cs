@@ -46,8 +46,7 @@ namespace BlackListsNET.Forms
             }
           
             // Getting the general configuration Info...
-            CLS_ConfiguracionLNInfo cls_ConfiguracionInfo = new CLS_ConfiguracionLNInfo();
-            cls_ConfiguracionInfo = new CLS_ConfiguracionLNBAL().GetGeneralConfigInfo();
+            CLS_ConfiguracionLNInfo cls_ConfiguracionInfo = new CLS_ConfiguracionLNBAL().GetGeneralConfigInfo();
 
             // Creating a GeneralConfigForm...
             GeneralConfigForm generalConfigForm = new GeneralConfigForm();

@@ -213,9 +213,6 @@ namespace BlackListsNET.Forms
                         form.Dispose();
                         break;
                     case "BUTTONTEMP":
-                        EstInvestbarSubItem = new DevExpress.XtraBars.BarSubItem();
-                        // The instance created on the line above is replaced at once by the object
-                        // carried in the step.
                         EstInvestbarSubItem = (DevExpress.XtraBars.BarSubItem)e.Obj;
                         break;
                     case "LOADONGRIDDOF":
@@ -541,8 +538,7 @@ namespace BlackListsNET.Forms
         private void barButtonItemComprobantesAuditaNET_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             LORVAVEX.MINETRA.CoreFoundation.Chk_Net.BusinessLayer.CLS_SatelliteBAL satelliteBL = new LORVAVEX.MINETRA.CoreFoundation.Chk_Net.BusinessLayer.CLS_SatelliteBAL();
-            LORVAVEX.MINETRA.CoreFoundation.CHK_NET.EntityObjects.CLS_SatelliteInfo satelliteInfo = new LORVAVEX.MINETRA.CoreFoundation.CHK_NET.EntityObjects.CLS_SatelliteInfo();
-            satelliteInfo = satelliteBL.GetSatellite("AuditaNET");
+            LORVAVEX.MINETRA.CoreFoundation.CHK_NET.EntityObjects.CLS_SatelliteInfo satelliteInfo = satelliteBL.GetSatellite("AuditaNET");
             if (satelliteInfo != null)
             {
                 LORVAVEX.MINETRA.CoreFoundation.eBook.BusinessLayer.InternalBooks.CLS_SubSet subSetBL = new LORVAVEX.MINETRA.CoreFoundation.eBook.BusinessLayer.InternalBooks.CLS_SubSet();
@@ -564,7 +560,7 @@ namespace BlackListsNET.Forms
                 ButtonCfg.Id = 10000;
                 ButtonCfg.IdConfiguracion = 1;
                 ButtonCfg.OptionTypeId = subSetInfo.Id.ToString();
-                ButtonCfg.Order = Convert.ToInt16(1);
+                ButtonCfg.Order = 1;
                 ButtonCfg.ProcessType = LORVAVEX.MINETRA.CoreFoundation.eBOOK.EntityObjects.InternalBooks.CLS_ButtonInfo.eType.FilterSave;
                 ButtonCfg.ProgramName = "Subset_F_AuditaNET";
                 ButtonCfg.ProgramSectionName = "";

@@ -284,8 +284,7 @@ namespace BlackListsNET.Forms
 
                 #endregion
 
-                LORVAVEX.MINETRA.CoreFoundation.Estuder.EntityObjects.CLS_EstuderConfigurationInfo _cliEstuderInfoConfig = new LORVAVEX.MINETRA.CoreFoundation.Estuder.EntityObjects.CLS_EstuderConfigurationInfo();
-                _cliEstuderInfoConfig = new LORVAVEX.MINETRA.CoreFoundation.Estuder.BusinessLayer.CLS_ClientConfiguration().GetConfig();
+                LORVAVEX.MINETRA.CoreFoundation.Estuder.EntityObjects.CLS_EstuderConfigurationInfo _cliEstuderInfoConfig = new LORVAVEX.MINETRA.CoreFoundation.Estuder.BusinessLayer.CLS_ClientConfiguration().GetConfig();
                 CLS_Articulo69BAL _blBase = new CLS_Articulo69BAL();
                 CLS_Articulo69B_BAL _blBase69B = new CLS_Articulo69B_BAL();
 
@@ -314,9 +313,7 @@ namespace BlackListsNET.Forms
 
                     LORVAVEX.MINETRA.CoreFoundation.eBook.EntityObjects.InternalBooks.CLS_EmailTemplateInfo _emailInfo = new LORVAVEX.MINETRA.CoreFoundation.eBook.BusinessLayer.InternalBooks.CLS_EmailTemplate().GetEmailTemplate(_EmailTemplate);
                     CLS_HistorialVerificacionArticulo69BAL HisVerBL = new CLS_HistorialVerificacionArticulo69BAL("");
-                    CLS_HistorialVerificacionArticulo69Info HisVerInfo = new CLS_HistorialVerificacionArticulo69Info();
-
-                    HisVerInfo = HisVerBL.GetEntityObject(IdBitacora);
+                    CLS_HistorialVerificacionArticulo69Info HisVerInfo = HisVerBL.GetEntityObject(IdBitacora);
 
                     // If the template or the log entry is missing, the body stays empty, but the
                     // files are still exported and the mail is still sent.
@@ -429,7 +426,6 @@ namespace BlackListsNET.Forms
                     System.IO.Directory.CreateDirectory(System.Windows.Forms.Application.StartupPath + "\\Temp");
                     excelpath_Resumen = System.Windows.Forms.Application.StartupPath + "\\Temp\\" + "RESUMEN" + "_" + comp_rfc + "_" + DateTime.Now.Year + DateTime.Now.Month + DateTime.Now.Day + DateTime.Now.Hour + DateTime.Now.Minute + DateTime.Now.Second + ".xlsx";
 
-                    var ValuesExport = gridViewResumen;
                     // Master-detail and print options are set before the WYSIWYG export, so the
                     // summary file carries expanded detail rows and groups as they appear on
                     // screen. These settings stay on the grid after the export.
@@ -529,7 +525,7 @@ namespace BlackListsNET.Forms
                         }
                         else
                         {
-                            To.Add(_cliEstuderInfoConfig.SmtpLogin.ToString());
+                            To.Add(_cliEstuderInfoConfig.SmtpLogin);
                         }
                     }
                     else

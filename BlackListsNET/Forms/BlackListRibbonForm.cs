@@ -50,9 +50,8 @@ namespace BlackListsNET.Forms
 
             VerificationBAL = new CLS_VerificationLNBL();
 
-            var cls_param = new CLS_ConfiguracionLNInfo();
             var cls_DirParams = new CLS_ConfiguracionLNBAL();
-            cls_param = cls_DirParams.GetGeneralConfigInfo();
+            var cls_param = cls_DirParams.GetGeneralConfigInfo();
             var f_generalConfig = new GeneralConfigForm();
             // Without a stored configuration, or with either download folder empty, the
             // configuration dialog is shown modally before the status list and grids are set up.
