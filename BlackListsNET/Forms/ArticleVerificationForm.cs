@@ -192,15 +192,13 @@ namespace BlackListsNET.Forms
                         {
                             #region Referencia para exportar con detalles
 
-                            var gridview = gridViewResumen;
-
-                            gridview.OptionsDetail.EnableMasterViewMode = true;
-                            gridview.OptionsDetail.DetailMode = DetailMode.Embedded;
-                            gridview.OptionsDetail.AllowZoomDetail = true;
-                            gridview.OptionsDetail.AutoZoomDetail = true;
-                            gridview.OptionsPrint.ExpandAllDetails = true;
-                            gridview.OptionsPrint.ExpandAllGroups = true;
-                            gridview.OptionsPrint.PrintDetails = true;
+                            gridViewResumen.OptionsDetail.EnableMasterViewMode = true;
+                            gridViewResumen.OptionsDetail.DetailMode = DetailMode.Embedded;
+                            gridViewResumen.OptionsDetail.AllowZoomDetail = true;
+                            gridViewResumen.OptionsDetail.AutoZoomDetail = true;
+                            gridViewResumen.OptionsPrint.ExpandAllDetails = true;
+                            gridViewResumen.OptionsPrint.ExpandAllGroups = true;
+                            gridViewResumen.OptionsPrint.PrintDetails = true;
 
                             var options = new XlsxExportOptionsEx();
                             options.ExportType = DevExpress.Export.ExportType.WYSIWYG;

@@ -154,15 +154,14 @@ namespace BlackListsNET.Forms
                     saveFileDialog.Filter = "Excel files (*.xlsx)|*xlsx|All files(*.*)|*.*";
                     if (saveFileDialog.ShowDialog() == DialogResult.OK)
                     {
-                        var gridView2 = gridViewResumen;
                         //opciones para exportar jerarquia de gridview
-                        gridView2.OptionsDetail.EnableMasterViewMode = true;
-                        gridView2.OptionsDetail.DetailMode = DevExpress.XtraGrid.Views.Grid.DetailMode.Embedded;
-                        gridView2.OptionsDetail.AllowZoomDetail = true;
-                        gridView2.OptionsDetail.AutoZoomDetail = true;
-                        gridView2.OptionsPrint.ExpandAllDetails = true;
-                        gridView2.OptionsPrint.ExpandAllGroups = true;
-                        gridView2.OptionsPrint.PrintDetails = true;
+                        gridViewResumen.OptionsDetail.EnableMasterViewMode = true;
+                        gridViewResumen.OptionsDetail.DetailMode = DevExpress.XtraGrid.Views.Grid.DetailMode.Embedded;
+                        gridViewResumen.OptionsDetail.AllowZoomDetail = true;
+                        gridViewResumen.OptionsDetail.AutoZoomDetail = true;
+                        gridViewResumen.OptionsPrint.ExpandAllDetails = true;
+                        gridViewResumen.OptionsPrint.ExpandAllGroups = true;
+                        gridViewResumen.OptionsPrint.PrintDetails = true;
                         //opciones para exportar
                         var optionsX = new DevExpress.XtraPrinting.XlsxExportOptionsEx
                         {
