@@ -74,7 +74,7 @@ namespace BlackListsNET.Forms
         }
 
         // Status of the checked records.
-        private void ButtonTEMP_ItemClick(object sender, ItemClickEventArgs e)
+        private void ButtonEstatus_ItemClick(object sender, ItemClickEventArgs e)
         {
             GridCheckBoxRowSelector selection = SelectedTabSelection();
             string estatus = CLS_GridHelper.AskEstatus(e, selection);

@@ -83,7 +83,7 @@ namespace BlackListsNET.Forms
             {
                 ButtonTEMP = new BarButtonItem(RibbonControl.Manager, item["Estatus"].ToString());
                 ButtonTEMP.Id = Convert.ToInt32(item["NUM_DOC"]);
-                ButtonTEMP.ItemClick += new ItemClickEventHandler(ButtonTEMP_ItemClick);
+                ButtonTEMP.ItemClick += new ItemClickEventHandler(ButtonEstatus_ItemClick);
                 EstInvestbarSubItem.AddItem(ButtonTEMP);
 
                 ButtonTEMP = new BarButtonItem(RibbonControl.Manager, item["Estatus"].ToString());

@@ -62,7 +62,7 @@ namespace BlackListsNET.Forms
         private void CreateImageColumnGeneral() { CLS_GridHelper.CreateImageColumn(gridViewResumen); }
 
         // Status of the checked records of the list tab shown.
-        private void ButtonTEMP_ItemClick(object sender, ItemClickEventArgs e)
+        private void ButtonEstatus_ItemClick(object sender, ItemClickEventArgs e)
         {
             GridCheckBoxRowSelector selection = xtraTabControl.SelectedTabPage == xtraTabPageDOF ? TempGridCheckMarkSelectionDOFGeneral
                                               : xtraTabControl.SelectedTabPage == xtraTabPageNot ? TempGridCheckMarkSelectionNOTGeneral : TempGridCheckMarkSelectionSATGeneral;

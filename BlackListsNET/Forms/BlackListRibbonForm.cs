@@ -75,7 +75,7 @@ namespace BlackListsNET.Forms
                 // which status was chosen; Convert.ToInt32 throws if NUM_DOC is null or not
                 // numeric.
                 ButtonTEMP.Id = Convert.ToInt32(dr["NUM_DOC"]);
-                ButtonTEMP.ItemClick += new ItemClickEventHandler(ButtonTEMP_ItemClick);
+                ButtonTEMP.ItemClick += new ItemClickEventHandler(ButtonEstatus_ItemClick);
 
                 EstInvestbarSubItem.AddItem(ButtonTEMP);
                 // A second button is built for the same status because a bar item added to one
