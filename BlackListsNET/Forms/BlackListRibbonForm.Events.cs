@@ -369,19 +369,19 @@ namespace BlackListsNET.Forms
                                 ds.Tables.Add(dt69);
                                 // Parent and child are matched on the pair RFC + ORIGEN. Both
                                 // tables must contain those two columns with matching types.
-                                DataColumn[] col43 = new DataColumn[2];
-                                DataColumn[] col44 = new DataColumn[2];
-                                col43[0] = ds.Tables[0].Columns["RFC"];
-                                col43[1] = ds.Tables[0].Columns["ORIGEN"];
-                                col44[0] = ds.Tables[1].Columns["RFC"];
-                                col44[1] = ds.Tables[1].Columns["ORIGEN"];
+                                DataColumn[] parentColumns = new DataColumn[2];
+                                DataColumn[] childColumns = new DataColumn[2];
+                                parentColumns[0] = ds.Tables[0].Columns["RFC"];
+                                parentColumns[1] = ds.Tables[0].Columns["ORIGEN"];
+                                childColumns[0] = ds.Tables[1].Columns["RFC"];
+                                childColumns[1] = ds.Tables[1].Columns["ORIGEN"];
                                 try
                                 {
                                     // createConstraints is false, so no unique key is imposed on
                                     // the summary. Repeated RFC+ORIGEN pairs in the parent are
                                     // allowed.
-                                    DataRelation rel43 = new DataRelation("Art69", col43, col44, false);
-                                    ds.Relations.Add(rel43);
+                                    DataRelation relation = new DataRelation("Art69", parentColumns, childColumns, false);
+                                    ds.Relations.Add(relation);
                                 }
                                 catch (Exception)
                                 {
@@ -400,17 +400,17 @@ namespace BlackListsNET.Forms
                             if (dt69B != null)
                             {
                                 ds.Tables.Add(dt69B);
-                                DataColumn[] col44 = new DataColumn[2];
-                                DataColumn[] col45 = new DataColumn[2];
-                                col44[0] = ds.Tables[0].Columns["RFC"];
-                                col44[1] = ds.Tables[0].Columns["ORIGEN"];
-                                col45[0] = ds.Tables[countTabla].Columns["RFC"];
-                                col45[1] = ds.Tables[countTabla].Columns["ORIGEN"];
+                                DataColumn[] parentColumns = new DataColumn[2];
+                                DataColumn[] childColumns = new DataColumn[2];
+                                parentColumns[0] = ds.Tables[0].Columns["RFC"];
+                                parentColumns[1] = ds.Tables[0].Columns["ORIGEN"];
+                                childColumns[0] = ds.Tables[countTabla].Columns["RFC"];
+                                childColumns[1] = ds.Tables[countTabla].Columns["ORIGEN"];
                                 countTabla++;
                                 try
                                 {
-                                    DataRelation rel44 = new DataRelation("Art69B", col44, col45, false);
-                                    ds.Relations.Add(rel44);
+                                    DataRelation relation = new DataRelation("Art69B", parentColumns, childColumns, false);
+                                    ds.Relations.Add(relation);
                                 }
                                 catch (Exception)
                                 {
@@ -420,17 +420,17 @@ namespace BlackListsNET.Forms
                             if (dtDOF != null)
                             {
                                 ds.Tables.Add(dtDOF);
-                                DataColumn[] col46 = new DataColumn[2];
-                                DataColumn[] col47 = new DataColumn[2];
-                                col46[0] = ds.Tables[0].Columns["RFC"];
-                                col46[1] = ds.Tables[0].Columns["ORIGEN"];
-                                col47[0] = ds.Tables[countTabla].Columns["RFC"];
-                                col47[1] = ds.Tables[countTabla].Columns["ORIGEN"];
+                                DataColumn[] parentColumns = new DataColumn[2];
+                                DataColumn[] childColumns = new DataColumn[2];
+                                parentColumns[0] = ds.Tables[0].Columns["RFC"];
+                                parentColumns[1] = ds.Tables[0].Columns["ORIGEN"];
+                                childColumns[0] = ds.Tables[countTabla].Columns["RFC"];
+                                childColumns[1] = ds.Tables[countTabla].Columns["ORIGEN"];
                                 countTabla++;
                                 try
                                 {
-                                    DataRelation rel45 = new DataRelation("DOF", col46, col47, false);
-                                    ds.Relations.Add(rel45);
+                                    DataRelation relation = new DataRelation("DOF", parentColumns, childColumns, false);
+                                    ds.Relations.Add(relation);
                                 }
                                 catch (Exception)
                                 {
@@ -440,17 +440,17 @@ namespace BlackListsNET.Forms
                             if (dtNot != null)
                             {
                                 ds.Tables.Add(dtNot);
-                                DataColumn[] col48 = new DataColumn[2];
-                                DataColumn[] col49 = new DataColumn[2];
-                                col48[0] = ds.Tables[0].Columns["RFC"];
-                                col48[1] = ds.Tables[0].Columns["ORIGEN"];
-                                col49[0] = ds.Tables[countTabla].Columns["RFC"];
-                                col49[1] = ds.Tables[countTabla].Columns["ORIGEN"];
+                                DataColumn[] parentColumns = new DataColumn[2];
+                                DataColumn[] childColumns = new DataColumn[2];
+                                parentColumns[0] = ds.Tables[0].Columns["RFC"];
+                                parentColumns[1] = ds.Tables[0].Columns["ORIGEN"];
+                                childColumns[0] = ds.Tables[countTabla].Columns["RFC"];
+                                childColumns[1] = ds.Tables[countTabla].Columns["ORIGEN"];
                                 countTabla++;
                                 try
                                 {
-                                    DataRelation rel46 = new DataRelation("Notificaciones", col48, col49, false);
-                                    ds.Relations.Add(rel46);
+                                    DataRelation relation = new DataRelation("Notificaciones", parentColumns, childColumns, false);
+                                    ds.Relations.Add(relation);
                                 }
                                 catch (Exception)
                                 {
