@@ -62,7 +62,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
 
         /// <summary>
         /// The column order here must match the indexes row[0] to row[8] used by
-        /// InsertarCorreosErroresyExistosos. Calling this twice throws on the duplicate column
+        /// InsertarCorreosErroresyExitosos. Calling this twice throws on the duplicate column
         /// names.
         /// </summary>
         private void CrearTablaErrores()
@@ -78,7 +78,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
             dt_Errores.Columns.Add("Estatus");
         }
 
-        private void InsertarCorreosErroresyExistosos(bool? StatusCorreo, string DoctodePago39, string RFC, string Proveedor, string Nivel, string Error, string Comentarios, string EnviadoA, string Estatus)
+        private void InsertarCorreosErroresyExitosos(bool? StatusCorreo, string DoctodePago39, string RFC, string Proveedor, string Nivel, string Error, string Comentarios, string EnviadoA, string Estatus)
         {
             // This row is created and discarded. Only the row built on the next line is added.
             dt_Errores.NewRow();
@@ -149,7 +149,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
         /// <summary>
         /// Returns a ';'-separated CC list of the escalation contacts, followed by Correo.
         /// </summary>
-        private string ListaCorresosCC(string Correo, int NivelEscalacionContacto, string CompanyCode, string PC)
+        private string ListaCorreosCC(string Correo, int NivelEscalacionContacto, string CompanyCode, string PC)
         {
             try
             {

@@ -119,10 +119,10 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
             string Para = string.Empty;
             try
             {
-                Para = ListaCorresosCC(Pago["Correo"].ToString(), Convert.ToInt32(Pago["NivelEscalacion"]), Pago["CompanyCode"].ToString(), Pago["PC"].ToString());
+                Para = ListaCorreosCC(Pago["Correo"].ToString(), Convert.ToInt32(Pago["NivelEscalacion"]), Pago["CompanyCode"].ToString(), Pago["PC"].ToString());
                 if (Para == string.Empty)
                 {
-                    InsertarCorreosErroresyExistosos(false, Docto, Pago["RFC"].ToString(), Nombre, Nivel, "Sin destinatarios",
+                    InsertarCorreosErroresyExitosos(false, Docto, Pago["RFC"].ToString(), Nombre, Nivel, "Sin destinatarios",
                         "No hay contactos de escalación de nivel " + Nivel + " para " + Pago["CompanyCode"] + "/" + Pago["PC"], Para, "No enviado");
                     return;
                 }
@@ -137,11 +137,11 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
                     Para = Para, Asunto = Email.Subject, Body = Body, Enviado = true, UsuarioPaper = gUsuario?.Login
                 });
                 ActualizarEnvio(Docto);
-                InsertarCorreosErroresyExistosos(true, Docto, Pago["RFC"].ToString(), Nombre, Nivel, string.Empty, Plantilla, Para, "Enviado");
+                InsertarCorreosErroresyExitosos(true, Docto, Pago["RFC"].ToString(), Nombre, Nivel, string.Empty, Plantilla, Para, "Enviado");
             }
             catch (Exception ex)
             {
-                InsertarCorreosErroresyExistosos(false, Docto, Pago["RFC"].ToString(), Nombre, Nivel, ex.Message, Plantilla, Para, "No enviado");
+                InsertarCorreosErroresyExitosos(false, Docto, Pago["RFC"].ToString(), Nombre, Nivel, ex.Message, Plantilla, Para, "No enviado");
             }
         }
         #endregion
