@@ -191,7 +191,7 @@ INSERT INTO gComprobanteSATENC (NUM_DOC, UUID, MetodoPago) VALUES (1, 'F-1', 'PP
                 string csv = Path.Combine(carpeta, "c.csv"), xlsx = Path.Combine(carpeta, "c.xlsx");
                 using (var writer = new StreamWriter(csv))
                     ComparativeReportForm.WriteDataTable(datos, writer, true);
-                SinModales(() => Llamar(form, "ExportToExceltoPdf2", xlsx, Campo<GridView>(form, "ReporteComparativogridView"), Campo<GridControl>(form, "gridControl1"), true));
+                SinModales(() => Llamar(form, "ExportGridToExcel", xlsx, Campo<GridView>(form, "ReporteComparativogridView"), Campo<GridControl>(form, "gridControl1"), true));
                 var pagos = new[] { "P-ERR", "P-NOERR", "P-OK" };
                 Assert.Equal(pagos, File.ReadAllLines(csv).Skip(1).Select(l => l.Split(',')[1].Trim('"')).OrderBy(x => x).ToArray());
                 using (var libro = new XLWorkbook(xlsx))

@@ -21,7 +21,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
     {
         #region Exportar Formatos Diferentes
 
-        private void ExportToExceltoPdf(string FileName, GridView DataView, GridControl GridC, bool AutoSize)
+        private void ExportViewToExcel(string FileName, GridView DataView, GridControl GridC, bool AutoSize)
         {
         
             string Extension = new FileInfo(FileName).Extension;
@@ -452,7 +452,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
                     // no text goes on to the export after that.
                     for (int espera = 0; espera < 50 && Clipboard.ContainsText() != true; espera++)
                         System.Threading.Thread.Sleep(100);
-                    ExportarExcel2(ReporteComparativogridView);
+                    ExportarExcel(ReporteComparativogridView);
                     ReporteComparativogridView.ClearSelection();
                 }
                 else
@@ -487,7 +487,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
             }
         }
 
-        private void ExportToExceltoPdf2(string FileName, GridView DataView, GridControl GridC, bool AutoSize)
+        private void ExportGridToExcel(string FileName, GridView DataView, GridControl GridC, bool AutoSize)
         {
 
             string Extension = new FileInfo(FileName).Extension;

@@ -98,12 +98,12 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
         }
         #endregion
         #region Metodos
-        private void ExportarExcel2(GridView Vista)
+        private void ExportarExcel(GridView Vista)
         {
             using (var sfd = new SaveFileDialog() { Filter = "Excel(.xlsx)|*.xlsx" })
             {
                 if (sfd.ShowDialog() != DialogResult.Cancel)
-                    ExportToExceltoPdf2(sfd.FileName, Vista, gridControl1, true);
+                    ExportGridToExcel(sfd.FileName, Vista, gridControl1, true);
             }
         }
         /// <summary>
