@@ -303,9 +303,8 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
         /// </summary>
         public string GetErroresComplemento(string DoctoPago39, int childCount, int currentRowHandle)
         {
-            GridView gridView1 = this.ReporteComparativogridView;
+            string EstatusP = string.Empty;
             string Notificar = string.Empty;
-            string Pago = string.Empty;
             string DoctoPago39Aux = string.Empty;
             string errores = string.Empty;
             string messageErrores = string.Empty;
@@ -321,8 +320,8 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
 
             for (int i = 0; i <= childCount - 1; i++)
             {
-                int childRowHandle = gridView1.GetChildRowHandle(currentRowHandle, i);
-                al.Add(gridView1.GetRow(childRowHandle));
+                int childRowHandle = ReporteComparativogridView.GetChildRowHandle(currentRowHandle, i);
+                al.Add(ReporteComparativogridView.GetRow(childRowHandle));
 
                 // The inner loop only ever sees one row: each outer pass adds one child row and
                 // the RemoveAt(0) at the end of the pass takes it out again, so al never holds
@@ -332,13 +331,13 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
                     DataRow row = (al[j] as System.Data.DataRowView).Row;
 
 
-                    Notificar = row["StatusP"].ToString();
-                    Pago = row["Notificar"].ToString();
+                    EstatusP = row["StatusP"].ToString();
+                    Notificar = row["Notificar"].ToString();
                     DoctoPago39Aux = row["DoctodePago39"].ToString();
                     errores = row["Errores"].ToString();
 
                     //Notificar Los pagos Rechazados y los Válidos con Errores
-                    if ((DoctoPago39Aux == DoctoPago39 && Notificar == "R" && Pago == "True") || (Notificar == "V" && Pago == "True" && !string.IsNullOrEmpty(errores) && errores != EErrores))
+                    if ((DoctoPago39Aux == DoctoPago39 && EstatusP == "R" && Notificar == "True") || (EstatusP == "V" && Notificar == "True" && !string.IsNullOrEmpty(errores) && errores != EErrores))
                     {
                         if (errores.Contains(";"))
                         {
