@@ -80,8 +80,6 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
 
         private void InsertarCorreosErroresyExitosos(bool? StatusCorreo, string DoctodePago39, string RFC, string Proveedor, string Nivel, string Error, string Comentarios, string EnviadoA, string Estatus)
         {
-            // This row is created and discarded. Only the row built on the next line is added.
-            dt_Errores.NewRow();
             DataRow row = dt_Errores.NewRow();
             // A null status is stored as DBNull so the bool column shows as unset rather than
             // false.
@@ -312,8 +310,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
             StringBuilder strErrores = new StringBuilder();
             ArrayList al = new ArrayList();
             CLS_Errores_Paper_BAL Errores = new CLS_Errores_Paper_BAL();
-            CLS_Errores_Paper_Info EInfo = new CLS_Errores_Paper_Info();
-            EInfo = Errores.GetEntityObject("013");
+            CLS_Errores_Paper_Info EInfo = Errores.GetEntityObject("013");
             // Error "013" is formatted as "Descripcion(Motivo)" and left out of the list below,
             // both when it is the whole Errores value and when it is one ';'-separated part of it.
             string EErrores = string.Format("{0}({1})", EInfo.Descripcion, EInfo.Motivo);

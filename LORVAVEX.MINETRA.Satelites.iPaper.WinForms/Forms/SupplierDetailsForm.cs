@@ -115,7 +115,6 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
                     }
 
                     frm.SP = splashScreenManager1;
-                    frm.ClaveFiltro = ClaveIdentificacion;
                     frm.ClaveFiltro = ClaveFiltro + " De Todos Proveedores";
                     frm.DtPrin = dt;
                     var col1 = frm.gridViewDetalles.Columns["Mes"];
@@ -202,7 +201,6 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
                     DataRow[] dr = DetailTable.Select(string.Format("Definicion='{0}' and {2}='{1}'", (ClaveFiltro ?? string.Empty).Replace("'", "''"), ClaveIdentificacion.ToString().Replace("'", "''"), focusedCell.RowField.FieldName));
 
                     var frm = new DetailForm();
-                    dt = DetailTable.Clone();
                     dt = dr.CopyToDataTable();
 
                     frm.SP = splashScreenManager1;

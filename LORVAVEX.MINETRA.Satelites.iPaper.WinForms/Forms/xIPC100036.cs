@@ -67,7 +67,6 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
                         CLS_ExcluirProveedoresAndErroresBAL ExProvBAL = new CLS_ExcluirProveedoresAndErroresBAL();
                         CLS_ExcluirProveedoresAndErrores_Info ExProvInfo = new CLS_ExcluirProveedoresAndErrores_Info();
                         CLS_PProveedores_BAL ProvBAL = new CLS_PProveedores_BAL();
-                        CLS_PProveedores_Info ProvInfo = new CLS_PProveedores_Info();
                         DtProvTEMP = ProvBAL.GetProveedoresE();
                         int NumProv = 0;
                         splashScreenManager1.SetWaitFormCaption("Por favor espere...");
@@ -335,7 +334,6 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
                             CLS_ExcluirProveedoresAndErroresBAL ExProvBAL = new CLS_ExcluirProveedoresAndErroresBAL();
                             CLS_ExcluirProveedoresAndErrores_Info ExProvInfo = new CLS_ExcluirProveedoresAndErrores_Info();
                             CLS_PProveedores_BAL ProvBAL = new CLS_PProveedores_BAL();
-                            CLS_PProveedores_Info ProvInfo = new CLS_PProveedores_Info();
                             DtProvTEMP = ProvBAL.GetProveedoresE();
                             int NumProv = 0;
                             splashScreenManager1.SetWaitFormCaption("Por favor espere...");
