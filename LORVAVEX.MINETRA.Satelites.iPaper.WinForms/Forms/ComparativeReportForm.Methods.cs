@@ -270,7 +270,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
                     DataView view = new DataView(dt_grid);
                     DataTable distinctValues = view.ToTable(true, "DoctodePago39", "Mes", "Definicion", "MontoMN");
                     summaryForm.SP = splashScreenManager1;
-                    summaryForm.DtAux1 = dt_grid;
+                    summaryForm.DetailTable = dt_grid;
                     summaryForm.DtPrin = distinctValues;
                     summaryForm.ShowDialog();
                     summaryForm.Dispose();

@@ -7,7 +7,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
 {
     /// <summary>
     /// Resumen del comparativo: pagos (DtPrin) por Definicion y Mes; el doble click abre los proveedores de una
-    /// Definicion con sus renglones de DtAux1.
+    /// Definicion con sus renglones de DetailTable.
     /// </summary>
     public partial class SummaryForm : eBookGeneralRibbonForm
     {
@@ -17,7 +17,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
             InitializeComponent();
         }
         public SplashScreenManager SP { get; set; }
-        public DataTable DtAux1 { get; set; }
+        public DataTable DetailTable { get; set; }
         public DataTable DtPrin { get; set; }
         #endregion
         #region Form Events
@@ -33,8 +33,8 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
             if (e.RowField == null) return;
             string Definicion = ResumenpivotGridControl.GetFieldValue(e.RowField, e.RowIndex).ToString();
             var frm = new SupplierDetailsForm();
-            frm.DtPrin = new DataView(DtAux1, string.Format("Definicion='{0}'", Definicion.Replace("'", "''")), "", DataViewRowState.CurrentRows).ToTable(true, "Mes", "NumeroProveedor", "Nombre", "DoctodePago39", "MontoMN");
-            frm.DetailTable = DtAux1;
+            frm.DtPrin = new DataView(DetailTable, string.Format("Definicion='{0}'", Definicion.Replace("'", "''")), "", DataViewRowState.CurrentRows).ToTable(true, "Mes", "NumeroProveedor", "Nombre", "DoctodePago39", "MontoMN");
+            frm.DetailTable = DetailTable;
             frm.ClaveFiltro = Definicion;
             frm.SplashManager = SP;
             frm.ShowDialog();
