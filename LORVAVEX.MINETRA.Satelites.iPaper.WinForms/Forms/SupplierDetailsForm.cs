@@ -117,18 +117,18 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
                     frm.SP = splashScreenManager1;
                     frm.ClaveFiltro = ClaveFiltro + " De Todos Proveedores";
                     frm.DtPrin = dt;
-                    var col1 = frm.gridViewDetalles.Columns["Mes"];
-                    var col2 = frm.gridViewDetalles.Columns["Nombre"];
-                    var col3 =  frm.gridViewDetalles.Columns["DoctodePago39"];
+                    var colMes = frm.gridViewDetalles.Columns["Mes"];
+                    var colNombre = frm.gridViewDetalles.Columns["Nombre"];
+                    var colDocto = frm.gridViewDetalles.Columns["DoctodePago39"];
                     // BeginSort and EndSort make the view regroup once instead of once per
                     // GroupIndex assignment; the names must match columns in DetailForm's
                     // gridViewDetalles.
                     frm.gridViewDetalles.BeginSort();
                     frm.gridViewDetalles.ClearGrouping();
                     // Rows are grouped by supplier name, then month, then payment document.
-                    col2.GroupIndex = 0;
-                    col1.GroupIndex = 1;
-                    col3.GroupIndex = 2;
+                    colNombre.GroupIndex = 0;
+                    colMes.GroupIndex = 1;
+                    colDocto.GroupIndex = 2;
                     frm.gridViewDetalles.EndSort();
                     frm.gridViewDetalles.ExpandAllGroups();
 
@@ -206,12 +206,12 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
                     frm.SP = splashScreenManager1;
                     frm.ClaveFiltro = ClaveFiltro + " Del Proveedor: " + ClaveIdentificacion.ToString();
                     frm.DtPrin = dt;
-                    var col1 = frm.gridViewDetalles.Columns["Mes"];
-                    var col3 = frm.gridViewDetalles.Columns["DoctodePago39"];
+                    var colMes = frm.gridViewDetalles.Columns["Mes"];
+                    var colDocto = frm.gridViewDetalles.Columns["DoctodePago39"];
                     frm.gridViewDetalles.BeginSort();
                     frm.gridViewDetalles.ClearGrouping();
-                    col1.GroupIndex = 0;
-                    col3.GroupIndex = 1;
+                    colMes.GroupIndex = 0;
+                    colDocto.GroupIndex = 1;
                     frm.gridViewDetalles.EndSort();
                     frm.gridViewDetalles.ExpandAllGroups();
 
