@@ -98,11 +98,10 @@ namespace BlackListsNET.Forms
                         break;
 
                     case "LOADONGRIDINDIVIDUALINICIO":
-                        // The same table is kept in DTIndividual and dtIndiv and bound to the
-                        // grid, so all three see the same rows.
+                        // The table is kept in DTIndividual and bound to the
+                        // grid, so both see the same rows.
                         DTIndividual = e.TableValue;
                         gridControlIndividual.DataSource = DTIndividual;
-                        dtIndiv = DTIndividual;
 
                         gridControlIndividual.RefreshDataSource();
 

@@ -31,7 +31,7 @@ namespace BlackListsNET.Forms
         private CTRL_LoadingSplash splash;
         private bool verificar, Acuse, Inicio;
         private int IdBitacora;
-        private DataTable DTIndividual, dtIndiv, DtDOF, DtNot, DtResumen;
+        private DataTable DTIndividual, DtDOF, DtNot, DtResumen;
 
         #endregion
 

@@ -27,7 +27,6 @@ namespace BlackListsNET.Forms
         private DataTable _dtEstatus;
         private BarButtonItem ButtonTEMP;
         private GridCheckBoxRowSelector TempGridCheckMarkSelectionSATGeneral, TempGridCheckMarkSelectionDOFGeneral, TempGridCheckMarkSelectionNOTGeneral, TempGridCheckMarkSelectionGeneral;
-        private GridCheckBoxRowSelector TempGridCheckMarkSelectionSATGeneral_TMP, TempGridCheckMarkSelectionDOFGeneral_TMP, TempGridCheckMarkSelectionNOTGeneral_TMP, TempGridCheckMarkSelectionGeneral_TMP;
         private CTRL_LoadingSplash splash;
         private bool verificar, Acuse, Inicio;
         private int IdBitacora;

@@ -67,8 +67,6 @@ namespace BlackListsNET.Forms
 
         private void ButtonEstatusG_ItemClick(object sender, ItemClickEventArgs e)
         {
-            CLS_EstatusInvestigacionBAL _EstInvBL = new CLS_EstatusInvestigacionBAL();
-
             try
             {
 
@@ -118,10 +116,6 @@ namespace BlackListsNET.Forms
                         if (MessageBox.Show(_msj,
                            "Seleccione una opción", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                         {
-                            // This keeps a reference to the selection used for this change, under
-                            // the _TMP field.
-                            TempGridCheckMarkSelectionSATGeneral_TMP = TempGridCheckMarkSelectionSATGeneral;
-
                             // On the SAT tab the change is applied whatever CurrentArticle is,
                             // unlike the DOF, NOT and summary tabs.
                             VerificationBAL.CambiarEstatusInvestigacionGeneral(TempGridCheckMarkSelectionSATGeneral, _EstatusInv);
@@ -153,9 +147,8 @@ namespace BlackListsNET.Forms
                         if (MessageBox.Show(_msj,
                            "Seleccione una opción", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                         {
-                            TempGridCheckMarkSelectionDOFGeneral_TMP = TempGridCheckMarkSelectionDOFGeneral;
                             // On the DOF tab the change is applied only for Articulo69B. For any
-                            // other article the user still confirms and the _TMP field is set, but
+                            // other article the user still confirms, but
                             // nothing is sent.
                             if (CurrentArticle == ArticleType.Art69B)
                             {
@@ -189,7 +182,6 @@ namespace BlackListsNET.Forms
                         if (MessageBox.Show(_msj,
                            "Seleccione una opción", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                         {
-                            TempGridCheckMarkSelectionNOTGeneral_TMP = TempGridCheckMarkSelectionNOTGeneral;
                             if (CurrentArticle == ArticleType.Art69B)
                             {
                                 VerificationBAL.CambiarEstatusInvestigacionGeneral(TempGridCheckMarkSelectionNOTGeneral, _EstatusInv);
@@ -224,7 +216,6 @@ namespace BlackListsNET.Forms
                         if (MessageBox.Show(_msj,
                            "Seleccione una opción", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                         {
-                            TempGridCheckMarkSelectionGeneral_TMP = TempGridCheckMarkSelectionGeneral;
                             if (CurrentArticle == ArticleType.Art69B)
                             {
                                 VerificationBAL.CambiarEstatusInvestigacionGeneral(TempGridCheckMarkSelectionGeneral, _EstatusInv);
@@ -285,8 +276,6 @@ namespace BlackListsNET.Forms
                 #endregion
 
                 LORVAVEX.MINETRA.CoreFoundation.Estuder.EntityObjects.CLS_EstuderConfigurationInfo _cliEstuderInfoConfig = new LORVAVEX.MINETRA.CoreFoundation.Estuder.BusinessLayer.CLS_ClientConfiguration().GetConfig();
-                CLS_Articulo69BAL _blBase = new CLS_Articulo69BAL();
-                CLS_Articulo69B_BAL _blBase69B = new CLS_Articulo69B_BAL();
 
                 // Mail is sent only when an SMTP login is configured and it differs from the
                 // default sender. Otherwise the whole method does nothing, and no files are
