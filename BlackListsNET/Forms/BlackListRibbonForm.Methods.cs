@@ -292,12 +292,12 @@ namespace BlackListsNET.Forms
                     // article looks up an empty template name.
                     if (CurrentArticle == ArticleType.Art69)
                     {
-                        _EmailTemplate = "VerificacionArticulo69";
+                        _EmailTemplate = CLS_Articulo69BAL.EnvioVerificacionA69;
                     }
 
                     if (CurrentArticle == ArticleType.Art69B)
                     {
-                        _EmailTemplate = "VerificacionArticulo69B";
+                        _EmailTemplate = CLS_Articulo69B_BAL.EnvioVerificacionA69B;
                     }
 
                     LORVAVEX.MINETRA.CoreFoundation.eBook.EntityObjects.InternalBooks.CLS_EmailTemplateInfo _emailInfo = new LORVAVEX.MINETRA.CoreFoundation.eBook.BusinessLayer.InternalBooks.CLS_EmailTemplate().GetEmailTemplate(_EmailTemplate);
