@@ -79,7 +79,7 @@ namespace BlackListsNET.Forms
                         // Same reset as in SHOWMSSG and SHOWERROR: the verify, mail and
                         // acknowledgement buttons come back on, and verificar is cleared so a
                         // later message does not reset them again.
-                        if (verificar) { barButtonItemVerificar.Enabled = true; verificar = false; bbEnviarMail.Enabled = true; barButtonItemAcuse.Enabled = true; barButtonItemAcuse.Enabled = true; Acuse = true; }
+                        if (verificar) { barButtonItemVerificar.Enabled = true; verificar = false; bbEnviarMail.Enabled = true; barButtonItemAcuse.Enabled = true; Acuse = true; }
                         break;
 
                     case "HIDELOADING":
@@ -89,12 +89,12 @@ namespace BlackListsNET.Forms
 
                     case "SHOWMSSG":
                         MessageBox.Show(e.MssgGral, "Información", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                        if (verificar) { barButtonItemVerificar.Enabled = true; verificar = false; bbEnviarMail.Enabled = true; barButtonItemAcuse.Enabled = true; barButtonItemAcuse.Enabled = true; Acuse = true; }
+                        if (verificar) { barButtonItemVerificar.Enabled = true; verificar = false; bbEnviarMail.Enabled = true; barButtonItemAcuse.Enabled = true; Acuse = true; }
                         break;
 
                     case "SHOWERROR":
                         MessageBox.Show(e.MssgGral, "Información", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                        if (verificar) { barButtonItemVerificar.Enabled = true; verificar = false; bbEnviarMail.Enabled = true; barButtonItemAcuse.Enabled = true; barButtonItemAcuse.Enabled = true; Acuse = true; }
+                        if (verificar) { barButtonItemVerificar.Enabled = true; verificar = false; bbEnviarMail.Enabled = true; barButtonItemAcuse.Enabled = true; Acuse = true; }
                         break;
 
                     case "LOADONGRIDINDIVIDUALINICIO":
