@@ -269,7 +269,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
                     dt_Aux = dt_grid.Clone();
                     DataView view = new DataView(dt_grid);
                     DataTable distinctValues = view.ToTable(true, "DoctodePago39", "Mes", "Definicion", "MontoMN");
-                    summaryForm.SP = splashScreenManager1;
+                    summaryForm.SplashManager = splashScreenManager1;
                     summaryForm.DetailTable = dt_grid;
                     summaryForm.DtPrin = distinctValues;
                     summaryForm.ShowDialog();

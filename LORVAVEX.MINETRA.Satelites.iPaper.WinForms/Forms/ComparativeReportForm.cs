@@ -92,7 +92,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
                 this.bEnableEvents = true;
                 Cursor = Cursors.Default;
             }
-            DetailForm Resultado = new DetailForm { SP = splashScreenManager1, ClaveFiltro = "Resultado del envío de correos", DtPrin = dt_Errores };
+            DetailForm Resultado = new DetailForm { SplashManager = splashScreenManager1, ClaveFiltro = "Resultado del envío de correos", DtPrin = dt_Errores };
             Resultado.gridViewDetalles.BestFitColumns();
             Resultado.ShowDialog();
         }

@@ -14,7 +14,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
         {
             InitializeComponent();
         }
-        public SplashScreenManager SP { get; set; }
+        public SplashScreenManager SplashManager { get; set; }
         public string ClaveFiltro { get; set; }
         /// <summary>
         /// Se enlaza al asignarse, para que las columnas (Mes, Nombre, DoctodePago39…) existan antes de agruparlas.
@@ -30,8 +30,8 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
         {
             FormNameBarStaticItem.Caption = Name;
             Text = ClaveFiltro;
-            if (SP.IsSplashFormVisible)
-                SP.CloseWaitForm();
+            if (SplashManager.IsSplashFormVisible)
+                SplashManager.CloseWaitForm();
         }
         #endregion
     }

@@ -16,7 +16,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
         {
             InitializeComponent();
         }
-        public SplashScreenManager SP { get; set; }
+        public SplashScreenManager SplashManager { get; set; }
         public DataTable DetailTable { get; set; }
         public DataTable DtPrin { get; set; }
         #endregion
@@ -25,8 +25,8 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
         {
             FormNameBarStaticItem.Caption = Name;
             ResumenpivotGridControl.DataSource = DtPrin;
-            if (SP.IsSplashFormVisible)
-                SP.CloseWaitForm();
+            if (SplashManager.IsSplashFormVisible)
+                SplashManager.CloseWaitForm();
         }
         private void ResumenpivotGridControl_CellDoubleClick(object sender, PivotCellEventArgs e)
         {
@@ -36,7 +36,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
             frm.DtPrin = new DataView(DetailTable, string.Format("Definicion='{0}'", Definicion.Replace("'", "''")), "", DataViewRowState.CurrentRows).ToTable(true, "Mes", "NumeroProveedor", "Nombre", "DoctodePago39", "MontoMN");
             frm.DetailTable = DetailTable;
             frm.ClaveFiltro = Definicion;
-            frm.SplashManager = SP;
+            frm.SplashManager = SplashManager;
             frm.ShowDialog();
         }
         #endregion

@@ -114,7 +114,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
                          dt.ImportRow(r);
                     }
 
-                    frm.SP = splashScreenManager1;
+                    frm.SplashManager = splashScreenManager1;
                     frm.ClaveFiltro = ClaveFiltro + " De Todos Proveedores";
                     frm.DtPrin = dt;
                     var colMes = frm.gridViewDetalles.Columns["Mes"];
@@ -137,7 +137,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
                     frm.ShowDialog();
                     frm.Dispose();
 
-                    // The wait form is passed on as SP, so it is closed here only if it is still
+                    // The wait form is passed on as SplashManager, so it is closed here only if it is still
                     // visible on return.
                     if (splashScreenManager1.IsSplashFormVisible)
                     {
@@ -203,7 +203,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
                     var frm = new DetailForm();
                     dt = dr.CopyToDataTable();
 
-                    frm.SP = splashScreenManager1;
+                    frm.SplashManager = splashScreenManager1;
                     frm.ClaveFiltro = ClaveFiltro + " Del Proveedor: " + ClaveIdentificacion.ToString();
                     frm.DtPrin = dt;
                     var colMes = frm.gridViewDetalles.Columns["Mes"];
