@@ -266,7 +266,6 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
                     SummaryForm summaryForm = new SummaryForm();
                     // The distinct projection gives one row per document, month, definition and
                     // amount, so the summary does not count repeated detail rows twice.
-                    dt_Aux = dt_grid.Clone();
                     DataView view = new DataView(dt_grid);
                     DataTable distinctValues = view.ToTable(true, "DoctodePago39", "Mes", "Definicion", "MontoMN");
                     summaryForm.SplashManager = splashScreenManager1;

@@ -23,7 +23,6 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
         #region Constructors
         private DataTable dt_grid;
         private DataTable dt_Errores = new DataTable();
-        private DataTable dt_Aux;
         private string CadenaCopiada;
         public ComparativeReportForm(DataTable Datos)
         {
