@@ -371,17 +371,17 @@ namespace BlackListsNET.Forms
                                 // The relation needs two key columns on each side, RFC and ORIGEN,
                                 // matched by position. The last argument, false, skips creating
                                 // constraints, so rows with no matching parent are still allowed.
-                                DataColumn[] co = new DataColumn[2];
-                                DataColumn[] c1 = new DataColumn[2];
+                                DataColumn[] parentColumns = new DataColumn[2];
+                                DataColumn[] childColumns = new DataColumn[2];
 
                                 try
                                 {
                                     dts.Relations.Clear();
-                                    co[0] = dts.Tables[0].Columns["RFC"];
-                                    co[1] = dts.Tables[0].Columns["ORIGEN"];
-                                    c1[0] = dts.Tables[1].Columns["RFC"];
-                                    c1[1] = dts.Tables[1].Columns["ORIGEN"];
-                                    DataRelation r = new DataRelation("Art69", co, c1, false);
+                                    parentColumns[0] = dts.Tables[0].Columns["RFC"];
+                                    parentColumns[1] = dts.Tables[0].Columns["ORIGEN"];
+                                    childColumns[0] = dts.Tables[1].Columns["RFC"];
+                                    childColumns[1] = dts.Tables[1].Columns["ORIGEN"];
+                                    DataRelation r = new DataRelation("Art69", parentColumns, childColumns, false);
                                     dts.Relations.Add(r);
                                 }
                                 catch (Exception ex) { }
@@ -402,17 +402,17 @@ namespace BlackListsNET.Forms
                             {
                                 dts.Tables.Add(Art69B);
 
-                                DataColumn[] c1 = new DataColumn[2];
-                                DataColumn[] c2 = new DataColumn[2];
+                                DataColumn[] parentColumns = new DataColumn[2];
+                                DataColumn[] childColumns = new DataColumn[2];
 
-                                c1[0] = dts.Tables[0].Columns["RFC"];
-                                c1[1] = dts.Tables[0].Columns["ORIGEN"];
-                                c2[0] = dts.Tables[1].Columns["RFC"];
-                                c2[1] = dts.Tables[1].Columns["ORIGEN"];
+                                parentColumns[0] = dts.Tables[0].Columns["RFC"];
+                                parentColumns[1] = dts.Tables[0].Columns["ORIGEN"];
+                                childColumns[0] = dts.Tables[1].Columns["RFC"];
+                                childColumns[1] = dts.Tables[1].Columns["ORIGEN"];
                                 cont++;
                                 try
                                 {
-                                    DataRelation r = new DataRelation("Art69B", c1, c2, false);
+                                    DataRelation r = new DataRelation("Art69B", parentColumns, childColumns, false);
                                     dts.Relations.Add(r);
                                 }
                                 catch (Exception ex) { }
@@ -424,20 +424,20 @@ namespace BlackListsNET.Forms
                             {
                                 dts.Tables.Add(DOF);
 
-                                DataColumn[] c1 = new DataColumn[2];
-                                DataColumn[] c2 = new DataColumn[2];
+                                DataColumn[] parentColumns = new DataColumn[2];
+                                DataColumn[] childColumns = new DataColumn[2];
 
-                                c1[0] = dts.Tables[0].Columns["RFC"];
-                                c1[1] = dts.Tables[0].Columns["ORIGEN"];
+                                parentColumns[0] = dts.Tables[0].Columns["RFC"];
+                                parentColumns[1] = dts.Tables[0].Columns["ORIGEN"];
                                 // The child columns here are taken from the DOF table itself
                                 // rather than from Tables[1], because Tables[1] is the Art69B
                                 // table when that one was added.
-                                c2[0] = DOF.Columns["RFC"];
-                                c2[1] = DOF.Columns["ORIGEN"];
+                                childColumns[0] = DOF.Columns["RFC"];
+                                childColumns[1] = DOF.Columns["ORIGEN"];
                                 cont++;
                                 try
                                 {
-                                    DataRelation r = new DataRelation("DOF", c1, c2, false);
+                                    DataRelation r = new DataRelation("DOF", parentColumns, childColumns, false);
                                     dts.Relations.Add(r);
                                 }
                                 catch (Exception ex) { }
@@ -448,17 +448,17 @@ namespace BlackListsNET.Forms
                             {
                                 dts.Tables.Add(Notificaciones);
 
-                                DataColumn[] c1 = new DataColumn[2];
-                                DataColumn[] c2 = new DataColumn[2];
+                                DataColumn[] parentColumns = new DataColumn[2];
+                                DataColumn[] childColumns = new DataColumn[2];
 
-                                c1[0] = dts.Tables[0].Columns["RFC"];
-                                c1[1] = dts.Tables[0].Columns["ORIGEN"];
-                                c2[0] = Notificaciones.Columns["RFC"];
-                                c2[1] = Notificaciones.Columns["ORIGEN"];
+                                parentColumns[0] = dts.Tables[0].Columns["RFC"];
+                                parentColumns[1] = dts.Tables[0].Columns["ORIGEN"];
+                                childColumns[0] = Notificaciones.Columns["RFC"];
+                                childColumns[1] = Notificaciones.Columns["ORIGEN"];
                                 cont++;
                                 try
                                 {
-                                    DataRelation r = new DataRelation("Notificaciones", c1, c2, false);
+                                    DataRelation r = new DataRelation("Notificaciones", parentColumns, childColumns, false);
                                     dts.Relations.Add(r);
                                 }
                                 catch (Exception ex) { }
