@@ -630,7 +630,7 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
                             else
                             {
                                 dt.Rows.Add();
-                                int i3 = 0;
+                                int col = 0;
                                 // Cells are matched to columns by position, blank ones included,
                                 // up to the header row's last column.
                                 foreach (var cell in row.Cells(1, dt.Columns.Count))
@@ -646,13 +646,13 @@ namespace LORVAVEX.MINETRA.Satelites.iPaper.WinForms.Forms
                                     {
                                         // Formula cells keep their computed value as an object,
                                         // while other cells are stored as text.
-                                        dt.Rows[dt.Rows.Count - 1][i3] = cell.Value;
+                                        dt.Rows[dt.Rows.Count - 1][col] = cell.Value;
                                     }
                                     else
                                     {
-                                        dt.Rows[dt.Rows.Count - 1][i3] = cell.Value.ToString();
+                                        dt.Rows[dt.Rows.Count - 1][col] = cell.Value.ToString();
                                     }
-                                    i3 += 1;
+                                    col += 1;
 
                                 }
                             }
