@@ -203,16 +203,16 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
                     // These three instances are reused after CreateTemplateMail for the UpdateType
                     // calls.
                     CLS_Articulo69BAL articulo69BAL = new CLS_Articulo69BAL();
-                    articulo69BAL.AlaterBook69();
+                    articulo69BAL.AlterBook69();
 
                     CLS_Articulo69B_BAL articulo69BBAL = new CLS_Articulo69B_BAL();
-                    articulo69BBAL.AlaterBook69B();
+                    articulo69BBAL.AlterBook69B();
 
                     CLS_Articulo69BBis_BAL articulo69BBisBAL = new CLS_Articulo69BBis_BAL();
-                    articulo69BBisBAL.AlaterBook69BBis();
+                    articulo69BBisBAL.AlterBook69BBis();
 
                     CLS_HistorialVerificacionArticulo69BAL verificacionArticulo69BAL = new CLS_HistorialVerificacionArticulo69BAL("");
-                    verificacionArticulo69BAL.AlaterBookHistorial();
+                    verificacionArticulo69BAL.AlterBookHistorial();
 
                     CLS_EstatusInvestigacionBAL estatusInvestigacionBAL = new CLS_EstatusInvestigacionBAL();
                     estatusInvestigacionBAL.InstallDefaultValues();

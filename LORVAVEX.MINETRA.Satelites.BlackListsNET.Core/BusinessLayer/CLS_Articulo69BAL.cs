@@ -29,7 +29,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
         public string ConnectionString { get { return _Articulo69DAO.ConnectionString; } set { _Articulo69DAO.ConnectionString = value; } }
         public bool CHK { get; set; }
 
-        public int AlaterBook69() { return _Articulo69DAO.AlaterBook69(); }
+        public int AlterBook69() { return _Articulo69DAO.AlterBook69(); }
         public void UpdateTypeA69() { _Articulo69DAO.UpdateTypeA69(); }
         public void VerifyDefaultProceduresA69(bool FromCHK) { _Articulo69DAO.VerifyDefaultProceduresA69(FromCHK); }
         public string CreateTableTMPArt69() { return _Articulo69DAO.CreateTableTMPArt69(); }

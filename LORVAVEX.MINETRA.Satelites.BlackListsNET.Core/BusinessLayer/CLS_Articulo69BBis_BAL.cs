@@ -78,7 +78,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
         #endregion Literales
         #region Metodos públicos
 
-        public int AlaterBook69BBis() { return _Articulo69BBisDAO.AlaterBook69BBis(); }
+        public int AlterBook69BBis() { return _Articulo69BBisDAO.AlterBook69BBis(); }
         public void VerifyDefaultProceduresA69BBis(bool FromCHK) { _Articulo69BBisDAO.VerifyDefaultProceduresA69BBis(FromCHK); }
         /// <summary>
         /// The connection is passed straight through; this class neither opens nor disposes it.

@@ -30,7 +30,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
         public string ConnectionString { get { return _Articulo69BDAO.ConnectionString; } set { _Articulo69BDAO.ConnectionString = value; } }
         public bool CHK { get; set; }
 
-        public int AlaterBook69B() { return _Articulo69BDAO.AlaterBook69B(); }
+        public int AlterBook69B() { return _Articulo69BDAO.AlterBook69B(); }
         public void UpdateTypeA69B() { _Articulo69BDAO.UpdateTypeA69B(); }
         public void VerifyDefaultProceduresA69B(bool FromCHK) { _Articulo69BDAO.VerifyDefaultProceduresA69B(FromCHK); }
         public string CreateTableTMPArt69B() { return _Articulo69BDAO.CreateTableTMPArt69B(); }

@@ -24,7 +24,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
         public CLS_HistorialVerificacionArticulo69Info GetEntityObject(int Id) { return _CatalogosDAO.GetHistorial(Id); }
         public List<CLS_HistorialVerificacionArticulo69Info> GetEntityObjectByClave(string ClaveVerificacion) { return _CatalogosDAO.GetHistorialByClave(ClaveVerificacion); }
         public int Save(CLS_HistorialVerificacionArticulo69Info Info) { return _CatalogosDAO.SaveHistorial(Info); }
-        public int AlaterBookHistorial() { return _CatalogosDAO.AlterBookHistorial(); }
+        public int AlterBookHistorial() { return _CatalogosDAO.AlterBookHistorial(); }
 
         public CLS_BookStructure GetBookStructure(string AssemblyName)
         {

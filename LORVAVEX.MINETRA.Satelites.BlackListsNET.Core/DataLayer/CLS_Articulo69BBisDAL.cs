@@ -22,7 +22,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer
             }
         }
 
-        public int AlaterBook69BBis() { return AlterBook(); }
+        public int AlterBook69BBis() { return AlterBook(); }
         public void VerifyDefaultProceduresA69BBis(bool FromCHK) { VerifyDefaultProcedures(FromCHK); }
         public string CreateTableTMPArt69BBis() { return CreateTableTMP(); }
         public DataTable InsertBookA69BBis(CLS_Enums_Info.OriginType Origen, string Usuario, SqlConnection Connection) { return InsertBook(Origen, Usuario, Connection); }

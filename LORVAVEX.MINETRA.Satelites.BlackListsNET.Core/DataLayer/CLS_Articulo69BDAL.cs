@@ -21,7 +21,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer
             }
         }
 
-        public int AlaterBook69B() { return AlterBook(); }
+        public int AlterBook69B() { return AlterBook(); }
         public void VerifyDefaultProceduresA69B(bool FromCHK) { VerifyDefaultProcedures(FromCHK); }
         public string CreateTableTMPArt69B() { return CreateTableTMP(); }
         public DataTable InsertBookA69B(CLS_Enums_Info.OriginType Origen, string Usuario, SqlConnection Connection) { return InsertBook(Origen, Usuario, Connection); }

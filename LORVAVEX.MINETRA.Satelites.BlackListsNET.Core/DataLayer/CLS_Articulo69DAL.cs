@@ -22,7 +22,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer
             }
         }
 
-        public int AlaterBook69() { return AlterBook(); }
+        public int AlterBook69() { return AlterBook(); }
         public void VerifyDefaultProceduresA69(bool FromCHK) { VerifyDefaultProcedures(FromCHK); }
         public string CreateTableTMPArt69() { return CreateTableTMP(); }
         public DataTable InsertBookA69(CLS_Enums_Info.OriginType Origen, string Usuario, SqlConnection Connection) { return InsertBook(Origen, Usuario, Connection); }
