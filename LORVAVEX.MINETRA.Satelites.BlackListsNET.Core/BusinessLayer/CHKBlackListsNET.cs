@@ -319,12 +319,12 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
         public void Reportes()
         {
             CLS_ReportsBAL reportsBAL = new CLS_ReportsBAL();
-            reportsBAL.getOrCreateReportVerificationResultIndivisual69();
+            reportsBAL.getOrCreateReportVerificationResultIndividual69();
             reportsBAL.getOrCreateReportVerificationResultGeneral69();
             reportsBAL.getOrCreateReportVerificationResultGeneral69B();
             reportsBAL.getOrCreateReportVerificationResultGeneral69BBis();
-            reportsBAL.getOrCreateReportVerificationResultIndivisual69B();
-            reportsBAL.getOrCreateReportVerificationResultIndivisual69BBis();
+            reportsBAL.getOrCreateReportVerificationResultIndividual69B();
+            reportsBAL.getOrCreateReportVerificationResultIndividual69BBis();
             reportsBAL.getOrCreateReportAcuseVerificacionArt69();
             reportsBAL.getOrCreateReportAcuseVerificacionArt69B();
             reportsBAL.getOrCreateReportAcuseVerificacionArt69BBis();

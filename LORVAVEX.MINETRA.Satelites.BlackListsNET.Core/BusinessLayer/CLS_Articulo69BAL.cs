@@ -38,7 +38,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
         public DataTable VerificacionLocal(CLS_Enums_Info.OriginType Origen, string RFCs, SqlConnection Connection) { return _Articulo69DAO.VerificacionLocal(Origen, RFCs, Connection); }
         public DataTable InsertBookA69(CLS_Enums_Info.OriginType Origen, string Usuario, SqlConnection Connection) { return _Articulo69DAO.InsertBookA69(Origen, Usuario, Connection); }
         public DataTable LoadGridGeneralA69(CLS_Enums_Info.LoadType Verificar, CLS_Enums_Info.VerificationType TipoVerificacion, CLS_Enums_Info.OriginType Origen, SqlConnection Connection) { return _Articulo69DAO.LoadGridGeneralA69(Verificar, TipoVerificacion, Origen, Connection); }
-        public DataTable LoadGridIndidualA69(CLS_Enums_Info.OriginType Origen, CLS_Enums_Info.LoadType Verificacion, CLS_Enums_Info.VerificationType TipoVerificacion, string RFCs, SqlConnection Connection) { return _Articulo69DAO.LoadGridIndidualA69(Origen, Verificacion, TipoVerificacion, RFCs, Connection); }
+        public DataTable LoadGridIndividualA69(CLS_Enums_Info.OriginType Origen, CLS_Enums_Info.LoadType Verificacion, CLS_Enums_Info.VerificationType TipoVerificacion, string RFCs, SqlConnection Connection) { return _Articulo69DAO.LoadGridIndividualA69(Origen, Verificacion, TipoVerificacion, RFCs, Connection); }
         public int CambiarEstatusInvestigacion(string ListaID, string Estatus) { return _Articulo69DAO.CambiarEstatusInvestigacion(ListaID, Estatus); }
         public int CambiarEstatusInvestigacionSATGeneral(string ListaRfcs, string Estatus) { return _Articulo69DAO.CambiarEstatusInvestigacionSATGeneral(ListaRfcs, Estatus); }
         public string ScriptsNewRFCsA69() { return _Articulo69DAO.ScriptsNewRFCsA69(); }

@@ -83,7 +83,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
         /// <summary>
         /// The connection is passed straight through; this class neither opens nor disposes it.
         /// </summary>
-        public DataTable LoadGridIndidualA69BBis(CLS_Enums_Info.OriginType Origen, CLS_Enums_Info.LoadType Verificacion, CLS_Enums_Info.VerificationType TipoVerificacion, string RFCs, SqlConnection Connection) { return _Articulo69BBisDAO.LoadGridIndidualA69BBis(Origen, Verificacion, TipoVerificacion, RFCs, Connection); }
+        public DataTable LoadGridIndividualA69BBis(CLS_Enums_Info.OriginType Origen, CLS_Enums_Info.LoadType Verificacion, CLS_Enums_Info.VerificationType TipoVerificacion, string RFCs, SqlConnection Connection) { return _Articulo69BBisDAO.LoadGridIndividualA69BBis(Origen, Verificacion, TipoVerificacion, RFCs, Connection); }
         public DataTable LoadGridGeneralA69BBis(CLS_Enums_Info.LoadType Verificar, CLS_Enums_Info.VerificationType TipoVerificacion, CLS_Enums_Info.OriginType Origen, SqlConnection Connection) { return _Articulo69BBisDAO.LoadGridGeneralA69BBis(Verificar, TipoVerificacion, Origen, Connection); }
         public DataTable InsertBookA69BBis(CLS_Enums_Info.OriginType Origen, string Usuario, SqlConnection Connection) { return _Articulo69BBisDAO.InsertBookA69BBis(Origen, Usuario, Connection); }
         public int CambiarEstatusInvestigacion(string ListaID, string Estatus) { return _Articulo69BBisDAO.CambiarEstatusInvestigacion(ListaID, Estatus); }

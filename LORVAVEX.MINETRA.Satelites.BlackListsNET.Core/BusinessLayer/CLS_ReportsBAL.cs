@@ -81,7 +81,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
         /// Article 69 individual verification report. It returns the stored Id, or 0 when there is
         /// none and nothing was saved.
         /// </summary>
-        public int getOrCreateReportVerificationResultIndivisual69()
+        public int getOrCreateReportVerificationResultIndividual69()
         {
             try
             {
@@ -201,7 +201,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
         /// Article 69B individual verification report; only the DAL class, name, description and
         /// SQL differ from the Article 69 version.
         /// </summary>
-        public int getOrCreateReportVerificationResultIndivisual69B()
+        public int getOrCreateReportVerificationResultIndividual69B()
         {
             try
             {
@@ -254,7 +254,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
         /// Article 69BBis individual verification report, built the same way from
         /// CLS_Articulo69BBisDAL.
         /// </summary>
-        public int getOrCreateReportVerificationResultIndivisual69BBis()
+        public int getOrCreateReportVerificationResultIndividual69BBis()
         {
             try
             {

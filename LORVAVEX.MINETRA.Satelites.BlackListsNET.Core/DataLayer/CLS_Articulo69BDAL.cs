@@ -26,7 +26,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer
         public string CreateTableTMPArt69B() { return CreateTableTMP(); }
         public DataTable InsertBookA69B(CLS_Enums_Info.OriginType Origen, string Usuario, SqlConnection Connection) { return InsertBook(Origen, Usuario, Connection); }
         public DataTable LoadGridGeneralA69B(CLS_Enums_Info.LoadType Verificar, CLS_Enums_Info.VerificationType TipoVerificacion, CLS_Enums_Info.OriginType Origen, SqlConnection Connection) { return LoadGrid(Origen, Verificar, null, Connection); }
-        public DataTable LoadGridIndidualA69B(CLS_Enums_Info.OriginType Origen, CLS_Enums_Info.LoadType Verificar, CLS_Enums_Info.VerificationType TipoVerificacion, string RFCs, SqlConnection Connection) { return LoadGrid(Origen, Verificar, RFCs, Connection); }
+        public DataTable LoadGridIndividualA69B(CLS_Enums_Info.OriginType Origen, CLS_Enums_Info.LoadType Verificar, CLS_Enums_Info.VerificationType TipoVerificacion, string RFCs, SqlConnection Connection) { return LoadGrid(Origen, Verificar, RFCs, Connection); }
         public int CambiarEstatusInvestigacionSATGeneral(string ListaRfcs, string Estatus) { return CambiarEstatusInvestigacionGeneral(ListaRfcs, Estatus); }
         public void UpdateTypeA69B() { UpdateType(); }
         public string GetListaRFCIndividual69B() { return GetListaRFC(); }

@@ -27,7 +27,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer
         public string CreateTableTMPArt69() { return CreateTableTMP(); }
         public DataTable InsertBookA69(CLS_Enums_Info.OriginType Origen, string Usuario, SqlConnection Connection) { return InsertBook(Origen, Usuario, Connection); }
         public DataTable LoadGridGeneralA69(CLS_Enums_Info.LoadType Verificar, CLS_Enums_Info.VerificationType TipoVerificacion, CLS_Enums_Info.OriginType Origen, SqlConnection Connection) { return LoadGrid(Origen, Verificar, null, Connection); }
-        public DataTable LoadGridIndidualA69(CLS_Enums_Info.OriginType Origen, CLS_Enums_Info.LoadType Verificar, CLS_Enums_Info.VerificationType TipoVerificacion, string RFCs, SqlConnection Connection) { return LoadGrid(Origen, Verificar, RFCs, Connection); }
+        public DataTable LoadGridIndividualA69(CLS_Enums_Info.OriginType Origen, CLS_Enums_Info.LoadType Verificar, CLS_Enums_Info.VerificationType TipoVerificacion, string RFCs, SqlConnection Connection) { return LoadGrid(Origen, Verificar, RFCs, Connection); }
         public int CambiarEstatusInvestigacionSATGeneral(string ListaRfcs, string Estatus) { return CambiarEstatusInvestigacionGeneral(ListaRfcs, Estatus); }
         public void UpdateTypeA69() { UpdateType(); }
         public string GetListaRFCIndividual69() { return GetListaRFC(); }
