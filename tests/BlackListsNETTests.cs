@@ -149,8 +149,8 @@ namespace Enterprise.Tests
                  "(1, 'U1', '2024-01-10', 100, 'AAA010101AAA', 'XXX'), (2, 'U2', '2024-02-05', 50, 'AAA010101AAA', 'XXX'), (3, 'U3', '2024-01-10', 70, 'XXX', 'DDD040404DDD')");
             var eventos = new CLS_Eventos_BAL();
 
-            Assert.Equal(2, eventos.GeTotalSuppliersOrClientsRFCS(OriginType.Proveedores));
-            Assert.Equal(1, eventos.GeTotalSuppliersOrClientsRFCS(OriginType.Clientes));
+            Assert.Equal(2, eventos.GetTotalSuppliersOrClientsRFCS(OriginType.Proveedores));
+            Assert.Equal(1, eventos.GetTotalSuppliersOrClientsRFCS(OriginType.Clientes));
             Assert.Equal(2, eventos.GetInvoicesSummary(OriginType.Proveedores, "AAA010101AAA", new List<string> { "2024-01-10", "2024-02-05" }).Rows.Count);
             DataTable general = eventos.GetGeneralSummary(OriginType.Proveedores, new List<string> { "AAA010101AAA", "ZZZ990909ZZZ" });
             Assert.Equal(2, Convert.ToInt32(general.Select("RFC = 'AAA010101AAA'")[0]["Facturas"]));
@@ -187,7 +187,7 @@ namespace Enterprise.Tests
             Assert.Equal("2019-06-03 0:00:00", f.GetDateFormattedByInfoSAT("10 de marzo de 2020//3 de junio de 2019"));
             Assert.Equal("", f.GetDateFormattedByInfoSAT(" "));
             Assert.Equal("", f.GetDateFormattedByInfoSAT("Oficio sin fecha"));
-            Assert.Equal("15/01/2020 ", f.FormatDateStandar2("15/01/2020 03:30:00 p.m."));
+            Assert.Equal("15/01/2020 ", f.FormatDateStandard2("15/01/2020 03:30:00 p.m."));
             // The day comes first whatever the machine's culture.
             Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
             Assert.Equal(new DateTime(2019, 6, 3), f.GetFormattedDateByInfoSAT("OFICIO DE FECHA 3 DE JUNIO DE 2019"));

@@ -254,17 +254,17 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
 
         private void verifyDefaultIntegrador() 
         {
-            CLS_VerificationBAL businesVerification = new CLS_VerificationBAL();
+            CLS_VerificationBAL businessVerification = new CLS_VerificationBAL();
             CLS_SupplierBAL businessSupplier = new CLS_SupplierBAL();
             businessSupplier.GetOrCreateDefaultIntegrador();
             // GetOrCreateDefaultIntegrador is called twice, and the button gets the id from the
             // second call. This relies on get-or-create returning the same record each time.
-            businesVerification.addButonIntegrador(businessSupplier.GetOrCreateDefaultIntegrador().Id);
+            businessVerification.addButtonIntegrador(businessSupplier.GetOrCreateDefaultIntegrador().Id);
             Client bclient = new Client();
             bclient.GetOrCreateDefaultIntegrador();
             // Same pattern for clients: the second call must return the record the first call
             // found or made.
-            businesVerification.addButonIntegrador(bclient.GetOrCreateDefaultIntegrador().Id);
+            businessVerification.addButtonIntegrador(bclient.GetOrCreateDefaultIntegrador().Id);
 
            
         }

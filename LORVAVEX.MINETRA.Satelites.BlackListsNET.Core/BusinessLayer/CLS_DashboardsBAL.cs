@@ -13,7 +13,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
     {
         public int GetOrCreateDashLN69And69B()
         {
-            return GetOrCreate(CLS_ReportsBAL.ReportDasboardLN69And69B, "Dashboard Artículo 69 y 69B - Proveedores");
+            return GetOrCreate(CLS_ReportsBAL.ReportDashboardLN69And69B, "Dashboard Artículo 69 y 69B - Proveedores");
         }
 
         public int GetOrCreateDashLN69And69BClient()

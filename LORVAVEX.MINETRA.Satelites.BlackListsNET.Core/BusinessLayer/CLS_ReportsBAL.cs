@@ -61,7 +61,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
         /// ReportDashboardEstatusIncidencia also forms the stored procedure name; see
         /// GetOrCreateReportDashboardEstatusIncidencia.
         /// </summary>
-        public const string ReportDasboardLN69And69B = "DashBoardLN69_69B";
+        public const string ReportDashboardLN69And69B = "DashBoardLN69_69B";
         public const string ReportDashboardEstatusIncidencia = "DashBoardLN_Incidencias";
         public const string ReportDashboardLN69And69BClient = "DashBoardLN69_69B_Client";
 
@@ -1561,7 +1561,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
                 report.Name = reportName;
                 report.Description = "Reporte Resultados de Verificacion Individual A69B";
                 report.ReportType = CLS_ReportInfo.eReportType.REPORT;
-                report.SQLStatement = dal.GetListaRFNOTIndividual69B();
+                report.SQLStatement = dal.GetListaRFCNOTIndividual69B();
                 List<CLS_ReportQuestionInfo> lstQuestions = new List<CLS_ReportQuestionInfo>();
                 CLS_ReportQuestionInfo questionMode = new CLS_ReportQuestionInfo();
                 CLS_ReportQuestionInfo questionOrigen = new CLS_ReportQuestionInfo();
@@ -2606,12 +2606,12 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
             {
                 CLS_MAESTRA  maestra = new CLS_MAESTRA();
                 CLS_ReportBAL reportBAL = new CLS_ReportBAL();
-                CLS_ReportInfo report = reportBAL.GetReport(ReportDasboardLN69And69B);
+                CLS_ReportInfo report = reportBAL.GetReport(ReportDashboardLN69And69B);
                 if (report == null || report.Id <= 0)
                 {
                     report = new CLS_ReportInfo();
                 }
-                report.Name = ReportDasboardLN69And69B;
+                report.Name = ReportDashboardLN69And69B;
                 // The version is read from the same resource on every run. The stored description
                 // only shows a newer script version once the definition is saved again.
                 report.Description = $"({GetQueryVersion(Properties.Resources.GetDashBoardLN_69_69b)}) Reporte para el DashBoard de listas negras del Art. 69, 69B y 69BBis - Proveedores";

@@ -150,7 +150,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Download
                 // This runs after the zip download and before the import. It writes both layout
                 // files and alters both tables to match them, so the columns exist before
                 // ImportarCSVLN reads the CSVs against those same layout files.
-                DonwloadLayoutconfiguration();
+                DownloadLayoutConfiguration();
 
                 // Descomprimirly procesar arhivos .zip de  DirCSV
                 var arrPaht = URLPORTAL.Split('/');
@@ -258,7 +258,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Download
             }
         }
 
-        private void DonwloadLayoutconfiguration()
+        private void DownloadLayoutConfiguration()
         {
             ConsultaConfiguracionesWS ConfigurationsWS =
                 new ConsultaConfiguracionesWS();
@@ -406,7 +406,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Download
                 }
 
 
-                // As in DonwloadLayoutconfiguration, only non-empty layouts are written. A caller
+                // As in DownloadLayoutConfiguration, only non-empty layouts are written. A caller
                 // may find one of the two files missing from the returned folder.
                 if (!string.IsNullOrEmpty(XML69B))
                 {
@@ -1301,7 +1301,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Download
             //Ahora que conozco mi directorio descargo un xml y lo convierto en un elemento tipo
             //dataset
             DataSet Layout = new DataSet();
-            // This layout file is only read here. DonwloadLayoutconfiguration and
+            // This layout file is only read here. DownloadLayoutConfiguration and
             // Descargar_XML_Configuracion_CHK write only the LN69 and LN69B files, so this one
             // must already exist in the configured folder or ReadXml throws.
             Layout.ReadXml(Conf.DirDescargaXML + "\\LN69BBis_Local.xml");

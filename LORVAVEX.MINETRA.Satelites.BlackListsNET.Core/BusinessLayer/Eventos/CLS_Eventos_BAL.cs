@@ -16,7 +16,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Eventos
         public void CreateProcedureSP_GetInvoicesSummary() { _EventosDAO.CreateProcedureSP_GetInvoicesSummary(); }
         public void CreateProcedureSP_GetFacturasEventos() { _EventosDAO.CreateProcedureSP_GetFacturasEventos(); }
         public void CreateProcedureSP_GetGeneralSummary() { _EventosDAO.CreateProcedureSP_GetGeneralSummary(); }
-        public int GeTotalSuppliersOrClientsRFCS(CLS_Enums_Info.OriginType Origen) { return _EventosDAO.GeTotalSuppliersOrClientsRFCS(Origen); }
+        public int GetTotalSuppliersOrClientsRFCS(CLS_Enums_Info.OriginType Origen) { return _EventosDAO.GetTotalSuppliersOrClientsRFCS(Origen); }
         public DataTable GetInvoicesSummary(CLS_Enums_Info.OriginType Origen, string RFC, List<string> fechas) { return _EventosDAO.GetInvoicesSummary(Origen, RFC, fechas); }
         public DataTable GetGeneralSummary(CLS_Enums_Info.OriginType Origen, List<string> RFCs) { return _EventosDAO.GetGeneralSummary(Origen, RFCs); }
         public DataTable GetFacturasEventos(CLS_Enums_Info.OriginType Origen, string RFC, DateTime FechaInicial, DateTime FechaFinal) { return _EventosDAO.GetFacturasEventos(Origen, RFC, FechaInicial, FechaFinal); }

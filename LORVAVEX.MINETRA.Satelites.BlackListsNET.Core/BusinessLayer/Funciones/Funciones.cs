@@ -82,7 +82,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Funciones
         /// more is the year. Example: "03/25/2020" gives day 25, month 3; "25/03/2020" gives the
         /// same date.
         /// </summary>
-        public DateTime FormatDateStandar(string Fecha)
+        public DateTime FormatDateStandard(string Fecha)
         {
             try
             {
@@ -146,7 +146,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Funciones
         /// month first. Otherwise it is read as es-MX and written day first. Both results are
         /// zero-padded and end in a space, e.g. "3/7/2021" in the en-US branch gives "03/07/2021 ".
         /// </summary>
-        public string FormatDateStandar2(string iDate)
+        public string FormatDateStandard2(string iDate)
         {
             try
             {

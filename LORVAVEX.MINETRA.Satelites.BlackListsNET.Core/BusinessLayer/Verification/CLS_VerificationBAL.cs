@@ -12,7 +12,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Verificati
     {
         public const string ButtonDescription = "Verificar RFC en listas negras";
 
-        public void addButonIntegrador(int IntegradorId)
+        public void addButtonIntegrador(int IntegradorId)
         {
             // Botón suelto (sin subconjunto) ligado al documento integrador por IdConfiguracion.
             new CLS_SubSet().SaveButton(0, new CLS_ButtonInfo

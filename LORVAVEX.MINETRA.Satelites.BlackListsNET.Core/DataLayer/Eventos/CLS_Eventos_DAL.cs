@@ -24,7 +24,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.Eventos
 
         private string HeaderTableNameClient;
         private string HeaderTableNameSupplier;
-        private string HeaderTableNamaGComprobanteSAT;
+        private string HeaderTableNameGComprobanteSAT;
         private BusinessLayer.Funciones.Funciones funciones;
         #endregion Constants and Fields
 
@@ -57,10 +57,10 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.Eventos
             };
             this.HeaderTableNameClient = maestra.GetHeaderTableName("eClient");
             this.HeaderTableNameSupplier = maestra.GetHeaderTableName("eSupplier");
-            this.HeaderTableNamaGComprobanteSAT = maestra.GetHeaderTableName("gComprobanteSATENC");
+            this.HeaderTableNameGComprobanteSAT = maestra.GetHeaderTableName("gComprobanteSATENC");
 
             // Si no existe la tabla gComprobanteSAT, entonces el SP no se debe ejecutar
-            this.ExistGComprobanteSAT = !string.IsNullOrWhiteSpace(this.HeaderTableNamaGComprobanteSAT);
+            this.ExistGComprobanteSAT = !string.IsNullOrWhiteSpace(this.HeaderTableNameGComprobanteSAT);
         }
 
         #endregion
@@ -75,14 +75,14 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.Eventos
                 spContent.Append(Resources.SP_GetInvoicesSummary);
 
                 // Si no existe la tabla gComprobanteSAT, entonces el SP no se debe ejecutar
-                if (string.IsNullOrWhiteSpace(this.HeaderTableNamaGComprobanteSAT))
+                if (string.IsNullOrWhiteSpace(this.HeaderTableNameGComprobanteSAT))
                 {
                     return;
                 }
 
                 // The table name is spliced into the script text, not bound as a SQL parameter.
                 // Every "@TAB_ENC" in the script becomes the configured header table.
-                spContent = spContent.Replace("@TAB_ENC", this.HeaderTableNamaGComprobanteSAT);
+                spContent = spContent.Replace("@TAB_ENC", this.HeaderTableNameGComprobanteSAT);
 
                 if (this.funciones.VerifyIfStoredExists("SP_GetInvoicesSummary", this.ConnectionString))
                 {
@@ -108,12 +108,12 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.Eventos
                 spContent.Append(Resources.SP_GetFacturasEventos);
 
                 // Si no existe la tabla gComprobanteSAT, entonces el SP no se debe ejecutar
-                if (string.IsNullOrWhiteSpace(this.HeaderTableNamaGComprobanteSAT))
+                if (string.IsNullOrWhiteSpace(this.HeaderTableNameGComprobanteSAT))
                 {
                     return;
                 }
 
-                spContent = spContent.Replace("@TAB_ENC", this.HeaderTableNamaGComprobanteSAT);
+                spContent = spContent.Replace("@TAB_ENC", this.HeaderTableNameGComprobanteSAT);
 
                 if (this.funciones.VerifyIfStoredExists("SP_GetFacturasEventos", this.ConnectionString))
                 {
@@ -165,7 +165,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.Eventos
         }
 
         /// <param name="Origen">Proveedores o Clientes</param>
-        public int GeTotalSuppliersOrClientsRFCS(CLS_Enums_Info.OriginType Origen)
+        public int GetTotalSuppliersOrClientsRFCS(CLS_Enums_Info.OriginType Origen)
         {
             try
             {

@@ -63,7 +63,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.Notificaciones
         public DataTable LoadGridNOTIndividualA69B(CLS_Enums_Info.OriginType Origen, CLS_Enums_Info.LoadType Verificar, SqlConnection Connection) { return LoadGrid(Origen, Verificar, null, Connection); }
         public int CambiarEstatusInvestigacionNOTGeneral(string ListaRFCs, string Estatus) { return CambiarEstatusInvestigacionGeneral(ListaRFCs, Estatus); }
         public string GetListaRFCNOTGeneral69B() { return GetListaRFC(); }
-        public string GetListaRFNOTIndividual69B() { return GetListaRFC(); }
+        public string GetListaRFCNOTIndividual69B() { return GetListaRFC(); }
         public string ScriptsNewRFCsNOTA69B() { return ScriptsNewRFCs(); }
 
         /// <summary>Direcciones de descarga de la lista de notificaciones (configuración general).</summary>
