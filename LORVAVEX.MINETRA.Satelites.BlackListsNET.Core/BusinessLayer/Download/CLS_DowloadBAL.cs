@@ -123,7 +123,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Download
                 var reintentos = 10;
                 var respuesta = string.Empty;
                 var ok = true;
-                var urllocal = new ConsultaConfiguracionesWS();
+                var configuracionesWS = new ConsultaConfiguracionesWS();
 
                 var URLPORTAL = string.Empty;
 
@@ -136,7 +136,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Download
                 {
                     try
                     {
-                        URLPORTAL = urllocal.VerificarURLCVS().ToString();
+                        URLPORTAL = configuracionesWS.VerificarURLCVS().ToString();
                         DeleteAndDownloadFiles(URLPORTAL, DirCSV);
                         ok = false;
                     }
@@ -153,13 +153,13 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Download
                 DownloadLayoutConfiguration();
 
                 // Descomprimirly procesar arhivos .zip de  DirCSV
-                var arrPaht = URLPORTAL.Split('/');
-                var NameFile = arrPaht[arrPaht.Length - 1].ToString();
+                var arrPath = URLPORTAL.Split('/');
+                var NameFile = arrPath[arrPath.Length - 1];
 
 
                 // This is the same path DeleteAndDownloadFiles wrote to: the folder plus the last
                 // URL segment.
-                using (var uncompitedFile = ZipFile.Read(DirCSV + NameFile))
+                using (var zipFile = ZipFile.Read(DirCSV + NameFile))
                 {
                     // The trailing separator is forced on so that the StartsWith test below
                     // compares whole folder names. Without it, a folder "csv" would also accept
@@ -171,7 +171,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Download
                     }
                     // Every entry is checked before any entry is extracted, so an archive with
                     // even one path outside the download folder writes nothing at all.
-                    foreach (var entry in uncompitedFile)
+                    foreach (var entry in zipFile)
                     {
                         // GetFullPath resolves any ".." segments in the entry name, so the
                         // StartsWith test sees the real destination.
@@ -181,12 +181,12 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Download
                             throw new Exception("El archivo comprimido contiene una ruta fuera de la carpeta de descarga: " + entry.FileName);
                         }
                     }
-                    foreach (var entry in uncompitedFile)
+                    foreach (var entry in zipFile)
                     {
                         // Existing files with the same name are overwritten without prompting.
                         entry.Extract(DirCSV, ExtractExistingFileAction.OverwriteSilently);
                     }
-                    uncompitedFile.Dispose();
+                    zipFile.Dispose();
                 }
 
                 var list = Directory.GetFiles(DirCSV);
@@ -228,11 +228,11 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Download
             try
             {
                 var uri = default(Uri);
-                var arrPaht = URL.Split('/');
+                var arrPath = URL.Split('/');
                 // The local file name is the last segment of the URL after the final '/'.
                 // DownloadLN rebuilds the same name the same way to find the zip, so both places
                 // must keep splitting alike.
-                var NameFile = arrPaht[arrPaht.Length - 1].ToString();
+                var NameFile = arrPath[arrPath.Length - 1];
                 var FullPath = DirName + NameFile;
                 // Every file in the download folder is removed first, including the CSVs extracted
                 // on the previous run. This is why the directory scan in DownloadLN sees only this
@@ -244,10 +244,10 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Download
                 }
 
                 uri = new Uri(URL);
-                using (var clien = new WebClient())
+                using (var client = new WebClient())
                 // A download that throws leaves the folder already emptied, and the retry in
                 // DownloadLN deletes again before the next attempt.
-                clien.DownloadFile(uri, FullPath);
+                client.DownloadFile(uri, FullPath);
 
             }
             catch (Exception ex)
@@ -2325,7 +2325,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Download
                 // Both helpers work on the connection passed in, not on their own
                 // ConnectionString.
                 var Articulo69BBAL = new CLS_Articulo69B_BAL();
-                var _Articulo69B = new CLS_DownloadDAL();
+                var downloadDAL = new CLS_DownloadDAL();
                 var Dates = Articulo69BBAL.GetDatesSAT(SqlConnection);
                 // A null table or an empty one skips all the work. The ?. makes a null result
                 // compare as false.
@@ -2366,7 +2366,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Download
                     Dates.Columns.Remove(Dates.Columns["InfoSATPresunto"]);
                     Dates.Columns.Remove(Dates.Columns["infoDesvirtuaron"]);
 
-                    _Articulo69B.BulkIns(Dates, "#RFCarticulo69BInfoSAT", ds, SqlConnection);
+                    downloadDAL.BulkIns(Dates, "#RFCarticulo69BInfoSAT", ds, SqlConnection);
                     // The update reads from the temp table filled just above, so it must follow
                     // BulkIns on the same connection.
                     Articulo69BBAL.UpdateInfoSATDates(SqlConnection);

@@ -272,15 +272,15 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Funciones
         {
             try
             {
-                using (var pakage = new XLWorkbook())
+                using (var workbook = new XLWorkbook())
                 {
                     // This is the caller's DataTable, not a copy: renaming it to "Result" stays in
                     // effect after the call.
                     DataTable table = dt;
                     table.TableName = "Result";
-                    pakage.Worksheets.Add(table);
+                    workbook.Worksheets.Add(table);
 
-                    pakage.SaveAs(FileName);
+                    workbook.SaveAs(FileName);
                 }
             }
             catch (Exception x)

@@ -257,7 +257,6 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.Download
             try
             {
                 DataTable dt;
-                string ConnectionString = this.ConnectionString;
                 System.Text.StringBuilder Query = new System.Text.StringBuilder();
                 Query.AppendLine("IF OBJECT_ID('" + EscapeLiteral(TableName) + "') IS NOT NULL");
                 Query.AppendLine("BEGIN");
@@ -434,13 +433,13 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.Download
                                                 }
                                                 dates = dates.Where(f => f != DateTime.MinValue).OrderBy(f => f).ToList();
 
-                                                var dateString2 = dates.FirstOrDefault();
-                                                formatDate = dateString2 == DateTime.MinValue ? "" : dateString2.ToString("yyyy-MM-dd");
+                                                var parsedDate = dates.FirstOrDefault();
+                                                formatDate = parsedDate == DateTime.MinValue ? "" : parsedDate.ToString("yyyy-MM-dd");
                                             }
                                             else
                                             {
-                                                var dateString2 = funciones.GetFormattedDateByInfoSAT(infoSat);
-                                                formatDate = dateString2 == DateTime.MinValue ? "" : dateString2.ToString("yyyy-MM-dd");
+                                                var parsedDate = funciones.GetFormattedDateByInfoSAT(infoSat);
+                                                formatDate = parsedDate == DateTime.MinValue ? "" : parsedDate.ToString("yyyy-MM-dd");
                                             }
 
                                             // es-MX writes the day-period markers as "a. m." and
@@ -806,23 +805,23 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.Download
                 string table = string.Empty;
                 foreach (DataRow row in ds.Tables["Field"].Rows)
                 {
-                    string sze = string.Empty;
+                    string size = string.Empty;
                     if (!string.IsNullOrEmpty(row["FieldSize"].ToString()) && row["FieldType"].ToString().ToUpper() == "TEXTO")
                     {
                         // NVARCHAR(n) accepts n up to 4000, so larger sizes become MAX. "5000"
                         // gives MAX and "250" stays 250. A size that is neither MAX nor an integer
                         // throws in Convert.ToInt32.
                         if (row["FieldSize"].ToString().ToUpper() == "MAX")
-                            sze = "MAX";
+                            size = "MAX";
                         else if (Convert.ToInt32(row["FieldSize"].ToString()) > 4000)
-                            sze = "MAX";
+                            size = "MAX";
                         else
-                            sze = row["FieldSize"].ToString();
+                            size = row["FieldSize"].ToString();
                     }
 
                     if (row["FieldType"].ToString() == "TEXTO")
                     {
-                        columntype = "[NVARCHAR](" + sze + ")";
+                        columntype = "[NVARCHAR](" + size + ")";
                     }
                     if (row["FieldType"].ToString() == "FECHA")
                     {
