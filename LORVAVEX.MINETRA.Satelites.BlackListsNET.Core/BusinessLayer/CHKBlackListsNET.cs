@@ -104,8 +104,8 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
             CLS_ConfiguracionLNBAL ConfigMinetraLNBAL = new CLS_ConfiguracionLNBAL();
             bookStructures.Add(ConfigMinetraLNBAL.GetBookStructure(m_AssemblyName));
 
-            CLS_BitacoraControl_LN_BAL ctrlLN_BALx = new CLS_BitacoraControl_LN_BAL();
-            bookStructures.Add(ctrlLN_BALx.GetBookStructure(m_AssemblyName));
+            CLS_BitacoraControl_LN_BAL bitacoraControlBAL = new CLS_BitacoraControl_LN_BAL();
+            bookStructures.Add(bitacoraControlBAL.GetBookStructure(m_AssemblyName));
 
             CLS_Articulo69BAL articulo69BAL = new CLS_Articulo69BAL() { CHK = true };
             bookStructures.Add(articulo69BAL.GetBookStructure(m_AssemblyName));
@@ -146,11 +146,11 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
             CLS_BitacoraNotificacionesBAL bitacoraNotificacionesBAL = new CLS_BitacoraNotificacionesBAL();
             bookStructures.Add(bitacoraNotificacionesBAL.GetBookStructure(m_AssemblyName));
 
-            CLS_RFCDOF69BBAL riscDOFBAL = new CLS_RFCDOF69BBAL() { CHK = true};
-            bookStructures.Add(riscDOFBAL.GetBookStructure(m_AssemblyName));
+            CLS_RFCDOF69BBAL rfcDOF69BBAL = new CLS_RFCDOF69BBAL() { CHK = true};
+            bookStructures.Add(rfcDOF69BBAL.GetBookStructure(m_AssemblyName));
 
-            CLS_RFCNotificaciones69BBAL riscNotBAL = new CLS_RFCNotificaciones69BBAL() { CHK = true };
-            bookStructures.Add(riscNotBAL.GetBookStructure(m_AssemblyName));
+            CLS_RFCNotificaciones69BBAL rfcNotificaciones69BBAL = new CLS_RFCNotificaciones69BBAL() { CHK = true };
+            bookStructures.Add(rfcNotificaciones69BBAL.GetBookStructure(m_AssemblyName));
 
             CLS_EnviosConcentradoBAL enviosConcentradoBAL = new CLS_EnviosConcentradoBAL();
             bookStructures.Add(enviosConcentradoBAL.GetBookStructure(m_AssemblyName));
@@ -362,9 +362,9 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
 
         private void verifyDashboards()
         {
-            CLS_DashboardsBAL dashboardbBAL = new CLS_DashboardsBAL();
-            dashboardbBAL.GetOrCreateDashLN69And69B();
-            dashboardbBAL.GetOrCreateDashLN69And69BClient();
+            CLS_DashboardsBAL dashboardsBAL = new CLS_DashboardsBAL();
+            dashboardsBAL.GetOrCreateDashLN69And69B();
+            dashboardsBAL.GetOrCreateDashLN69And69BClient();
         }
 
         private void CreateTemplateMail()

@@ -488,9 +488,9 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
             FieldsStructure.Add(string.Format("{0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10},{11}", "SubTipo", "SubTipo", "Texto", "100", "No", "No", "0", "No", "No", "No", "", "E"));
 
             int CoordY = 5;
-            int TabIndex = 20;
+            int CoordY_Increment = 20;
             int TabIdx = 0;
-            int CoordX_Increment = 5;
+            int TabIndex_Increment = 5;
 
             foreach (string Field in FieldsStructure)
             {
@@ -500,8 +500,8 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
 
                 // Both counters advance before use. The first field sits at Y 25 with tab index 5,
                 // the second at Y 45 with tab index 10, and so on; X is always 5.
-                CoordY = CoordY + TabIndex;
-                TabIdx = TabIdx + CoordX_Increment;
+                CoordY = CoordY + CoordY_Increment;
+                TabIdx = TabIdx + TabIndex_Increment;
 
                 TemplateField.Coord_X = 5;
                 TemplateField.Coord_Y = CoordY;
@@ -624,9 +624,9 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
                     }
                 }
             int CoordY = 5;
-            int TabIndex = 20;
+            int CoordY_Increment = 20;
             int TabIdx = 0;
-            int CoordX_Increment = 5;
+            int TabIndex_Increment = 5;
 
             foreach (string Field in FieldsStructure)
             {
@@ -634,8 +634,8 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
 
                 string[] Fields = Field.Split(',');
 
-                CoordY = CoordY + TabIndex;
-                TabIdx = TabIdx + CoordX_Increment;
+                CoordY = CoordY + CoordY_Increment;
+                TabIdx = TabIdx + TabIndex_Increment;
 
                 TemplateField.Coord_X = 5;
                 TemplateField.Coord_Y = CoordY;

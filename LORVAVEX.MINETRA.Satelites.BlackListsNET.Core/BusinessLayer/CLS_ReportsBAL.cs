@@ -1382,7 +1382,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
                     string HeaderRFCDOF69B = headerBAL.GetHeaderTableName("RFCDOF69B");
                     string HeaderClient = headerBAL.GetHeaderTableName("eClient");
                     string HeaderSupplier = headerBAL.GetHeaderTableName("eSupplier");
-                    string HeaderLN69A = headerBAL.GetHeaderTableName("Digitalizador_Articulo69");
+                    string HeaderDigitalizador69 = headerBAL.GetHeaderTableName("Digitalizador_Articulo69");
 
                     // string.Replace is ordinal and case-sensitive and rewrites every occurrence.
                     // Any text that contains one of these tokens is therefore replaced too,
@@ -1392,7 +1392,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
                     scriptSQL = scriptSQL.Replace("@ECLIENT", HeaderClient);
                     scriptSQL = scriptSQL.Replace("@PROVEEDOR", HeaderSupplier);
                     scriptSQL = scriptSQL.Replace("@RFCDOF69B", HeaderRFCDOF69B);
-                    scriptSQL = scriptSQL.Replace("@DIGARTICULO69", HeaderLN69A);
+                    scriptSQL = scriptSQL.Replace("@DIGARTICULO69", HeaderDigitalizador69);
 
                     // The table names are substituted before saving, so the stored SQL carries
                     // them as literals. If GetHeaderTableName later returns different names, this
@@ -1920,7 +1920,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
             try
             {
                 int idReport = 0;
-                CLS_ResumenGenLNBAL dal = new CLS_ResumenGenLNBAL();
+                CLS_ResumenGenLNBAL bal = new CLS_ResumenGenLNBAL();
                 CLS_ReportBAL reportBAL = new CLS_ReportBAL();
                 string reportName = CLS_ReportsBAL.ReportSummaryGeneral69B;
 
@@ -1932,7 +1932,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
                 report.Name = reportName;
                 report.Description = "Reporte resumen de verificacion general A69B";
                 report.ReportType = CLS_ReportInfo.eReportType.REPORT;
-                report.SQLStatement = dal.ScriptsLoadResumenGeneral69B();
+                report.SQLStatement = bal.ScriptsLoadResumenGeneral69B();
                 List<CLS_ReportQuestionInfo> lstQuestions = new List<CLS_ReportQuestionInfo>();
                 CLS_ReportQuestionInfo questionMode = new CLS_ReportQuestionInfo();
                 CLS_ReportQuestionInfo questionOrigen = new CLS_ReportQuestionInfo();
@@ -1972,7 +1972,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
             try
             {
                 int idReport = 0;
-                CLS_ResumenGenLNBAL dal = new CLS_ResumenGenLNBAL();
+                CLS_ResumenGenLNBAL bal = new CLS_ResumenGenLNBAL();
                 CLS_ReportBAL reportBAL = new CLS_ReportBAL();
                 string reportName = CLS_ReportsBAL.ReportSummaryGeneral69BBis;
 
@@ -1984,7 +1984,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
                 report.Name = reportName;
                 report.Description = "Reporte resumen de verificacion general A69BBis";
                 report.ReportType = CLS_ReportInfo.eReportType.REPORT;
-                report.SQLStatement = dal.ScriptsLoadResumenGeneral69BBis();
+                report.SQLStatement = bal.ScriptsLoadResumenGeneral69BBis();
                 List<CLS_ReportQuestionInfo> lstQuestions = new List<CLS_ReportQuestionInfo>();
                 CLS_ReportQuestionInfo questionMode = new CLS_ReportQuestionInfo();
                 CLS_ReportQuestionInfo questionOrigen = new CLS_ReportQuestionInfo();
@@ -2024,7 +2024,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
             try
             {
                 int idReport = 0;
-                CLS_ResumenGenLNBAL dal = new CLS_ResumenGenLNBAL();
+                CLS_ResumenGenLNBAL bal = new CLS_ResumenGenLNBAL();
                 CLS_ReportBAL reportBAL = new CLS_ReportBAL();
                 string reportName = CLS_ReportsBAL.ReportSummaryIndividual69B;
 
@@ -2036,7 +2036,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
                 report.Name = reportName;
                 report.Description = "Reporte resumen de verificacion individual A69B";
                 report.ReportType = CLS_ReportInfo.eReportType.REPORT;
-                report.SQLStatement = dal.ScriptsLoadResumenIndividual69B();
+                report.SQLStatement = bal.ScriptsLoadResumenIndividual69B();
                 List<CLS_ReportQuestionInfo> lstQuestions = new List<CLS_ReportQuestionInfo>();
                 CLS_ReportQuestionInfo questionMode = new CLS_ReportQuestionInfo();
                 CLS_ReportQuestionInfo questionOrigen = new CLS_ReportQuestionInfo();
@@ -2076,7 +2076,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
             try
             {
                 int idReport = 0;
-                CLS_ResumenGenLNBAL dal = new CLS_ResumenGenLNBAL();
+                CLS_ResumenGenLNBAL bal = new CLS_ResumenGenLNBAL();
                 CLS_ReportBAL reportBAL = new CLS_ReportBAL();
                 string reportName = CLS_ReportsBAL.ReportSummaryIndividual69BBis;
 
@@ -2088,7 +2088,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
                 report.Name = reportName;
                 report.Description = "Reporte resumen de verificacion individual A69BBis";
                 report.ReportType = CLS_ReportInfo.eReportType.REPORT;
-                report.SQLStatement = dal.ScriptsLoadResumenIndividual69BBis();
+                report.SQLStatement = bal.ScriptsLoadResumenIndividual69BBis();
                 List<CLS_ReportQuestionInfo> lstQuestions = new List<CLS_ReportQuestionInfo>();
                 CLS_ReportQuestionInfo questionMode = new CLS_ReportQuestionInfo();
                 CLS_ReportQuestionInfo questionOrigen = new CLS_ReportQuestionInfo();
@@ -2129,7 +2129,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
             try
             {
                 int idReport = 0;
-                CLS_Articulo69BAL dal = new CLS_Articulo69BAL();
+                CLS_Articulo69BAL bal = new CLS_Articulo69BAL();
                 CLS_ReportBAL reportBAL = new CLS_ReportBAL();
                 string reportName = CLS_ReportsBAL.ReportNewRFCA69;
 
@@ -2141,7 +2141,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
                 report.Name = reportName;
                 report.Description = "Reporte de Nuevos RFC Listas Negras A69";
                 report.ReportType = CLS_ReportInfo.eReportType.REPORT;
-                report.SQLStatement = dal.ScriptsNewRFCsA69();
+                report.SQLStatement = bal.ScriptsNewRFCsA69();
                 List<CLS_ReportQuestionInfo> lstQuestions = new List<CLS_ReportQuestionInfo>();
                 CLS_ReportQuestionInfo questionRango = new CLS_ReportQuestionInfo();
                 CLS_ReportQuestionInfo questionUser = new CLS_ReportQuestionInfo();
@@ -2184,7 +2184,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
             try
             {
                 int idReport = 0;
-                CLS_Articulo69B_BAL dal = new CLS_Articulo69B_BAL();
+                CLS_Articulo69B_BAL bal = new CLS_Articulo69B_BAL();
                 CLS_ReportBAL reportBAL = new CLS_ReportBAL();
                 string reportName = CLS_ReportsBAL.ReportNewRFCA69B;
 
@@ -2196,7 +2196,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
                 report.Name = reportName;
                 report.Description = "Reporte de Nuevos RFC Listas Negras A69B";
                 report.ReportType = CLS_ReportInfo.eReportType.REPORT;
-                report.SQLStatement = dal.ScriptsNewRFCsA69B();
+                report.SQLStatement = bal.ScriptsNewRFCsA69B();
                 List<CLS_ReportQuestionInfo> lstQuestions = new List<CLS_ReportQuestionInfo>();
                 CLS_ReportQuestionInfo questionRango = new CLS_ReportQuestionInfo();
                 CLS_ReportQuestionInfo questionUser = new CLS_ReportQuestionInfo();
@@ -2237,7 +2237,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
             try
             {
                 int idReport = 0;
-                CLS_Articulo69BBis_BAL dal = new CLS_Articulo69BBis_BAL();
+                CLS_Articulo69BBis_BAL bal = new CLS_Articulo69BBis_BAL();
                 CLS_ReportBAL reportBAL = new CLS_ReportBAL();
                 string reportName = CLS_ReportsBAL.ReportNewRFCA69BBis;
 
@@ -2249,7 +2249,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
                 report.Name = reportName;
                 report.Description = "Reporte de Nuevos RFC Listas Negras A69BBis";
                 report.ReportType = CLS_ReportInfo.eReportType.REPORT;
-                report.SQLStatement = dal.ScriptsNewRFCsA69BBis();
+                report.SQLStatement = bal.ScriptsNewRFCsA69BBis();
                 List<CLS_ReportQuestionInfo> lstQuestions = new List<CLS_ReportQuestionInfo>();
                 CLS_ReportQuestionInfo questionRango = new CLS_ReportQuestionInfo();
                 CLS_ReportQuestionInfo questionUser = new CLS_ReportQuestionInfo();
@@ -2287,7 +2287,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
             try
             {
                 int idReport = 0;
-                CLS_RFCDOF69BBAL dal = new CLS_RFCDOF69BBAL();
+                CLS_RFCDOF69BBAL bal = new CLS_RFCDOF69BBAL();
                 CLS_ReportBAL reportBAL = new CLS_ReportBAL();
                 string reportName = CLS_ReportsBAL.ReportNewRFCDOF69B;
 
@@ -2299,7 +2299,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
                 report.Name = reportName;
                 report.Description = "Reporte de Nuevos RFC Listas Negras DOF A69B";
                 report.ReportType = CLS_ReportInfo.eReportType.REPORT;
-                report.SQLStatement = dal.ScriptsNewRFCsDOFA69B();
+                report.SQLStatement = bal.ScriptsNewRFCsDOFA69B();
                 List<CLS_ReportQuestionInfo> lstQuestions = new List<CLS_ReportQuestionInfo>();
                 CLS_ReportQuestionInfo questionRango = new CLS_ReportQuestionInfo();
                 CLS_ReportQuestionInfo questionUser = new CLS_ReportQuestionInfo();
@@ -2340,7 +2340,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
             try
             {
                 int idReport = 0;
-                CLS_RFCNotificaciones69BBAL dal = new CLS_RFCNotificaciones69BBAL();
+                CLS_RFCNotificaciones69BBAL bal = new CLS_RFCNotificaciones69BBAL();
                 CLS_ReportBAL reportBAL = new CLS_ReportBAL();
                 string reportName = CLS_ReportsBAL.ReportNewRFCNOT69B;
 
@@ -2352,7 +2352,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
                 report.Name = reportName;
                 report.Description = "Reporte de Nuevos RFC Listas Negras NOT A69B";
                 report.ReportType = CLS_ReportInfo.eReportType.REPORT;
-                report.SQLStatement = dal.ScriptsNewRFCsNOTA69B();
+                report.SQLStatement = bal.ScriptsNewRFCsNOTA69B();
                 List<CLS_ReportQuestionInfo> lstQuestions = new List<CLS_ReportQuestionInfo>();
                 CLS_ReportQuestionInfo questionRango = new CLS_ReportQuestionInfo();
                 CLS_ReportQuestionInfo questionUser = new CLS_ReportQuestionInfo();
@@ -2393,7 +2393,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
             try
             {
                 int idReport = 0;
-                CLS_ResumenGenLNBAL dal = new CLS_ResumenGenLNBAL();
+                CLS_ResumenGenLNBAL bal = new CLS_ResumenGenLNBAL();
                 CLS_ReportBAL reportBAL = new CLS_ReportBAL();
                 string reportName = CLS_ReportsBAL.ReportNewRFCResumen69B;
 
@@ -2405,7 +2405,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
                 report.Name = reportName;
                 report.Description = "Reporte de Nuevos RFCs Resumen A69B";
                 report.ReportType = CLS_ReportInfo.eReportType.REPORT;
-                report.SQLStatement = dal.ScriptsNewRFCsResumenA69B();
+                report.SQLStatement = bal.ScriptsNewRFCsResumenA69B();
                 List<CLS_ReportQuestionInfo> lstQuestions = new List<CLS_ReportQuestionInfo>();
                 CLS_ReportQuestionInfo questionRango = new CLS_ReportQuestionInfo();
                 CLS_ReportQuestionInfo questionUser = new CLS_ReportQuestionInfo();
@@ -2446,7 +2446,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
             try
             {
                 int idReport = 0;
-                CLS_ResumenGenLNBAL dal = new CLS_ResumenGenLNBAL();
+                CLS_ResumenGenLNBAL bal = new CLS_ResumenGenLNBAL();
                 CLS_ReportBAL reportBAL = new CLS_ReportBAL();
                 string reportName = CLS_ReportsBAL.ReportNewRFCResumen69BBis;
 
@@ -2458,7 +2458,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
                 report.Name = reportName;
                 report.Description = "Reporte de Nuevos RFCs Resumen A69BBis";
                 report.ReportType = CLS_ReportInfo.eReportType.REPORT;
-                report.SQLStatement = dal.ScriptsNewRFCsResumenA69BBis();
+                report.SQLStatement = bal.ScriptsNewRFCsResumenA69BBis();
                 List<CLS_ReportQuestionInfo> lstQuestions = new List<CLS_ReportQuestionInfo>();
                 CLS_ReportQuestionInfo questionRango = new CLS_ReportQuestionInfo();
                 CLS_ReportQuestionInfo questionUser = new CLS_ReportQuestionInfo();
@@ -2499,7 +2499,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
             try
             {
                 int idReport = 0;
-                CLS_ResumenGenLNBAL dal = new CLS_ResumenGenLNBAL();
+                CLS_ResumenGenLNBAL bal = new CLS_ResumenGenLNBAL();
                 CLS_ReportBAL reportBAL = new CLS_ReportBAL();
                 string reportName = CLS_ReportsBAL.ReportSummaryGeneral69;
 
@@ -2511,7 +2511,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
                 report.Name = reportName;
                 report.Description = "Reporte resumen de verificacion general A69";
                 report.ReportType = CLS_ReportInfo.eReportType.REPORT;
-                report.SQLStatement = dal.ScriptsLoadResumenGeneral69();
+                report.SQLStatement = bal.ScriptsLoadResumenGeneral69();
                 List<CLS_ReportQuestionInfo> lstQuestions = new List<CLS_ReportQuestionInfo>();
                 CLS_ReportQuestionInfo questionMode = new CLS_ReportQuestionInfo();
                 CLS_ReportQuestionInfo questionOrigen = new CLS_ReportQuestionInfo();
@@ -2551,7 +2551,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
             try
             {
                 int idReport = 0;
-                CLS_ResumenGenLNBAL dal = new CLS_ResumenGenLNBAL();
+                CLS_ResumenGenLNBAL bal = new CLS_ResumenGenLNBAL();
                 CLS_ReportBAL reportBAL = new CLS_ReportBAL();
                 string reportName = CLS_ReportsBAL.ReportSummaryIndividual69;
 
@@ -2563,7 +2563,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
                 report.Name = reportName;
                 report.Description = "Reporte resumen de verificacion individual A69";
                 report.ReportType = CLS_ReportInfo.eReportType.REPORT;
-                report.SQLStatement = dal.ScriptsLoadResumenIndividual69();
+                report.SQLStatement = bal.ScriptsLoadResumenIndividual69();
                 List<CLS_ReportQuestionInfo> lstQuestions = new List<CLS_ReportQuestionInfo>();
                 CLS_ReportQuestionInfo questionMode = new CLS_ReportQuestionInfo();
                 CLS_ReportQuestionInfo questionOrigen = new CLS_ReportQuestionInfo();
