@@ -501,8 +501,8 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
                 int NodeConcentrado = CreateMenuItem(MenuBAL, menus, NodeReportesGe, "Concentrado x división y Permisos", "", m_AssemblyName);
                 // This name, and the one on the next option, must match a dashboard created in
                 // verifyDashboards. That method runs earlier in ExecuteAssemblyBookStructure.
-                CreateMenuOption(MenuBAL, menus, NodeReportesGe, "Dashboard Artículo 69 y 69B - C", "", "DASHBOARD", new CLS_DashboardBAL().GetId("DashBoardLN69_69B_Client"), CLS_Image.ConvertImageToByteArray(Resources.Chart, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
-                CreateMenuOption(MenuBAL, menus, NodeReportesGe, "Dashboard Artículo 69 y 69B - P", "", "DASHBOARD", new CLS_DashboardBAL().GetId("DashBoardLN69_69B"), CLS_Image.ConvertImageToByteArray(Resources.Chart, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
+                CreateMenuOption(MenuBAL, menus, NodeReportesGe, "Dashboard Artículo 69 y 69B - C", "", "DASHBOARD", new CLS_DashboardBAL().GetId(CLS_ReportsBAL.ReportDashboardLN69And69BClient), CLS_Image.ConvertImageToByteArray(Resources.Chart, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
+                CreateMenuOption(MenuBAL, menus, NodeReportesGe, "Dashboard Artículo 69 y 69B - P", "", "DASHBOARD", new CLS_DashboardBAL().GetId(CLS_ReportsBAL.ReportDashboardLN69And69B), CLS_Image.ConvertImageToByteArray(Resources.Chart, System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);
                 // This icon comes from the DevExpress image cache by path instead of from project
                 // resources.
                 CreateMenuOption(MenuBAL, menus, NodeReportesGe, "Eventos Artículo 69B", "", "EXE", m_DefaultBlackListsExe, "&USR &PASS BLAW", CLS_Image.ConvertImageToByteArray(ImageResourceCache.Default.GetImage("images/scheduling/calendar_32x32.png"), System.Drawing.Imaging.ImageFormat.Png), "", m_AssemblyName);

@@ -380,7 +380,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
         {
             // The data-layer call always uses the report name "GetNuevosRFCA69BBis"; Rango is
             // passed through unchanged.
-            try { return _Articulo69BBisDAO.ExecReportNewRFCs("GetNuevosRFCA69BBis", Rango); }
+            try { return _Articulo69BBisDAO.ExecReportNewRFCs(CLS_ReportsBAL.ReportNewRFCA69BBis, Rango); }
             catch (Exception ex) { throw new Exception("CLS_Articulo69BBis_BAL.ExecReportNewRFCs: " + ex.Message); }
         }
         public void MailTemplateVerificationArticle69BBisNew()

@@ -387,7 +387,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Notificaci
             try
             {
                 // The report name is fixed, and Rango is passed through as given.
-                return RFCNotificaciones69BDAL.ExecReportNewRFCs("GetNuevosRFCNOTA69B", Rango);
+                return RFCNotificaciones69BDAL.ExecReportNewRFCs(CLS_ReportsBAL.ReportNewRFCNOT69B, Rango);
             }
             catch (Exception ex)
             {

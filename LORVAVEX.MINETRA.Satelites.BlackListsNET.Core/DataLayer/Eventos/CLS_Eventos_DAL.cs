@@ -169,8 +169,8 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.Eventos
         {
             try
             {
-                // Rejects both the raw zero value and Ninguno, whichever values they hold.
-                if (Origen == 0 || Origen == CLS_Enums_Info.OriginType.Ninguno)
+                // Rejects both Todos and Ninguno.
+                if (Origen == CLS_Enums_Info.OriginType.Todos || Origen == CLS_Enums_Info.OriginType.Ninguno)
                 {
                     throw new Exception("El origen seleccionado no es válido");
                 }
@@ -203,7 +203,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.Eventos
         {
             try
             {
-                if (Origen == 0 || Origen == CLS_Enums_Info.OriginType.Ninguno)
+                if (Origen == CLS_Enums_Info.OriginType.Todos || Origen == CLS_Enums_Info.OriginType.Ninguno)
                 {
                     throw new Exception("El origen seleccionado no es válido");
                 }
@@ -235,7 +235,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.Eventos
         {
             try
             {
-                if (Origen == 0 || Origen == CLS_Enums_Info.OriginType.Ninguno)
+                if (Origen == CLS_Enums_Info.OriginType.Todos || Origen == CLS_Enums_Info.OriginType.Ninguno)
                 {
                     throw new Exception("El origen seleccionado no es válido");
                 }
@@ -260,7 +260,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.Eventos
         {
             try
             {
-                if (Origen == 0 || Origen == CLS_Enums_Info.OriginType.Ninguno)
+                if (Origen == CLS_Enums_Info.OriginType.Todos || Origen == CLS_Enums_Info.OriginType.Ninguno)
                 {
                     throw new Exception("El origen seleccionado no es válido");
                 }
