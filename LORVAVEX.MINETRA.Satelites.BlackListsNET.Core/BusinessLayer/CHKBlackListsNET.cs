@@ -311,9 +311,9 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
             CLS_RFCDOF69BBAL RFCDOF69BBAL = new CLS_RFCDOF69BBAL();
             CLS_Articulo69B_BAL articulo69BBAL = new CLS_Articulo69B_BAL();
             
-           RFCDOF69BBAL.GetDifferenceDateDOFFunction();
-           articulo69BBAL.GetNewDateLN();
-           articulo69BBAL.GetFECHAFORMATEADA();
+            RFCDOF69BBAL.GetDifferenceDateDOFFunction();
+            articulo69BBAL.GetNewDateLN();
+            articulo69BBAL.GetFECHAFORMATEADA();
         }
 
         public void Reportes()

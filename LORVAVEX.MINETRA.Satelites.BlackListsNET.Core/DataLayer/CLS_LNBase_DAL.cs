@@ -141,7 +141,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer
                 throw new Exception("No se encontro el reporte " + ReportName + ", favor de ejecutar el CHK");
             return Consulta(Report.SQLStatement, new SqlParameter("@RANGO", Rango), new SqlParameter("@USUARIO", gUsuario != null ? (gUsuario.Login ?? "") : ""));
         }
-            /// <summary>
+        /// <summary>
         /// Inserta un registro en el book con el siguiente folio (dbCONF_BLOQ.FOL_ACT es el folio
         /// libre) y devuelve el folio, que es el Id de las entidades de BlackListsNET.
         /// </summary>

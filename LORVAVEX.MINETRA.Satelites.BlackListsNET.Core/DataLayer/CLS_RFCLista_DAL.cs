@@ -156,7 +156,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer
             return "SELECT @Empresa AS Empresa, @Division AS Division, RFC, " + NombresColumnas + ", Origen, FechaValidacionRFC, EstatusInvestigacion, EstatusInvestigacionGeneral FROM " +
                 GetHeaderTable(BookName) + " WHERE NUM_DOC > 0 AND " + FiltroOrigen + " ORDER BY Origen, RFC";
         }
-            #region Fechas InfoSAT de la lista descargada
+        #region Fechas InfoSAT de la lista descargada
 
         /// <summary>Textos de fecha del SAT de la lista (con CVE_ENC) y las columnas por formatear.</summary>
         protected DataTable GetDatesSAT(string TablaLN, string CampoPresunto, string CampoDesvirtuado, SqlConnection Connection)

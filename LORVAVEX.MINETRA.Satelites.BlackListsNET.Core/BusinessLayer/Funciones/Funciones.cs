@@ -468,9 +468,9 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Funciones
                         var RowsFound = 0;
                         if (Dtemp.Rows.Count > 0)
                         {
-                           // Only rows for the given module are kept. If none match, every
-                           // combined row is exported instead of an empty sheet.
-                           var RowsDt = Dtemp.Select("MODULO='" + Modulo.ToUpper() + "'");
+                            // Only rows for the given module are kept. If none match, every
+                            // combined row is exported instead of an empty sheet.
+                            var RowsDt = Dtemp.Select("MODULO='" + Modulo.ToUpper() + "'");
                             RowsFound = RowsDt.Length;
                             if (RowsFound > 0)
                             {
@@ -589,7 +589,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Funciones
                              select Left.ItemArray.Concat((r != null) ? r.ItemArray.Where(r2 => !Left.ItemArray.Equals(r2)) : Dt_Temp.NewRow().ItemArray).ToArray();
 
                 foreach (object[] values in query2)
-                DtCombine.Rows.Add(values);
+                    DtCombine.Rows.Add(values);
 
                 return DtCombine;
 

@@ -397,7 +397,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Notificaci
         #endregion
         #region Estructura de plantilla
 
-                /// <summary>
+        /// <summary>
         /// Retorna la estructura del eBook con todos sus parametros que conforman la plantilla
         /// </summary>
         /// <param name="AssemblyName">Nombre del ensamblado</param>
