@@ -405,9 +405,8 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
                 // Sistema" and "Configuración Básica", is therefore created twice on a first run.
                 // On later runs both calls return the id of an existing entry with that caption.
                 List<CLS_MenuInfo> menus = MenuBAL.FindBy(menu);
-                CLS_Book CLS_Book = new CLS_Book();
-                CLS_BookInfo Book = new CLS_BookInfo();
-                Book = CLS_Book.GetBook("ConfiguracionLN");
+                CLS_Book BookBAL = new CLS_Book();
+                CLS_BookInfo Book = BookBAL.GetBook("ConfiguracionLN");
 
 
                 // Older unaccented captions are renamed in place, together with their ribbon
@@ -530,8 +529,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
             try
             {
                 CLS_RibbonConfiguration RibbonBAL = new CLS_RibbonConfiguration();
-                int IdPage;
-                IdPage = RibbonBAL.RibbonAddPage(m_AssemblyName, m_AssemblyName);
+                int IdPage = RibbonBAL.RibbonAddPage(m_AssemblyName, m_AssemblyName);
                 RibbonBAL.RibbonFixGroupProgramCode(IdPage, m_AssemblyName);
 
 

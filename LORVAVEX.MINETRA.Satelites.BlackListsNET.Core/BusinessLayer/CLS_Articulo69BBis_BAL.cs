@@ -303,7 +303,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
             try
             {
                 CLS_Articulo69BBisDAL _Articulo69BBisDalNoCon = new CLS_Articulo69BBisDAL();
-                CLS_FuncionesDAL Funciones = new CLS_FuncionesDAL();
+                CLS_FuncionesDAL FuncionesDAL = new CLS_FuncionesDAL();
                 CLS_ProceduresDbBAL _ProceduresDbBAL = new CLS_ProceduresDbBAL();
                 CLS_ProgramParametersBAL _ProgramParametersBAL = new CLS_ProgramParametersBAL();
                 CLS_ProceduresDbInfo _ProceduresDbInfo = new CLS_ProceduresDbInfo();
@@ -315,7 +315,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
                 // A record with a positive Id is kept, so Save receives that Id along with the
                 // refreshed name, code and script. A null record, or one with an Id of zero or
                 // less, is replaced by a new one.
-                _ProceduresDbInfo = Funciones.GetProcedurebyName(NameProcedureArt69B);
+                _ProceduresDbInfo = FuncionesDAL.GetProcedurebyName(NameProcedureArt69B);
 
                 if (_ProceduresDbInfo == null || _ProceduresDbInfo.Id <= 0)
                     _ProceduresDbInfo = new CLS_ProceduresDbInfo();
@@ -349,10 +349,9 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
         {
             try
             {
-                CLS_FuncionesDAL Funciones = new CLS_FuncionesDAL();
+                CLS_FuncionesDAL FuncionesDAL = new CLS_FuncionesDAL();
                 CLS_ProceduresDbBAL _ProceduresDbBAL = new CLS_ProceduresDbBAL();
-                CLS_ProceduresDbInfo _ProceduresDbInfo = new CLS_ProceduresDbInfo();
-                _ProceduresDbInfo = Funciones.GetProcedurebyName(NameProcedureArt69B);
+                CLS_ProceduresDbInfo _ProceduresDbInfo = FuncionesDAL.GetProcedurebyName(NameProcedureArt69B);
 
                 // Relies on CreateStoredProcedureTableTMP having stored a record under
                 // NameProcedureArt69B. The message repeats that name literally, so renaming the

@@ -649,8 +649,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
                 int idReporte = 0;
 
                 CLS_SatelliteBAL SatelliteBAL = new CLS_SatelliteBAL();
-                CLS_SatelliteInfo SatelliteInfo = new CLS_SatelliteInfo();
-                SatelliteInfo = SatelliteBAL.GetSatellite("AuditaNET");
+                CLS_SatelliteInfo SatelliteInfo = SatelliteBAL.GetSatellite("AuditaNET");
                 if (SatelliteInfo != null)
                 {
                     CLS_Articulo69DAL Articulo69DAL = new CLS_Articulo69DAL();
@@ -717,8 +716,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
             try
             {
                 CLS_SatelliteBAL SatelliteBAL = new CLS_SatelliteBAL();
-                CLS_SatelliteInfo SatelliteInfo = new CLS_SatelliteInfo();
-                SatelliteInfo = SatelliteBAL.GetSatellite("AuditaNET");
+                CLS_SatelliteInfo SatelliteInfo = SatelliteBAL.GetSatellite("AuditaNET");
 
                 int idReporte = 0;
 
@@ -786,8 +784,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
             try
             {
                 CLS_SatelliteBAL SatelliteBAL = new CLS_SatelliteBAL();
-                CLS_SatelliteInfo SatelliteInfo = new CLS_SatelliteInfo();
-                SatelliteInfo = SatelliteBAL.GetSatellite("Guardata");
+                CLS_SatelliteInfo SatelliteInfo = SatelliteBAL.GetSatellite("Guardata");
 
                 int idReporte = 0;
 
@@ -851,8 +848,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
             try
             {
                 CLS_SatelliteBAL SatelliteBAL = new CLS_SatelliteBAL();
-                CLS_SatelliteInfo SatelliteInfo = new CLS_SatelliteInfo();
-                SatelliteInfo = SatelliteBAL.GetSatellite("Guardata");
+                CLS_SatelliteInfo SatelliteInfo = SatelliteBAL.GetSatellite("Guardata");
 
                 int idReporte = 0;
 
@@ -917,8 +913,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
             try
             {
                 CLS_SatelliteBAL SatelliteBAL = new CLS_SatelliteBAL();
-                CLS_SatelliteInfo SatelliteInfo = new CLS_SatelliteInfo();
-                SatelliteInfo = SatelliteBAL.GetSatellite("Guardata");
+                CLS_SatelliteInfo SatelliteInfo = SatelliteBAL.GetSatellite("Guardata");
 
                 int idReporte = 0;
 
@@ -983,8 +978,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
             try
             {
                 CLS_SatelliteBAL SatelliteBAL = new CLS_SatelliteBAL();
-                CLS_SatelliteInfo SatelliteInfo = new CLS_SatelliteInfo();
-                SatelliteInfo = SatelliteBAL.GetSatellite("AuditaNET");
+                CLS_SatelliteInfo SatelliteInfo = SatelliteBAL.GetSatellite("AuditaNET");
 
                 int idReporte = 0;
 
@@ -1363,7 +1357,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
                 CLS_RFCDOF69BDAL dal = new CLS_RFCDOF69BDAL();
                 CLS_ReportBAL reportBAL = new CLS_ReportBAL();
                 string reportName = "GetLoadGeneralDOFA69B";
-                string scriptSQL = Properties.Resources.usp_RPT_REPORTE_GETLOADGENERALDOFA69B.ToString();
+                string scriptSQL = Properties.Resources.usp_RPT_REPORTE_GETLOADGENERALDOFA69B;
                 CLS_ReportInfo report = reportBAL.GetReport(reportName);
                 if (report == null || report.Id <= 0)
                 {

@@ -153,7 +153,6 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer
         {
             SqlConnection dbConn = null;
             SqlCommand dbCmd = null;
-            int NextFolio = 0;
             try
             {
                 CLS_MAESTRA maestraDAO = new CLS_MAESTRA { ConnectionString = ConnectionString };
@@ -192,9 +191,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer
                 pQRCodeParameter.Value = QRCodeInfo.QRCode;
                 // If no row matches, the select returns no rows and ExecuteScalar gives null, so
                 // the unboxing cast throws.
-                NextFolio = (int)dbCmd.ExecuteScalar();
-
-                return NextFolio;
+                return (int)dbCmd.ExecuteScalar();
             }
             catch (Exception e)
             {

@@ -103,7 +103,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Funciones
                 // With no '/' token the whole input is read as a bare year, e.g. "2021" gives the
                 // first of January 2021. The goto runs whether or not the year test passes, so a
                 // value of 1900 or less leaves year 0.
-                if (d_f[0].ToString() == "" || d_f[0].ToString() == " ")
+                if (d_f[0] == "" || d_f[0] == " ")
                 {
                     if (d_f.Length == 1)
                     {
@@ -132,8 +132,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Funciones
                 finf:
                 if (_dia == 0) _dia = 1;
                 if (_mes == 0) _mes = 1;
-                DateTime d = new DateTime(_año, _mes, _dia);
-                return d;
+                return new DateTime(_año, _mes, _dia);
             }
             catch
             {
@@ -207,8 +206,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Funciones
         {
             try
             {
-                List<CLS_ProjectInfo> Projects = new List<CLS_ProjectInfo>();
-                Projects = new CLS_Project().DeserializeProjects();
+                List<CLS_ProjectInfo> Projects = new CLS_Project().DeserializeProjects();
                 // An empty list is turned into null as well, so callers must check for null, not
                 // for Count == 0.
                 if (Projects != null && Projects.Count > 0)
@@ -639,7 +637,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Funciones
                             // On .NET Framework this starts through the shell, so the file opens
                             // in whatever program is associated with its extension.
                             ProcessStartInfo info = new ProcessStartInfo(FullName);
-                            info.WorkingDirectory = (Path);
+                            info.WorkingDirectory = Path;
                             MyProcess.StartInfo = info;
                             MyProcess.Start();
                         }

@@ -348,10 +348,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Notificaci
             {
                 CLS_FuncionesDAL FuncionesDAL = new CLS_FuncionesDAL();
                 CLS_ProceduresDbBAL ProceduresDbBAL = new CLS_ProceduresDbBAL();
-                CLS_ProceduresDbInfo ProcedureDbInfo = new CLS_ProceduresDbInfo();
-
-
-                ProcedureDbInfo = FuncionesDAL.GetProcedurebyName(NameProcedureNOT69B);
+                CLS_ProceduresDbInfo ProcedureDbInfo = FuncionesDAL.GetProcedurebyName(NameProcedureNOT69B);
                 // Only a null record stops here. A record with Id zero or less still has its
                 // StoredProcedure text executed.
                 if (ProcedureDbInfo == null)
