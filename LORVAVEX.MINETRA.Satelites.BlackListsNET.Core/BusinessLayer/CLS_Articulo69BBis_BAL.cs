@@ -308,8 +308,6 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
                 CLS_ProgramParametersBAL _ProgramParametersBAL = new CLS_ProgramParametersBAL();
                 CLS_ProceduresDbInfo _ProceduresDbInfo = new CLS_ProceduresDbInfo();
                 List<CLS_ProgramParametersInfo> Parametros = new List<CLS_ProgramParametersInfo>();
-                CLS_ProgramParametersInfo _ProgramParametersInfoInput = new CLS_ProgramParametersInfo();
-                CLS_ProgramParametersInfo _ProgramParametersInfoOutput = new CLS_ProgramParametersInfo();
                 int result = 0;
 
                 // A record with a positive Id is kept, so Save receives that Id along with the
@@ -350,7 +348,6 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
             try
             {
                 CLS_FuncionesDAL FuncionesDAL = new CLS_FuncionesDAL();
-                CLS_ProceduresDbBAL _ProceduresDbBAL = new CLS_ProceduresDbBAL();
                 CLS_ProceduresDbInfo _ProceduresDbInfo = FuncionesDAL.GetProcedurebyName(NameProcedureArt69B);
 
                 // Relies on CreateStoredProcedureTableTMP having stored a record under

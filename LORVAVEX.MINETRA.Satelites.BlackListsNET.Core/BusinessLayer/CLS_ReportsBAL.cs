@@ -416,7 +416,6 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
             try
             {
                 int idReport = 0;
-                CLS_MAESTRA maestra = new CLS_MAESTRA();
                 string selectMessage = "Select 'Reporte interno para visualizar el último Acuse de proceso de verificación del Artículo 69 realizado' [Mensaje]";
                 CLS_ReportBAL reportBAL = new CLS_ReportBAL();
                 string reportName = "AcuseVerificacionArt69";
@@ -490,7 +489,6 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
             try
             {
                 int idReport = 0;
-                CLS_MAESTRA maestra = new CLS_MAESTRA();
                 string selectMessage = "Select 'Reporte interno para visualizar el último Acuse de proceso de verificación del Artículo 69B realizado' [Mensaje]";
                 CLS_ReportBAL reportBAL = new CLS_ReportBAL();
                 string reportName = "AcuseVerificacionArt69B";
@@ -553,7 +551,6 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
             try
             {
                 int idReport = 0;
-                CLS_MAESTRA maestra = new CLS_MAESTRA();
                 string selectMessage = "Select 'Reporte interno para visualizar el último Acuse de proceso de verificación del Artículo 69BBis realizado' [Mensaje]";
                 CLS_ReportBAL reportBAL = new CLS_ReportBAL();
                 string reportName = "AcuseVerificacionArt69BBis";
@@ -652,7 +649,6 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
                 CLS_SatelliteInfo SatelliteInfo = SatelliteBAL.GetSatellite("AuditaNET");
                 if (SatelliteInfo != null)
                 {
-                    CLS_Articulo69DAL Articulo69DAL = new CLS_Articulo69DAL();
                     CLS_ReportBAL BAL = new CLS_ReportBAL();
                     string ReportName = CLS_ReportsBAL.ReportNameFact_AuditaNET;
 
@@ -722,7 +718,6 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
 
                 if (SatelliteInfo != null)
                 {
-                    CLS_Articulo69DAL Articulo69DAL = new CLS_Articulo69DAL();
                     CLS_ReportBAL BAL = new CLS_ReportBAL();
                     string ReportName = CLS_ReportsBAL.ReportNamePag_AuditaNET;
 
@@ -790,7 +785,6 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
 
                 if (SatelliteInfo != null)
                 {
-                    CLS_Articulo69DAL Articulo69DAL = new CLS_Articulo69DAL();
                     CLS_ReportBAL BAL = new CLS_ReportBAL();
                     string ReportName = CLS_ReportsBAL.ReportNameFact_Guardata;
 
@@ -854,7 +848,6 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
 
                 if (SatelliteInfo != null)
                 {
-                    CLS_Articulo69DAL Articulo69DAL = new CLS_Articulo69DAL();
                     CLS_ReportBAL BAL = new CLS_ReportBAL();
                     string ReportName = CLS_ReportsBAL.ReportNamePag_Guardata;
 
@@ -919,7 +912,6 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
 
                 if (SatelliteInfo != null)
                 {
-                    CLS_Articulo69DAL Articulo69DAL = new CLS_Articulo69DAL();
                     CLS_ReportBAL BAL = new CLS_ReportBAL();
                     string ReportName = CLS_ReportsBAL.ReportNameDetPag_Guardata;
 
@@ -984,7 +976,6 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
 
                 if (SatelliteInfo != null)
                 {
-                    CLS_Articulo69DAL Articulo69DAL = new CLS_Articulo69DAL();
                     CLS_ReportBAL BAL = new CLS_ReportBAL();
                     string ReportName = CLS_ReportsBAL.ReportNameDetPag_AuditaNET;
 
@@ -1041,8 +1032,6 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
         {
             try
             {
-                CLS_SatelliteBAL satelliteBAL = new CLS_SatelliteBAL();
-                CLS_SatelliteInfo satelliteInfo = new CLS_SatelliteInfo();
                 int idReporte = 0;
                 CLS_Articulo69DAL articulo69DAL = new CLS_Articulo69DAL();
                 CLS_ReportBAL reportBAL = new CLS_ReportBAL();
@@ -1153,10 +1142,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
         {
             try
             {
-                CLS_SatelliteBAL satelliteBAL = new CLS_SatelliteBAL();
-                CLS_SatelliteInfo satelliteInfo = new CLS_SatelliteInfo();
                 int idReporte = 0;
-                CLS_Articulo69DAL articulo69DAL = new CLS_Articulo69DAL();
                 CLS_ReportBAL reportBAL = new CLS_ReportBAL();
                 string ReportName = "GetConcentradoArticulo69B";
                 CLS_ReportInfo report = reportBAL.GetReport(ReportName);
@@ -1166,8 +1152,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
                 report.Name = ReportName;
                 report.Description = "Reporte para obtener RFCs que se encuentran en el articulo 69B, por division.";
                 report.ReportType = CLS_ReportInfo.eReportType.REPORT;
-                // The SQL comes from a new CLS_Articulo69BDAL, not from the articulo69DAL local
-                // above.
+                // The SQL comes from a new CLS_Articulo69BDAL.
                 report.SQLStatement = new CLS_Articulo69BDAL().GetConcentradoXDivisionA69B();
 
                 List<CLS_ReportQuestionInfo> lst = new List<CLS_ReportQuestionInfo>();
@@ -1253,10 +1238,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
         {
             try
             {
-                CLS_SatelliteBAL satelliteBAL = new CLS_SatelliteBAL();
-                CLS_SatelliteInfo satelliteInfo = new CLS_SatelliteInfo();
                 int idReporte = 0;
-                CLS_Articulo69DAL articulo69DAL = new CLS_Articulo69DAL();
                 CLS_ReportBAL reportBAL = new CLS_ReportBAL();
                 string ReportName = "GetConcentradoArticulo69BBis";
                 CLS_ReportInfo report = reportBAL.GetReport(ReportName);
@@ -1596,10 +1578,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
         {
             try
             {
-                CLS_SatelliteBAL satelliteBAL = new CLS_SatelliteBAL();
-                CLS_SatelliteInfo satelliteInfo = new CLS_SatelliteInfo();
                 int idReporte = 0;
-                CLS_Articulo69DAL articulo69DAL = new CLS_Articulo69DAL();
                 CLS_ReportBAL reportBAL = new CLS_ReportBAL();
                 string ReportName = "GetConcentradoArticulo69by69BHeader";
                 CLS_ReportInfo report = reportBAL.GetReport(ReportName);
@@ -1695,10 +1674,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
         {
             try
             {
-                CLS_SatelliteBAL satelliteBAL = new CLS_SatelliteBAL();
-                CLS_SatelliteInfo satelliteInfo = new CLS_SatelliteInfo();
                 int idReporte = 0;
-                CLS_Articulo69DAL articulo69DAL = new CLS_Articulo69DAL();
                 CLS_ReportBAL reportBAL = new CLS_ReportBAL();
                 string ReportName = "GetConcentradoArticulo69by69BDetails";
                 CLS_ReportInfo report = reportBAL.GetReport(ReportName);
@@ -1774,10 +1750,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
         {
             try
             {
-                CLS_SatelliteBAL satelliteBAL = new CLS_SatelliteBAL();
-                CLS_SatelliteInfo satelliteInfo = new CLS_SatelliteInfo();
                 int idReporte = 0;
-                CLS_Articulo69DAL articulo69DAL = new CLS_Articulo69DAL();
                 CLS_ReportBAL reportBAL = new CLS_ReportBAL();
                 string ReportName = "GetConcentradoHeaderAndDetails";
                 CLS_ReportInfo report = reportBAL.GetReport(ReportName);
@@ -1837,10 +1810,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
         {
             try
             {
-                CLS_SatelliteBAL satelliteBAL = new CLS_SatelliteBAL();
-                CLS_SatelliteInfo satelliteInfo = new CLS_SatelliteInfo();
                 int idReporte = 0;
-                CLS_Articulo69DAL articulo69DAL = new CLS_Articulo69DAL();
                 CLS_ReportBAL reportBAL = new CLS_ReportBAL();
                 CLS_ReportInfo report = reportBAL.GetReport(CLS_ReportsBAL.ReportNameBitacoras);
 

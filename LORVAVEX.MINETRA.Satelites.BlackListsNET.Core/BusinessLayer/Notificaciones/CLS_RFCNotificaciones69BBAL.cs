@@ -305,8 +305,6 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Notificaci
                 CLS_ProgramParametersBAL ParamsBAL = new CLS_ProgramParametersBAL();
                 List<CLS_ProgramParametersInfo> ParamsDAL = new List<CLS_ProgramParametersInfo>();
                 CLS_ProceduresDbInfo ProcedureDbInfo = new CLS_ProceduresDbInfo();
-                CLS_ProgramParametersInfo ParamUsuario = new CLS_ProgramParametersInfo();
-                CLS_ProgramParametersInfo ParamFolioA = new CLS_ProgramParametersInfo();
                 int Resultado = 0;
 
                 // An existing record with a positive Id is reused, so Save updates it instead of
@@ -347,7 +345,6 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Notificaci
             try
             {
                 CLS_FuncionesDAL FuncionesDAL = new CLS_FuncionesDAL();
-                CLS_ProceduresDbBAL ProceduresDbBAL = new CLS_ProceduresDbBAL();
                 CLS_ProceduresDbInfo ProcedureDbInfo = FuncionesDAL.GetProcedurebyName(NameProcedureNOT69B);
                 // Only a null record stops here. A record with Id zero or less still has its
                 // StoredProcedure text executed.

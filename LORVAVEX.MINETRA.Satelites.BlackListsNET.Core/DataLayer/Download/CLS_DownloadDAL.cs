@@ -361,7 +361,6 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.Download
                 System.Data.DataTable dtLNLocal = CLS_Excel.GetCSVFile69NewLocal(DirCSVLN);
                 CLS_Book BookBAL = new CLS_Book();
                 BookBAL.ConnectionString = newConn;
-                LORVAVEX.MINETRA.CoreFoundation.eBook.EntityObjects.CLS_BookInfo BookInfo = new LORVAVEX.MINETRA.CoreFoundation.eBook.EntityObjects.CLS_BookInfo();
                 int BookId = BookBAL.GetBook(BookName).Id;
                 int iTotalFolios = 1;
 
