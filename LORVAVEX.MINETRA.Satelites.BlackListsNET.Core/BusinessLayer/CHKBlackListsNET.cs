@@ -577,22 +577,22 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
 
         private void Subset() 
         {
-            ComprobantesBAL CF = new ComprobantesBAL();
-            CLS_SubsetInfo Sb1 = CF.GetCreateSubsetFacturasByPagos(CLS_Enums_Info.InvoicesModule.AuditaNET);
+            ComprobantesBAL comprobantesBAL = new ComprobantesBAL();
+            CLS_SubsetInfo subsetAuditaNET = comprobantesBAL.GetCreateSubsetFacturasByPagos(CLS_Enums_Info.InvoicesModule.AuditaNET);
 
             // A null subset skips the buttons for that module only; the other module is still
             // handled.
-            if (Sb1 != null)
+            if (subsetAuditaNET != null)
             {
-                CF.AddBotonesVisualesToSubsetFacturas(Sb1.Id, CLS_Enums_Info.InvoicesModule.AuditaNET);
+                comprobantesBAL.AddBotonesVisualesToSubsetFacturas(subsetAuditaNET.Id, CLS_Enums_Info.InvoicesModule.AuditaNET);
             }
 
-            CLS_SubsetInfo Sb2 = CF.GetCreateSubsetFacturasByPagos(CLS_Enums_Info.InvoicesModule.Guardata);
+            CLS_SubsetInfo subsetGuardata = comprobantesBAL.GetCreateSubsetFacturasByPagos(CLS_Enums_Info.InvoicesModule.Guardata);
 
 
-            if (Sb2 != null)
+            if (subsetGuardata != null)
             {
-                CF.AddBotonesVisualesToSubsetFacturas(Sb2.Id, CLS_Enums_Info.InvoicesModule.Guardata);
+                comprobantesBAL.AddBotonesVisualesToSubsetFacturas(subsetGuardata.Id, CLS_Enums_Info.InvoicesModule.Guardata);
             }
 
         }

@@ -332,7 +332,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
                 // returned as is.
                 if (result > 0)
                 {
-                    foreach (CLS_ProgramParametersInfo umd in Parametros) { _ProgramParametersBAL.Save(umd); }
+                    foreach (CLS_ProgramParametersInfo Parametro in Parametros) { _ProgramParametersBAL.Save(Parametro); }
                     _ProceduresDbInfo = _ProceduresDbBAL.GetEntityObjects(result);
                     _ProceduresDbBAL.UpdateBaseStoredProcedure(_ProceduresDbInfo);
                 }

@@ -332,12 +332,12 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Download
         {
             try
             {
-                var LNLyout = new DataSet();
+                var LNLayout = new DataSet();
                 // DataSet.ReadXml infers tables and columns from the element names, so the
                 // layout's element structure decides what AlterTableDinamic receives.
-                LNLyout.ReadXml(DirFileXML);
+                LNLayout.ReadXml(DirFileXML);
 
-                DownloadDAL.AlterTableDinamic(LNLyout, TableName);
+                DownloadDAL.AlterTableDinamic(LNLayout, TableName);
             }
             catch (Exception ex)
             {

@@ -97,33 +97,33 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Funciones
                         break;
                     }
                 }
-                string[] d_f = _fechaISO.Split('/');
+                string[] PartesFecha = _fechaISO.Split('/');
                 int _dia = 0, _mes = 0, _año = 0, _conta = 0;
 
                 // With no '/' token the whole input is read as a bare year, e.g. "2021" gives the
                 // first of January 2021. The goto runs whether or not the year test passes, so a
                 // value of 1900 or less leaves year 0.
-                if (d_f[0] == "" || d_f[0] == " ")
+                if (PartesFecha[0] == "" || PartesFecha[0] == " ")
                 {
-                    if (d_f.Length == 1)
+                    if (PartesFecha.Length == 1)
                     {
                         if (Convert.ToInt32(Fecha) > 1900) _año = Convert.ToInt32(Fecha); goto finf;
                     }
                 }
-                foreach (string d2 in d_f)
+                foreach (string Parte in PartesFecha)
                 {
                     if (_conta > 3) break;
-                    if (_dia == 0 && Convert.ToInt32(d2) <= 31 && Convert.ToInt32(d2) > 0)
-                        _dia = Convert.ToInt32(d2);
-                    else if (_mes == 0 && Convert.ToInt32(d2) <= 12 && _dia != 0 && _conta <= 3)
-                        _mes = Convert.ToInt32(d2);
-                    else if (_dia != 0 && _mes == 0 && Convert.ToInt32(d2) > 12 && Convert.ToInt32(d2) <= 31 && _conta <= 3)
+                    if (_dia == 0 && Convert.ToInt32(Parte) <= 31 && Convert.ToInt32(Parte) > 0)
+                        _dia = Convert.ToInt32(Parte);
+                    else if (_mes == 0 && Convert.ToInt32(Parte) <= 12 && _dia != 0 && _conta <= 3)
+                        _mes = Convert.ToInt32(Parte);
+                    else if (_dia != 0 && _mes == 0 && Convert.ToInt32(Parte) > 12 && Convert.ToInt32(Parte) <= 31 && _conta <= 3)
                     {
                         _mes = _dia;
-                        _dia = Convert.ToInt32(d2);
+                        _dia = Convert.ToInt32(Parte);
                     }
-                    else if (_dia != 0 && _mes != 0 && Convert.ToInt32(d2) >= 1900 && _conta <= 3)
-                        _año = Convert.ToInt32(d2);
+                    else if (_dia != 0 && _mes != 0 && Convert.ToInt32(Parte) >= 1900 && _conta <= 3)
+                        _año = Convert.ToInt32(Parte);
                     _conta++;
                 }
                 // A missing day or month defaults to 1. A missing year stays 0, the constructor

@@ -303,7 +303,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Notificaci
                 CLS_FuncionesDAL FuncionesDAL = new CLS_FuncionesDAL();
                 CLS_ProceduresDbBAL ProceduresDbBAL = new CLS_ProceduresDbBAL();
                 CLS_ProgramParametersBAL ParamsBAL = new CLS_ProgramParametersBAL();
-                List<CLS_ProgramParametersInfo> ParamsDAL = new List<CLS_ProgramParametersInfo>();
+                List<CLS_ProgramParametersInfo> Parametros = new List<CLS_ProgramParametersInfo>();
                 CLS_ProceduresDbInfo ProcedureDbInfo = new CLS_ProceduresDbInfo();
                 int Resultado = 0;
 
@@ -325,7 +325,7 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Notificaci
                 // database. A result of zero or less is returned without further work.
                 if (Resultado > 0)
                 {
-                    foreach (CLS_ProgramParametersInfo item in ParamsDAL)
+                    foreach (CLS_ProgramParametersInfo item in Parametros)
                     {
                         ParamsBAL.Save(item);
                     }

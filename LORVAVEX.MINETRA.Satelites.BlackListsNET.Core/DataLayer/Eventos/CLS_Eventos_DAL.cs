@@ -137,17 +137,17 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.DataLayer.Eventos
 
                 // This method reads the comprobante table name straight from DBMAESTRA, for the
                 // active 'A' block only, rather than using the value cached by the constructor.
-                var modGComprobanteSAT = SqlHelper.ExecuteScalar("SELECT TAB_ENC FROM DBMAESTRA M INNER JOIN DBCONF_BLOQ B ON M.CVE_BLOQ = B.CVE_BLOQ WHERE B.ESTATUS = 'A' AND B.DES_BLOQ = 'gComprobanteSATENC';", this.ConnectionString);
-                var modGComprobanteSATCalc = modGComprobanteSAT != null ? modGComprobanteSAT.ToString() : null;
+                var TabEnc = SqlHelper.ExecuteScalar("SELECT TAB_ENC FROM DBMAESTRA M INNER JOIN DBCONF_BLOQ B ON M.CVE_BLOQ = B.CVE_BLOQ WHERE B.ESTATUS = 'A' AND B.DES_BLOQ = 'gComprobanteSATENC';", this.ConnectionString);
+                var TablaGComprobanteSAT = TabEnc != null ? TabEnc.ToString() : null;
 
                 // All three table names are required. If any is missing, the method returns
                 // without creating or altering the procedure.
-                if (string.IsNullOrWhiteSpace(modGComprobanteSATCalc) || string.IsNullOrWhiteSpace(this.HeaderTableNameClient) || string.IsNullOrWhiteSpace(this.HeaderTableNameSupplier))
+                if (string.IsNullOrWhiteSpace(TablaGComprobanteSAT) || string.IsNullOrWhiteSpace(this.HeaderTableNameClient) || string.IsNullOrWhiteSpace(this.HeaderTableNameSupplier))
                 {
                     return;
                 }
 
-                spContent = spContent.Replace("@TAB_ENC_COMP", modGComprobanteSATCalc);
+                spContent = spContent.Replace("@TAB_ENC_COMP", TablaGComprobanteSAT);
                 spContent = spContent.Replace("@TAB_ENC_CLIENT", this.HeaderTableNameClient);
                 spContent = spContent.Replace("@TAB_ENC_SUPPLIER", this.HeaderTableNameSupplier);
 
