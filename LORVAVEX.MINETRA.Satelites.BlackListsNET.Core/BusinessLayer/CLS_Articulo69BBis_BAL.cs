@@ -39,15 +39,15 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
         public const string BookName = "RFCArticulo69BBis";
         public const string TemplateVersion = "4.2.3.4";
         public const string EnvioCorreoListaNegra = "EnvioCorreoArt69BBis";
-        public const string EnvioVerificacionA69B = "VerificacionArticulo69BBis";
+        public const string EnvioVerificacionA69BBis = "VerificacionArticulo69BBis";
         public const string DescargaSAT = "DescargaLocalSAT";
         public const string DescargaLocalNOT = "DescargaLocalNOT";
         /// <summary>
         /// Lookup key for the stored procedure record in both CreateStoredProcedureTableTMP and
         /// ExecuteProcedureTMP.
         /// </summary>
-        public const string NameProcedureArt69B = "CREATE_RESULT_I_SAT69BBis";
-        public const string CodeProcedureArt69B = "PROCEDURE_ART69BBis";
+        public const string NameProcedureArt69BBis = "CREATE_RESULT_I_SAT69BBis";
+        public const string CodeProcedureArt69BBis = "PROCEDURE_ART69BBis";
         public const string EnvioNuevosRFCS = "EnviosNuevosRFCS_A69BBis";
         /// <summary>
         /// Only _Articulo69BBisDAO receives this value. DAL objects created inside methods, such as
@@ -170,11 +170,11 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
             try
             {
                 CLS_EmailTemplate MailTemplate = new CLS_EmailTemplate();
-                CLS_EmailTemplateInfo MailTemplateInfo = MailTemplate.GetEmailTemplate(EnvioVerificacionA69B);
+                CLS_EmailTemplateInfo MailTemplateInfo = MailTemplate.GetEmailTemplate(EnvioVerificacionA69BBis);
                 if (MailTemplateInfo == null)
                 {
                     MailTemplateInfo = new CLS_EmailTemplateInfo();
-                    MailTemplateInfo.Name = EnvioVerificacionA69B;
+                    MailTemplateInfo.Name = EnvioVerificacionA69BBis;
                     MailTemplateInfo.EmailSender = "BlackListsNET@remitente.example";
                     MailTemplateInfo.DisplayName = "BlackListsNET";
                     MailTemplateInfo.Subject = "Reporte de Estados de RFCs bajo el Articulo 69BBis SAT.";
@@ -313,14 +313,14 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
                 // A record with a positive Id is kept, so Save receives that Id along with the
                 // refreshed name, code and script. A null record, or one with an Id of zero or
                 // less, is replaced by a new one.
-                _ProceduresDbInfo = FuncionesDAL.GetProcedurebyName(NameProcedureArt69B);
+                _ProceduresDbInfo = FuncionesDAL.GetProcedurebyName(NameProcedureArt69BBis);
 
                 if (_ProceduresDbInfo == null || _ProceduresDbInfo.Id <= 0)
                     _ProceduresDbInfo = new CLS_ProceduresDbInfo();
 
-                _ProceduresDbInfo.Name = NameProcedureArt69B;
+                _ProceduresDbInfo.Name = NameProcedureArt69BBis;
                 _ProceduresDbInfo.Description = "Procedimeinto para crear tabla #RESULT_I_SAT69BBis";
-                _ProceduresDbInfo.Code = CodeProcedureArt69B;
+                _ProceduresDbInfo.Code = CodeProcedureArt69BBis;
                 // The script comes from a new DAL instance, not from _Articulo69BBisDAO. The
                 // ConnectionString set on this object is therefore not assigned to it.
                 _ProceduresDbInfo.StoredProcedure = _Articulo69BBisDalNoCon.CreateTableTMPArt69BBis();
@@ -348,10 +348,10 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer
             try
             {
                 CLS_FuncionesDAL FuncionesDAL = new CLS_FuncionesDAL();
-                CLS_ProceduresDbInfo _ProceduresDbInfo = FuncionesDAL.GetProcedurebyName(NameProcedureArt69B);
+                CLS_ProceduresDbInfo _ProceduresDbInfo = FuncionesDAL.GetProcedurebyName(NameProcedureArt69BBis);
 
                 // Relies on CreateStoredProcedureTableTMP having stored a record under
-                // NameProcedureArt69B. The message repeats that name literally, so renaming the
+                // NameProcedureArt69BBis. The message repeats that name literally, so renaming the
                 // constant means changing this text too.
                 if (_ProceduresDbInfo == null)
                 {
