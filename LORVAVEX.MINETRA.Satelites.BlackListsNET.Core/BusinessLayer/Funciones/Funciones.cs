@@ -749,15 +749,15 @@ namespace LORVAVEX.MINETRA.Satelites.BlackListsNET.Core.BusinessLayer.Funciones
                 if (templateName != null && filterData != null)
                 {
                     int correlativo = 1;
-                    List<CLS_TemplateFilters_Detail> FilterData = new List<CLS_TemplateFilters_Detail>();
+                    List<CLS_TemplateFilters_Detail> RenumberedFilterData = new List<CLS_TemplateFilters_Detail>();
                     // Items are copied, not changed. Variables are renumbered @ftro1, @ftro2, ...
                     // in list order, whatever names the caller supplied.
                     foreach (CLS_TemplateFilters_Detail item in filterData)
                     {
-                        FilterData.Add(new CLS_TemplateFilters_Detail { VariableName = "@ftro" + correlativo++, Concatena = item.Concatena, FieldName = item.FieldName, FieldDescription = item.FieldDescription, FieldBookType = item.FieldBookType, SectionType = item.SectionType, Operator = item.Operator, DefValue = item.DefValue });
+                        RenumberedFilterData.Add(new CLS_TemplateFilters_Detail { VariableName = "@ftro" + correlativo++, Concatena = item.Concatena, FieldName = item.FieldName, FieldDescription = item.FieldDescription, FieldBookType = item.FieldBookType, SectionType = item.SectionType, Operator = item.Operator, DefValue = item.DefValue });
                     }
 
-                    new CLS_TemplateFilters { FilterDescription = filterName, FilterSelection = CLS_TemplateFilters.GenerateFilterString(FilterData, true), TemplateId = new CLS_Template(templateName).Id, FilterCollection = FilterData, FilterId = filterId }.Save();
+                    new CLS_TemplateFilters { FilterDescription = filterName, FilterSelection = CLS_TemplateFilters.GenerateFilterString(RenumberedFilterData, true), TemplateId = new CLS_Template(templateName).Id, FilterCollection = RenumberedFilterData, FilterId = filterId }.Save();
                     filterId = CLS_TemplateFilters.GetFilterId(filterName);
                 }
 
